@@ -1,0 +1,12 @@
+namespace Platform.Core.Validation
+{
+    public enum ComparisonOperator
+    {
+        Equal,
+        GreaterThan,
+        GreaterThanOrEqual,
+        LessThan,
+        LessThanOrEqual,
+        NotEqual
+    }
+}

@@ -1,0 +1,7 @@
+namespace Platform.Core.Validation
+{
+    public interface IValidatable
+    {
+        bool IsValid {get;}
+    }
+}
