@@ -4,6 +4,7 @@
  */
 using System.Windows.Forms;
 using Platform.WinFormsUIControls.DockControls;
+using DockState = WeifenLuo.WinFormsUI.Docking.DockState;
 using Thorium.Panels;
 
 namespace Thorium.DockContents

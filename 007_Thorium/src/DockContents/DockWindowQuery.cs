@@ -39,7 +39,7 @@ namespace Thorium.DockContents
             this.Controls.Add(this.queryControl1);
             this.HideOnClose = true;
             this.Name = "DockWindowQuery";
-            this.ShowHint = Platform.WinFormsUIControls.DockControls.DockState.DockLeft;
+            this.ShowHint = WeifenLuo.WinFormsUI.Docking.DockState.DockLeft;
             this.TabText = @"DockWindowQuery";
             this.Text = @"Search";
             this.ResumeLayout(false);

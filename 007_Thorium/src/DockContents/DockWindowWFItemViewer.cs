@@ -14,6 +14,7 @@ using Platform.Core.Objects;
 using Platform.Core.Presenter;
 using Platform.Core.Presenter.ViewInterfaces;
 using Platform.WinFormsUIControls.DockControls;
+using DockAreas = WeifenLuo.WinFormsUI.Docking.DockAreas;
 
 namespace Thorium.DockContents
 {

@@ -18,6 +18,8 @@ using Platform.Core;
 using Platform.Core.MVP.WinForms;
 using Platform.Core.MVP.Core.Configuration.Views;
 using Platform.WinFormsUIControls.DockControls;
+using WeifenLuo.WinFormsUI.Docking;
+using DockPanel = Platform.WinFormsUIControls.DockControls.DockPanel;
 using Platform.WinFormsUIControls.Forms;
 using Platform.Core.Collections;
 using Platform.Core.Objects;
@@ -282,7 +284,7 @@ namespace Thorium.Forms
             // 
             this.dockPanel1.ActiveAutoHideContent = null;
             this.dockPanel1.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.dockPanel1.DocumentStyle = Platform.WinFormsUIControls.DockControls.DocumentStyle.DockingWindow;
+            this.dockPanel1.DocumentStyle = WeifenLuo.WinFormsUI.Docking.DocumentStyle.DockingWindow;
             this.dockPanel1.Location = new System.Drawing.Point(0, 20);
             this.dockPanel1.Name = "dockPanel1";
             this.dockPanel1.Size = new System.Drawing.Size(1176, 690);
@@ -333,7 +335,7 @@ namespace Thorium.Forms
         {
             InitilaizeAllDockContentWindows();
             dockPanel1.SuspendLayout(true);
-            dockPanel1.DocumentStyle = Platform.WinFormsUIControls.DockControls.DocumentStyle.DockingWindow;
+            dockPanel1.DocumentStyle = WeifenLuo.WinFormsUI.Docking.DocumentStyle.DockingWindow;
 
             LoadPanelSettingsFromCode();
             dockPanel1.ResumeLayout(true, true);
