@@ -366,9 +366,9 @@ namespace Platform.Core.ImportExport
 						argsProcEventArgs.CurrentTitle = "Trying to find matches!";
 						OnNewItemImported(argsProcEventArgs);
 
-						MatchImportedBatch(intBATCH_ID);
-
 						transaction.Commit();
+
+						MatchImportedBatch(intBATCH_ID);
 					}
 					catch (Exception ex)
 					{
@@ -528,9 +528,9 @@ namespace Platform.Core.ImportExport
 						argsProcEventArgs.CurrentTitle = "Trying to find matches!";
 						OnNewItemImported(argsProcEventArgs);
 
-						MatchImportedBatch(intBATCH_ID);
-
 						transaction.Commit();
+
+						MatchImportedBatch(intBATCH_ID);
 					}
 					catch (Exception ex)
 					{

@@ -208,7 +208,9 @@ namespace Platform.Core.Objects
         {
             get
             {
-                if (this.CustomDataEXs != null && this.CustomDataEXs.Count > 0)
+                if (string.IsNullOrEmpty(m_strItemNamingString))
+                    return this.m_strDocumentName;
+                else if (this.CustomDataEXs != null && this.CustomDataEXs.Count > 0)
                     return this.GenerateDocumentTitleEX(m_strItemNamingString);
                 else if (this.CustomDatas != null && this.CustomDatas.Count > 0)
                     return this.GenerateDocumentTitle(m_strItemNamingString);
@@ -323,10 +325,10 @@ namespace Platform.Core.Objects
 
         public void AddHistory(History history)
         {
-            if (m_lstHistory != null)
-            {
-                m_lstHistory.Add(history);
-            }
+            if (m_lstHistory == null)
+                m_lstHistory = new List<History>();
+
+            m_lstHistory.Add(history);
         }
 
         public void AddNote(Note note)
@@ -355,10 +357,10 @@ namespace Platform.Core.Objects
 
         public void AddAnnotation(Annotation Annotation)
         {
-            if (m_lstAnnotations != null)
-            {
-                m_lstAnnotations.Add(Annotation);
-            }
+            if (m_lstAnnotations == null)
+                m_lstAnnotations = new List<Annotation>();
+
+            m_lstAnnotations.Add(Annotation);
         }
 
         public void RemoveAnnotation(Annotation Annotation)
@@ -385,6 +387,8 @@ namespace Platform.Core.Objects
         public void AddExternalCustomDataEXs(List<CustomDataEX> externalData)
         {
             if (externalData == null) return;
+            if (m_lstCustomDataEX == null)
+                m_lstCustomDataEX = new List<CustomDataEX>();
             CustomDataEX temp;
             //update the value of the ones with the same columnID
             foreach (CustomDataEX item in this.CustomDataEXs)
@@ -461,10 +465,10 @@ namespace Platform.Core.Objects
 
         public void AddTask(Task Task)
         {
-            if (m_lstTasks != null)
-            {
-                m_lstTasks.Add(Task);
-            }
+            if (m_lstTasks == null)
+                m_lstTasks = new List<Task>();
+
+            m_lstTasks.Add(Task);
         }
 
         public void RemoveTask(Task Task)

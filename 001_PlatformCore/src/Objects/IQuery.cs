@@ -53,6 +53,7 @@ namespace Platform.Core.Objects
         Envelope = 64,
         Annotation = 128,
         CustomDataEX = 256,
+        Both = Document | WFItem,
     }
     #endregion
 

@@ -38,7 +38,7 @@ namespace Platform.Core.Objects
 		/// edited or removed on the server.
 		/// </summary>
 		[DataColumn("ID")]
-		readonly int m_intID = 0;
+		int m_intID = 0;
 
 		[DataColumn("CreatedBy")]
 		string m_strCreatedBy = string.Empty;
@@ -210,7 +210,7 @@ namespace Platform.Core.Objects
 			if (NoteText != string.Empty)
 			{
 				ClientSide client = Singleton<ClientSide>.Instance();
-				client.AddNoteToDocument(client.ClientConnectionString, this, docInfoID, client.CurrentUserName);
+				m_intID = client.AddNoteToDocument(client.ClientConnectionString, this, docInfoID, client.CurrentUserName);
 				// The creator and time are set only after the server call returns, and the time
 				// comes from this machine's clock.
 				m_strCreatedBy = client.CurrentUserName;
@@ -227,7 +227,7 @@ namespace Platform.Core.Objects
 			if (NoteText != string.Empty)
 			{
 				ClientSide client = Singleton<ClientSide>.Instance();
-				client.AddNoteToWFItem(client.ClientConnectionString, this, wfItemID, client.CurrentUserName);
+				m_intID = client.AddNoteToWFItem(client.ClientConnectionString, this, wfItemID, client.CurrentUserName);
 				m_strCreatedBy = client.CurrentUserName;
 				m_datDateCreated = DateTime.Now;
 			}

@@ -238,10 +238,9 @@ namespace Platform.Core.Objects
 			{
 				// Получаем имя свойства
 				string ProperyName = pi.Name;
-				object oValue = objType.GetProperty( ProperyName, bf ).GetValue( objReadedObject, null );
-				// Задаем свойству значение
+				// Задаем свойству значение; only settable properties are read, so no other getter runs
 				if( objType.GetProperty( ProperyName, bf ).GetSetMethod() != null )
-					objType.GetProperty( ProperyName, bf ).SetValue( this, oValue, null );
+					objType.GetProperty( ProperyName, bf ).SetValue( this, objType.GetProperty( ProperyName, bf ).GetValue( objReadedObject, null ), null );
 			}
 
 			// Пробегаемся по доступным полям класса

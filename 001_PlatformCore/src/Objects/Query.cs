@@ -91,9 +91,6 @@ namespace Platform.Core.Objects
 
         private void m_bwQueryBackgroundWorker_DoWork(object sender, DoWorkEventArgs e)
         {
-            OnQueryStarted();
-            m_datQueryStartTime = System.DateTime.Now;
-
             QueryParameters.MakeValuesSQLSafe();
 
             m_blnInvalidQueryParams = false;
@@ -144,7 +141,7 @@ namespace Platform.Core.Objects
         {
             AbortWorkerThread();
             QueryEventArgs a = new QueryEventArgs();
-            if (e.Cancelled == false)
+            if (e.Cancelled == false && e.Error == null)
                 a.Result = e.Result as IQueryResult;
             else
                 a.Result = new QueryResult(new List<Document>(), new List<WFItem>(), new List<CustomDataEXInfo>());
@@ -174,8 +171,12 @@ namespace Platform.Core.Objects
 
         public void ExecuteQuery()
         {
+            if (m_bwQueryBackgroundWorker != null)
+                AbortWorkerThread();
             m_bwQueryBackgroundWorker = new BackgroundWorker();
             CreateEventHandlers();
+            OnQueryStarted();
+            m_datQueryStartTime = System.DateTime.Now;
             m_bwQueryBackgroundWorker.RunWorkerAsync();
         }
 
@@ -184,6 +185,7 @@ namespace Platform.Core.Objects
             m_bwQueryBackgroundWorker.DoWork -= new DoWorkEventHandler(m_bwQueryBackgroundWorker_DoWork);
             m_bwQueryBackgroundWorker.RunWorkerCompleted -= new RunWorkerCompletedEventHandler(m_bwQueryBackgroundWorker_RunWorkerCompleted);
             m_bwQueryBackgroundWorker.Dispose();
+            m_bwQueryBackgroundWorker = null;
         }
 
         /// <summary>
@@ -248,8 +250,7 @@ namespace Platform.Core.Objects
                     else
                     {
                         IQueryResult middle = CustomDataEXRangeQueryALL(p.ValueFrom, p.ValueTo, p.ColumnID);
-                        final.AddDocuments(middle.Documents);
-                        final.AddWFItems(middle.WFItems);
+                        CombineResults(final, middle, parameters.OperandBetweenParameters);
                     }
                 }
                 else
@@ -259,8 +260,7 @@ namespace Platform.Core.Objects
                     else
                     {
                         IQueryResult middle = CustomDataEXQueryALL(p.Value, p.ColumnID);
-                        final.AddDocuments(middle.Documents);
-                        final.AddWFItems(middle.WFItems);
+                        CombineResults(final, middle, parameters.OperandBetweenParameters);
                     }
                 }
             }
@@ -309,7 +309,7 @@ namespace Platform.Core.Objects
                     else
                     {
                         IQueryResult middle = CustomDataEXRangeQueryDocuments(p.ValueFrom, p.ValueTo, p.ColumnID);
-                        final.AddDocuments(middle.Documents);
+                        CombineResults(final, middle, parameters.OperandBetweenParameters);
                     }
                 }
                 else
@@ -319,7 +319,7 @@ namespace Platform.Core.Objects
                     else
                     {
                         IQueryResult middle = CustomDataEXQueryDocuments(p.Value, p.ColumnID);
-                        final.AddDocuments(middle.Documents);
+                        CombineResults(final, middle, parameters.OperandBetweenParameters);
                     }
                 }
             }
@@ -368,7 +368,7 @@ namespace Platform.Core.Objects
                     else
                     {
                         IQueryResult middle = CustomDataEXRangeQueryWFItems(p.ValueFrom, p.ValueTo, p.ColumnID);
-                        final.AddWFItems(middle.WFItems);
+                        CombineResults(final, middle, parameters.OperandBetweenParameters);
                     }
                 }
                 else
@@ -378,11 +378,30 @@ namespace Platform.Core.Objects
                     else
                     {
                         IQueryResult middle = CustomDataEXQueryWFItems(p.Value, p.ColumnID);
-                        final.AddWFItems(middle.WFItems);
+                        CombineResults(final, middle, parameters.OperandBetweenParameters);
                     }
                 }
             }
             return final;
+        }
+
+        /// <summary>
+        /// AND keeps the items of final that middle found too; otherwise middle's items are added.
+        /// </summary>
+        private static void CombineResults(IQueryResult final, IQueryResult middle, QueryOperand operand)
+        {
+            if (operand == QueryOperand.AND)
+            {
+                if (final.Documents != null)
+                    final.Documents.RemoveAll(d => middle.Documents == null || !middle.Documents.Exists(m => m.ID == d.ID));
+                if (final.WFItems != null)
+                    final.WFItems.RemoveAll(w => middle.WFItems == null || !middle.WFItems.Exists(m => m.ID == w.ID));
+                return;
+            }
+            if (middle.Documents != null)
+                final.AddDocuments(middle.Documents);
+            if (middle.WFItems != null)
+                final.AddWFItems(middle.WFItems);
         }
 
         /// <summary>
@@ -401,7 +420,7 @@ namespace Platform.Core.Objects
         public IQueryResult WFItemQueryByFilter(string connectionString, WFItemQueryFilter filter)
         {
             ClientSide Platform = Singleton<ClientSide>.Instance();
-            return Platform.QueryWFItemsUsingFilter(Platform.ClientConnectionString, filter, Platform.CurrentUserName);
+            return Platform.QueryWFItemsUsingFilter(connectionString, filter, Platform.CurrentUserName);
         }
         #endregion
     }

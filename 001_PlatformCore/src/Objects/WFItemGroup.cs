@@ -1,7 +1,7 @@
 /*
  * Represents a named, versioned group of work-item types, built either from a database row or from
- * a name. ID has no setter and no constructor here assigns it, so a group built from a name keeps
- * ID 0. Every change method works through the ClientSide singleton. It updates the local copy,
+ * a name. ID has no setter and no constructor here assigns it, so a group built from a name has
+ * ID 0 until Save. Every change method works through the ClientSide singleton. It updates the local copy,
  * sends the change to the server with the current user name, and then calls Refresh to reload the
  * stored group over this object's fields. All of these except Save do nothing while ID is 0 or
  * less, which separates an unsaved group from a stored one.
@@ -204,8 +204,7 @@ namespace Platform.Core.Objects
 
         /// <summary>
         /// Chooses between modify and add by ID. A loaded group (ID &gt; 0) is modified, and a
-        /// group built from a name is added. No Refresh follows, so after an add this object's ID
-        /// is still 0.
+        /// group built from a name is added and keeps the ID the server returns.
         /// </summary>
         public void Save()
         {
@@ -215,7 +214,7 @@ namespace Platform.Core.Objects
                 objClient.ModifyWFItemGroup(objClient.ClientConnectionString, m_intID, this, objClient.CurrentUserName);
             else
                 // Call client/service to add
-                objClient.AddNewWFItemGroup(objClient.ClientConnectionString, this, objClient.CurrentUserName);
+                m_intID = objClient.AddNewWFItemGroup(objClient.ClientConnectionString, this, objClient.CurrentUserName);
         }
 
         /// <summary>

@@ -54,6 +54,16 @@ namespace Platform.Core.SQL
         {
             return ExecuteSProc(DBConnection, Transaction, SProcName, Parameters);
         }
+
+        public static DataTable ExecuteStoredProcedure(SqlConnection DBConnection, string SProcName)
+        {
+            return ExecuteSProc(DBConnection, null, SProcName, null);
+        }
+
+        public static DataTable ExecuteStoredProcedure(SqlConnection DBConnection, SqlTransaction Transaction, string SProcName)
+        {
+            return ExecuteSProc(DBConnection, Transaction, SProcName, null);
+        }
         #endregion
 
         #region ExecuteStoredProcedureScalar
@@ -74,6 +84,11 @@ namespace Platform.Core.SQL
         public static void ExecuteStoredProcedureScalar(SqlConnection DBConnection, SqlTransaction Transaction, string SProcName, List<SqlParameter> Parameters)
         {
             ExecuteSProcScalar(DBConnection, Transaction, SProcName, Parameters);
+        }
+
+        public static void ExecuteStoredProcedureScalar(SqlConnection DBConnection, SqlTransaction Transaction, string SProcName)
+        {
+            ExecuteSProcScalar(DBConnection, Transaction, SProcName, null);
         }
         #endregion
 
@@ -98,6 +113,11 @@ namespace Platform.Core.SQL
         public static DataTable ExecuteTSQLCommand(SqlConnection DBConnection, SqlTransaction Transaction, string CommandText, List<SqlParameter> Parameters)
         {
             return ExecuteTSQL(DBConnection, Transaction, CommandText, Parameters);
+        }
+
+        public static DataTable ExecuteTSQLCommand(SqlConnection DBConnection, SqlTransaction Transaction, string CommandText)
+        {
+            return ExecuteTSQL(DBConnection, Transaction, CommandText, null);
         }
         #endregion
 

@@ -28,7 +28,7 @@ namespace Platform.Core.Security
 
             try
             {
-                bKey = System.Text.Encoding.UTF8.GetBytes(EncryptionKey.Substring(0, 8));
+                bKey = System.Text.Encoding.UTF8.GetBytes(EncryptionKey.PadRight(8).Substring(0, 8));
                 DESCryptoServiceProvider DES = new DESCryptoServiceProvider();
                 byte[] InputData = System.Text.Encoding.UTF8.GetBytes(TextToEncrypt);
                 MemoryStream mStream = new MemoryStream();
@@ -60,14 +60,14 @@ namespace Platform.Core.Security
 
             try
             {
-                bKey = System.Text.Encoding.UTF8.GetBytes(DecryptionKey.Substring(0, 8));
+                bKey = System.Text.Encoding.UTF8.GetBytes(DecryptionKey.PadRight(8).Substring(0, 8));
                 DESCryptoServiceProvider DES = new DESCryptoServiceProvider();
                 byte[] bRet = Convert.FromBase64String(TextToDecrypt);
                 MemoryStream MStream = new MemoryStream();
                 CryptoStream CStream = new CryptoStream(MStream, DES.CreateDecryptor(bKey, bIV), CryptoStreamMode.Write);
                 CStream.Write(bRet, 0, bRet.Length);
                 CStream.FlushFinalBlock();
-                Encoding enc = System.Text.Encoding.Default;
+                Encoding enc = System.Text.Encoding.UTF8;
                 return enc.GetString(MStream.ToArray());
             }
             catch (Exception ex)

@@ -11,16 +11,10 @@ using System.Diagnostics;
 using System.ComponentModel;
 using System.ServiceModel;
 
-using Platform.Core.Common;
 using Platform.Core.Authentication;
 using Platform.Core.Authentication.Interfaces;
 using Platform.Core.Objects;
-using Platform.Core.Extensions.Collections;
 using Platform.Core.SQL;
-using Platform.Core.Service;
-using Platform.Core.SystemManagement;
-using Platform.Core.Utilities;
-using Platform.Core.Executables;
 
 
 namespace Platform.Core.Server

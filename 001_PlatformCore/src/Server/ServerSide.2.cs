@@ -4,16 +4,8 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using Platform.Core.Objects;
-using Platform.Core.Types;
-using Platform.Core.Objects.ConfigurationSettings;
-using Platform.Core.Objects.Imaging;
-using Platform.Core.Objects.StoredProcedures;
-using Platform.Core.Objects.Utilities;
-using Platform.Core.DataAccessLayer.Sprocs;
 using Platform.Core.SQL;
-using Platform.Core.StreamObjects;
 using Platform.Core.UIResources;
-using Platform.Core.WorkFlow;
 
 namespace Platform.Core.Server
 {

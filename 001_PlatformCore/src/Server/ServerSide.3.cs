@@ -5,7 +5,6 @@ using System.Data.SqlClient;
 using Platform.Core.SQL;
 using Platform.Core.Objects;
 using Platform.Core.UIResources;
-using Platform.Core.Base;
 using System.Security;
 
 using System.Workflow.Runtime;
@@ -17,7 +16,7 @@ using System.ServiceModel;
 
 namespace Platform.Core.Server
 {
-    public partial class ServerSide : Platform.Core.Base.Singleton<ServerSide>
+    public partial class ServerSide : Singleton<ServerSide>
     {
 
         #region AddPossibleMatchedDocumentToWFItem - for internal use only: not exposed on service contract

@@ -19,12 +19,8 @@ using System.Configuration;
 using System.Data.SqlClient;
 
 
-using Platform.Core.Server.Data;
 using Platform.Core.Server;
 using Platform.Core;
-using Platform.Utils;
-using Platform.Config.Data;
-using Platform.Config;
 
 using Platform.Core.Objects;
 using Platform.Core.Exceptions;
@@ -32,9 +28,7 @@ using Platform.Core.Proxies;
 using Platform.Core.SQL;
 using System.Workflow.Runtime;
 using System.Workflow.Runtime.Hosting;
-using System.Workflow.Runtime.Configuration;
 using System.Workflow.Activities;
-using System.Workflow.ComponentModel.Compiler;
 using Platform.Core.Authentication;
 using Platform.Core.Authentication.UserTickets;
 

@@ -43,7 +43,7 @@ namespace Platform.Core.Validation
 				// Revalidates only this property so that the dictionary entry read next is
 				// current.
 				m_ValidationManager.IsPropertyValid(columnName);
-				return ValidationErrors[columnName];
+				return ValidationErrors.ContainsKey(columnName) ? ValidationErrors[columnName] : string.Empty;
 			}
 		}
 

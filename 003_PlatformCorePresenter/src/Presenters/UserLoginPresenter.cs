@@ -1,5 +1,4 @@
 using System;
-using System.Net.NetworkInformation;
 using Platform.Core.Objects;
 using Platform.WinFormsUIControls.Forms;
 using Platform.Core.Security;
@@ -66,8 +65,7 @@ namespace Platform.Core.Presenter.Presenters
 
             if (UITask.AppSettings.SavePassword)
             {
-                string id = NetworkInterface.GetAllNetworkInterfaces()[0].GetPhysicalAddress().ToString();
-                View.Password = Encryption.Decrypt(UITask.AppSettings.LoginPassword, id);
+                View.Password = Encryption.Decrypt(UITask.AppSettings.LoginPassword, Network.NetworkInterfaceMACAddress);
             }
         }
 
@@ -79,11 +77,9 @@ namespace Platform.Core.Presenter.Presenters
         private void View_FormLoaded(object sender, EventArgs e)
         {
             //Check if a automatic login should be performed when the login view opens!
+            //Login closes the view itself when it succeeds
             if (UITask.AppSettings.AutoLogin)
-            {
                 Login();
-                View.CloseView();
-            }
         }
 
         private void View_ApplicationClosed(object sender, EventArgs e)
@@ -116,7 +112,7 @@ namespace Platform.Core.Presenter.Presenters
 
                 // If the login succeeded save the settings
                 // Open the main view and close the current
-                if (user.Loginresult == LoginResult.Success)
+                if (user.Loginresult == LoginResult.LOGIN_OK)
                 {
                     // save current user and DBInfos
                     Session.CurrentUser = user;
@@ -147,22 +143,22 @@ namespace Platform.Core.Presenter.Presenters
                         LoadWorkFlowItems();
                     }
                 }
-                else if (user.Loginresult == LoginResult.BadPassword)
+                else if (user.Loginresult == LoginResult.LOGIN_BAD_PASSWORD)
                 {
                     View.LoginHeaderText = UIResources.UIStringResources.Login_BadPasswordText;
                     View.BadPassWord();
                 }
-                else if (user.Loginresult == LoginResult.UserNotExist)
+                else if (user.Loginresult == LoginResult.LOGIN_USER_DOESNT_EXIST)
                 {
                     View.LoginHeaderText = UIResources.UIStringResources.Login_BadUsernameText;
                     View.UserDoesNotExist();
                 }
-                else if (user.Loginresult == LoginResult.UserAccountInActive)
+                else if (user.Loginresult == LoginResult.LOGIN_USER_ACCOUNT_INACTIVE)
                 {
                     View.LoginHeaderText = UIResources.UIStringResources.Login_AccountLockedText;
                     View.UserAccountInactive();
                 }
-                else if (user.Loginresult == LoginResult.ServerError)
+                else if (user.Loginresult == LoginResult.SERVER_ERROR || user.Loginresult == LoginResult.LOGIN_ERROR)
                 {
                     View.LoginHeaderText = UIResources.UIStringResources.Login_ServerError;
                     View.ServerError();

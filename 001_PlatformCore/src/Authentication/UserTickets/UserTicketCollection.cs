@@ -363,7 +363,7 @@ namespace Platform.Core.Authentication.UserTickets
 
 			// Walks from the end so that removing an expired ticket never shifts the entries still
 			// to be visited.
-			for (int i = m_collTicketCollection.Count - 1; i >= 0; i--) 
+			lock (m_collTicketCollection) for (int i = m_collTicketCollection.Count - 1; i >= 0; i--)
 			{
 				currentTicket = m_collTicketCollection[i];
 
@@ -397,7 +397,7 @@ namespace Platform.Core.Authentication.UserTickets
 				UserTicketEventArgs UserTicketArgs;
 				// When a matching ticket already exists, only its expiration changes and its
 				// stored guid is returned; otherwise a new ticket is appended.
-				if (TicketExists(TicketGuid) && TicketExists(UserName))
+				if (TicketInCollection(UserName, TicketGuid))
 				{
 					Ticket = GetTicket(UserName, TicketGuid);
 					Ticket.ExpirationDate = ExpirationDate;
@@ -409,7 +409,7 @@ namespace Platform.Core.Authentication.UserTickets
 				{
 					UserTicket newTicket = new UserTicket(UserName, returnTicketGuid);
 					newTicket.ExpirationDate = ExpirationDate;
-					m_collTicketCollection.Add(newTicket);
+					lock (m_collTicketCollection) m_collTicketCollection.Add(newTicket);
 					UserTicketArgs = new UserTicketEventArgs(newTicket);
 					OnTicketAdded(UserTicketArgs);
 				}
@@ -432,11 +432,10 @@ namespace Platform.Core.Authentication.UserTickets
 
 			// Iterates a snapshot from ToArray so that removing from the list inside the loop does
 			// not break enumeration; every matching ticket is removed, not only the first.
-			foreach (UserTicket Ticket in m_collTicketCollection.ToArray())
+			lock (m_collTicketCollection) foreach (UserTicket Ticket in m_collTicketCollection.ToArray())
 			{
-				// A ticket matches only when both its Username and its TicketGuid equal the
-				// arguments.
-				if (Ticket.Username == UserName && Ticket.TicketGuid == TicketGuid)
+				// An empty username or guid matches any ticket, so each overload finds by its one key.
+				if (Matches(Ticket, UserName, TicketGuid))
 				{
 					UserTicketArgs = new UserTicketEventArgs(Ticket);
 					m_collTicketCollection.Remove(Ticket);
@@ -452,11 +451,10 @@ namespace Platform.Core.Authentication.UserTickets
 		{
 			bool blnReturn = false;
 
-			foreach (UserTicket Ticket in m_collTicketCollection)
+			lock (m_collTicketCollection) foreach (UserTicket Ticket in m_collTicketCollection)
 			{
-				// Scanning continues after a match; the result is true if any ticket matches both
-				// keys.
-				if (Ticket.TicketGuid == TicketGuid && Ticket.Username == UserName)
+				// Scanning continues after a match; the result is true if any ticket matches.
+				if (Matches(Ticket, UserName, TicketGuid))
 				{
 					blnReturn = true;
 				}
@@ -466,15 +464,15 @@ namespace Platform.Core.Authentication.UserTickets
 		}
 
 		/// <summary>
-		/// Returns the last ticket that matches both keys, or null when none does.
+		/// Returns the last ticket that matches the given keys, or null when none does.
 		/// </summary>
 		internal UserTicket GetTicket(string UserName, Guid TicketGuid)
 		{
 			UserTicket returnTicket = null;
 
-			foreach (UserTicket Ticket in m_collTicketCollection)
+			lock (m_collTicketCollection) foreach (UserTicket Ticket in m_collTicketCollection)
 			{
-				if (Ticket.Username == UserName && Ticket.TicketGuid == TicketGuid)
+				if (Matches(Ticket, UserName, TicketGuid))
 				{
 					returnTicket = Ticket;
 				}
@@ -490,7 +488,7 @@ namespace Platform.Core.Authentication.UserTickets
 		{
 			UserTicket returnTicket = null;
 
-			foreach (UserTicket Ticket in m_collTicketCollection)
+			lock (m_collTicketCollection) foreach (UserTicket Ticket in m_collTicketCollection)
 			{
 				if (Ticket.Username == UserName)
 				{
@@ -508,7 +506,7 @@ namespace Platform.Core.Authentication.UserTickets
 		{
 			UserTicket returnTicket = null;
 
-			foreach (UserTicket Ticket in m_collTicketCollection)
+			lock (m_collTicketCollection) foreach (UserTicket Ticket in m_collTicketCollection)
 			{
 				if (Ticket.TicketGuid == TicketGuid)
 				{
@@ -521,13 +519,13 @@ namespace Platform.Core.Authentication.UserTickets
 
 		private DateTime GetTicketExpirationdate(string UserName, Guid TicketGuid)
 		{
-			// DateTime.MinValue is returned when no ticket matches both keys, which tells a
+			// DateTime.MinValue is returned when no ticket matches, which tells a
 			// missing ticket apart from a real date.
 			DateTime returnDate = DateTime.MinValue;
 
-			foreach (UserTicket Ticket in m_collTicketCollection)
+			lock (m_collTicketCollection) foreach (UserTicket Ticket in m_collTicketCollection)
 			{
-				if (Ticket.Username == UserName && Ticket.TicketGuid == TicketGuid)
+				if (Matches(Ticket, UserName, TicketGuid))
 				{
 					returnDate = Ticket.ExpirationDate;
 				}
@@ -540,9 +538,9 @@ namespace Platform.Core.Authentication.UserTickets
 		{
 			bool retVal = false;
 
-			foreach (UserTicket Ticket in m_collTicketCollection)
+			lock (m_collTicketCollection) foreach (UserTicket Ticket in m_collTicketCollection)
 			{
-				if (Ticket.Username == UserName && Ticket.TicketGuid == TicketGuid)
+				if (Matches(Ticket, UserName, TicketGuid))
 				{
 					// Every matching ticket is updated, and no event is raised.
 					Ticket.ExpirationDate = NewExpiratonDate;
@@ -551,6 +549,11 @@ namespace Platform.Core.Authentication.UserTickets
 			}
 
 			return retVal;
+		}
+
+		private static bool Matches(UserTicket Ticket, string UserName, Guid TicketGuid)
+		{
+			return (UserName == string.Empty || Ticket.Username == UserName) && (TicketGuid == Guid.Empty || Ticket.TicketGuid == TicketGuid);
 		}
 
 		private int GenerateUniqueTicketID()

@@ -9,7 +9,6 @@
 using System;
 using System.Workflow.Runtime;
 using System.Workflow.Runtime.Hosting;
-using System.Workflow.Runtime.Configuration;
 using System.Workflow.Activities;
 using Platform.Core.Objects;
 
@@ -208,6 +207,10 @@ namespace Platform.Core.Server.WorkFlow
         #endregion
 
         public void OnWFItemStatusChanged(int wfItemID, string userName)
+        {
+        }
+
+        public void OnWFItemRemoved(int wfitemID, string userName)
         {
         }
 

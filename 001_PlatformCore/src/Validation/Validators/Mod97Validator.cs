@@ -44,11 +44,11 @@ namespace Platform.Core.Validation.Validators
             : base(errorMessage, propertyInfo)
         {
             // A caller-supplied message wins for ErrorMessage, but DetailedErrorMessage always
-            // gets the default text formatted with the property name. propertyInfo must not be
+            // gets the default text with the property name filled in. propertyInfo must not be
             // null, since its Name is read here.
             if (String.IsNullOrEmpty(errorMessage))
-                ErrorMessage = String.Format(DefaultErrorMessages.Mod97, propertyInfo.Name);
-            DetailedErrorMessage = String.Format(DefaultErrorMessages.Mod97, propertyInfo.Name);
+                ErrorMessage = DefaultErrorMessages.Mod97.Replace("{PropertyName}", propertyInfo.Name);
+            DetailedErrorMessage = DefaultErrorMessages.Mod97.Replace("{PropertyName}", propertyInfo.Name);
         }
         
         /// <summary>
@@ -64,8 +64,8 @@ namespace Platform.Core.Validation.Validators
             // Follows the same message rules as the two-argument constructor; valueRequired is
             // only handed on to the base class.
             if (String.IsNullOrEmpty(errorMessage))
-                ErrorMessage = String.Format(DefaultErrorMessages.Mod97, propertyInfo.Name);
-            DetailedErrorMessage = String.Format(DefaultErrorMessages.Mod97, propertyInfo.Name);
+                ErrorMessage = DefaultErrorMessages.Mod97.Replace("{PropertyName}", propertyInfo.Name);
+            DetailedErrorMessage = DefaultErrorMessages.Mod97.Replace("{PropertyName}", propertyInfo.Name);
         }
 
         /// <summary>

@@ -47,14 +47,14 @@ namespace Platform.Core.Validation.Validators
             : base(errorMessage, propertyInfo)
         {
             if (string.IsNullOrEmpty(errorMessage))
-                ErrorMessage = string.Format(DefaultErrorMessages.NotEmpty, propertyInfo.Name);
+                ErrorMessage = DefaultErrorMessages.NotEmpty.Replace("{PropertyName}", propertyInfo.Name);
         }
 
         public NotEmptyValidator(string errorMessage, PropertyInfo propertyInfo, bool valueRequired)
             : base(errorMessage, propertyInfo, valueRequired)
         {
             if (string.IsNullOrEmpty(errorMessage))
-                ErrorMessage = string.Format(DefaultErrorMessages.NotEmpty, propertyInfo.Name);
+                ErrorMessage = DefaultErrorMessages.NotEmpty.Replace("{PropertyName}", propertyInfo.Name);
         }
 
         #endregion
