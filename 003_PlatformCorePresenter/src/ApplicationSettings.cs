@@ -169,7 +169,7 @@ namespace Platform.Core.Presenter
             set { WFList_StartDate_ = value; }
         }
 
-        [Platform.Core.ApplicationSettings.ApplicationSettingAttribute("WorkFlow", "ItemsEndDate", "2020-01-01 23:59:59")]
+        [Platform.Core.ApplicationSettings.ApplicationSettingAttribute("WorkFlow", "ItemsEndDate", "2099-12-31 23:59:59")]
         public DateTime WFItemListEndDate
         {
             get { return WFList_EndDate_; }

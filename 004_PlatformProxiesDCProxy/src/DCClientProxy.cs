@@ -9,7 +9,7 @@ using System.Security.Permissions;
 
 namespace Platform.Proxies.DCProxy
 {
-    [PluginAttribute(PluginType.ServerProxy)]
+    [PluginAttribute(PluginType.Client)]
     public class DCClientProxy : IServerProxyCore
     {
         public string ServiceURL
@@ -28,7 +28,7 @@ namespace Platform.Proxies.DCProxy
         {
             get
             {
-                return ServerCommunicationType.Direct;
+                return ServerCommunicationType.DirectConnect;
             }
         }
 
@@ -36,7 +36,7 @@ namespace Platform.Proxies.DCProxy
         {
             get
             {
-                return ServerType.ClientSide;
+                return ServerType.StandardServer;
             }
         }
 

@@ -9,7 +9,7 @@ using Platform.Core.Plugins;
 
 namespace Platform.Proxies.DCProxy
 {
-    [Plugin(PluginType.ServerProxy)]
+    [Plugin(PluginType.Server)]
     public class DCServerProxy:Singleton<DCServerProxy>,IServerProxyCore
     {
         private DCServerProxy()
@@ -24,7 +24,7 @@ namespace Platform.Proxies.DCProxy
 
         public ServerType TypeOfServer
         {
-            get { return ServerType.SeverSide; }
+            get { return ServerType.StandardServer; }
         }
 
         public bool IsServerSide

@@ -13,7 +13,7 @@ namespace Platform.Proxies.WCFProxy
     /// The Client Proxy Class for communicating via WCF 
     /// </summary>
     [DebuggerStepThrough]
-    [PluginAttribute(PluginType.ServerProxy)]
+    [PluginAttribute(PluginType.Client)]
     public class ProtiumWCFClientProxy : ClientBase<IProtiumServerProxy>, IProtiumServerProxy
     {
         #region Constructor
@@ -23,12 +23,12 @@ namespace Platform.Proxies.WCFProxy
         ///<summary>
         /// Returns the type of communication this particular server proxy uses
         ///</summary>
-        public ServerCommunicationType CommunicationType { get { return ServerCommunicationType.WCF; } }
+        public ServerCommunicationType CommunicationType { get { return ServerCommunicationType.WCFService; } }
 
         ///<summary>
         /// Returns the type of Server this proxy represents
         ///</summary>
-        public ServerType TypeOfServer { get { return ServerType.ProtiumTemplate; } }
+        public ServerType TypeOfServer { get { return ServerType.ApplicationServer; } }
 
         public string ServiceURL
         {

@@ -11,17 +11,17 @@ using Platform.Core.Server;
 namespace Platform.Proxies.WCFProxy
 {
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.PerSession, ConcurrencyMode = ConcurrencyMode.Multiple, IncludeExceptionDetailInFaults = true)]
-    [PluginAttribute(PluginType.WCFService)]
+    [PluginAttribute(PluginType.Server)]
     internal class ProtiumWCFServiceProxy : IProtiumServerProxy
     {
         #region IProtiumServerProxy Members
 
-        public ServerCommunicationType CommunicationType { get { return ServerCommunicationType.WCF; } }
+        public ServerCommunicationType CommunicationType { get { return ServerCommunicationType.WCFService; } }
 
         ///<summary>
         /// Returns the type of Server this proxy represents
         ///</summary>
-        public ServerType TypeOfServer { get { return ServerType.ProtiumTemplate; } }
+        public ServerType TypeOfServer { get { return ServerType.ApplicationServer; } }
 
         public string ServiceURL
         {

@@ -14,7 +14,7 @@ namespace Platform.Proxies.WCFProxy
     /// The Client Proxy Class for communicating via WCF 
     /// </summary>
     [DebuggerStepThrough]
-    [PluginAttribute(PluginType.ServerProxy)]
+    [PluginAttribute(PluginType.Client)]
     public class WCFClientProxy : ClientBase<IServerProxyCore>, IServerProxyCore
     {
         #region Constructor
@@ -57,12 +57,12 @@ namespace Platform.Proxies.WCFProxy
         ///<summary>
         /// Returns the type of communication this particular server proxy uses
         ///</summary>
-        public ServerCommunicationType CommunicationType { get { return ServerCommunicationType.WCF; } }
+        public ServerCommunicationType CommunicationType { get { return ServerCommunicationType.WCFService; } }
 
         ///<summary>
         /// Returns the type of Server this proxy represents
         ///</summary>
-        public ServerType TypeOfServer { get { return ServerType.Proxy; } }
+        public ServerType TypeOfServer { get { return ServerType.StandardServer; } }
         #endregion
 
         public string About() { return Channel.About(); }

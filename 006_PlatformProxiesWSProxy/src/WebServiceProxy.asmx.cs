@@ -14,7 +14,7 @@ using Platform.Core.Plugins;
 
 namespace Platform.Proxies.WSProxy
 {
-    [PluginAttribute(PluginType.WebServiceProxy)]
+    [PluginAttribute(PluginType.Server)]
     [WebService(Namespace = "http://www.neutron-vendor.example/Neutron/NService")]
     [WebServiceBinding(ConformsTo = WsiProfiles.BasicProfile1_1, Namespace = "http://www.neutron-vendor.example/Neutron/NService")]
     [ToolboxItem(false)]
@@ -24,12 +24,12 @@ namespace Platform.Proxies.WSProxy
 
         public Platform.Core.Proxies.ServerCommunicationType CommunicationType
         {
-            get { return Platform.Core.Proxies.ServerCommunicationType.HTTP; }
+            get { return Platform.Core.Proxies.ServerCommunicationType.WebService; }
         }
 
         public Platform.Core.Proxies.ServerType TypeOfServer
         {
-            get { return Platform.Core.Proxies.ServerType.Webservice; }
+            get { return Platform.Core.Proxies.ServerType.StandardServer; }
         }
 
         public string ServiceURL

@@ -38,7 +38,7 @@ namespace Platform.Core.Client
                 loggedOnUser = m_objProxy.LogonUser(Username, Password);
 
                 if (loggedOnUser != null)
-                    CurrentUserName = loggedOnUser.DisplayName;
+                    CurrentUserName = loggedOnUser.UserName;
                 else
                     CurrentUserName = Username;
             }
@@ -60,7 +60,7 @@ namespace Platform.Core.Client
                 loggedOnUser = m_objProxy.LogonUserGuid(Username, Password, TicketGuid);
 
                 if (loggedOnUser != null)
-                    CurrentUserName = loggedOnUser.DisplayName;
+                    CurrentUserName = loggedOnUser.UserName;
                 else
                     CurrentUserName = Username;
             }

@@ -176,7 +176,7 @@ namespace Platform.Core.Presenter.Presenters
             confirmView.FormText = UIStringResources.CustomData_DeleteCaption;
             confirmView.MessageText = msgStr;
             UITask.Navigator.ActivateView("NotificationView");
-            if (confirmView.WindowResult == DialogWindowResultTypes.Yes)
+            if (confirmView.WindowResult == DialogWindowResultTypes.OK)
             {
                 IDocument curDoc = ((QueryResultsDocumentPresenter)UITask.Navigator.GetPresenter("QueryResultsDocumentView")).CurrentDocument;
                 curDoc.RemoveCustomDataEX(this.m_SelectedCustomDataEx);

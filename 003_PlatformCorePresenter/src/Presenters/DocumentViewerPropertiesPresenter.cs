@@ -204,7 +204,7 @@ namespace Platform.Core.Presenter.Presenters
             objNotifyView.MessageText = message;
             UITask.Navigator.ActivateView("NotificationView");
 
-            if (objNotifyView.WindowResult == DialogWindowResultTypes.Yes)
+            if (objNotifyView.WindowResult == DialogWindowResultTypes.OK)
             {
                 IDocument objDoc = ((QueryResultsDocumentPresenter)UITask.Navigator.GetPresenter("QueryResultsDocumentView")).CurrentDocument;
                 objDoc.RemoveCustomDataEX(m_SelectedCustomDataEx);
@@ -285,7 +285,7 @@ namespace Platform.Core.Presenter.Presenters
             objNotifyView.MessageText = message;
             UITask.Navigator.ActivateView("NotificationView");
 
-            if (objNotifyView.WindowResult == DialogWindowResultTypes.Yes)
+            if (objNotifyView.WindowResult == DialogWindowResultTypes.OK)
             {
                 IDocument objDoc = ((QueryResultsDocumentPresenter)UITask.Navigator.GetPresenter("QueryResultsDocumentView")).CurrentDocument;
                 objDoc.RemoveFile(m_SelectedFileInfo);

@@ -78,7 +78,7 @@ namespace Platform.Core.Presenter.Presenters
         private void FileInfoPresenter_ViewSelectedItem(object sender, SelectedItemEventArgs e)
         {
             // If the selected item is a file informaiton, try to view it on the View Presenter for Document
-            if (e.SelectedItemType == ItemType.FileInformation && e.ItemID > 0)
+            if (e.SelectedItemType == ItemType.File && e.ItemID > 0)
             {
                 IFileInformation currentFileInfo = null;
                 foreach (IFileInformation fileinfo in m_currentFileInformations)
@@ -115,7 +115,7 @@ namespace Platform.Core.Presenter.Presenters
             confirmView.MessageText = msgStr;
             UITask.Navigator.ActivateView("NotificationView");
 
-            if (confirmView.WindowResult == DialogWindowResultTypes.Yes)
+            if (confirmView.WindowResult == DialogWindowResultTypes.OK)
             {
                 IDocument curDoc = ((QueryResultsDocumentPresenter)UITask.Navigator.GetPresenter("QueryResultsDocumentView")).CurrentDocument;
                 curDoc.RemoveFile(this.m_SelectedFileInfo);

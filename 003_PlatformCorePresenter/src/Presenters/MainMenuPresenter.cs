@@ -103,29 +103,25 @@ namespace Platform.Core.Presenter.Presenters
 
 		private void View_CloseWindow(object sender, EventArgs e)
 		{
-			if (UITask.Navigator.ViewsManager.GetView("DocumentView") != null)
-				(UITask.Navigator.GetPresenter("MainView") as MainPresenter)
+			(UITask.Navigator.GetPresenter("MainView") as MainPresenter)
 				.CloseWFItemViewer();
 		}
 
 		private void View_CloseAllOpenWindows(object sender, EventArgs e)
 		{
-			if (UITask.Navigator.ViewsManager.GetView("DocumentView") != null)
-				(UITask.Navigator.GetPresenter("MainView") as MainPresenter)
+			(UITask.Navigator.GetPresenter("MainView") as MainPresenter)
 				.CloseAllOpen();
 		}
 
 		private void View_ResetWindowLayout(object sender, EventArgs e)
 		{
-			if (UITask.Navigator.ViewsManager.GetView("DocumentView") != null)
-				(UITask.Navigator.GetPresenter("MainView") as MainPresenter)
+			(UITask.Navigator.GetPresenter("MainView") as MainPresenter)
 				.ResetWindowLayout();
 		}
 
 		private void View_LockWindowLayout(object sender, EventArgs e)
 		{
-			if (UITask.Navigator.ViewsManager.GetView("DocumentView") != null)
-				(UITask.Navigator.GetPresenter("MainView") as MainPresenter)
+			(UITask.Navigator.GetPresenter("MainView") as MainPresenter)
 				.LockWindowLayout();			
 		}
 

@@ -9,17 +9,11 @@ using Platform.Core.Objects;
 
 using Platform.Core.MVP.Core;
 using Platform.Core.MVP.WinForms;
-using Platform.Core.MVP.Events;
-using Platform.Core.MVP.Threading;
 using System.Windows.Forms;
 
 using Platform.Core.Presenter.ViewInterfaces;
-using Platform.Core.Presenter.FormsAndDialogs;
 
 using Platform.Core.UIResources;
-using Platform.WorkFlowUIControls;
-using Platform.WorkFlowUIControls.Dialogs;
-using Platform.WorkFlowUIControls.Forms;
 #endregion
 
 namespace Platform.Core.Presenter.Presenters
@@ -163,7 +157,7 @@ namespace Platform.Core.Presenter.Presenters
 
         #region Public Accessors
         private int m_intActiveViewerNumber;
-        private ViewerType m_ActiveViewerType = ViewerType.None;
+        private ViewerType m_ActiveViewerType = ViewerType.ViewerTypeUnknown;
         public int ActiveViewerNumber
         {
             get {return m_intActiveViewerNumber;}
@@ -209,7 +203,7 @@ namespace Platform.Core.Presenter.Presenters
             {
                 DocumentNotesPresenter pres = (DocumentNotesPresenter)UITask.Navigator.GetPresenter("DocumentNotesView");
                 pres.CurrentNotes = null;
-                pres.ContainerType = ItemType.None;
+                pres.ContainerType = ItemType.Nothing;
             }
             if (UITask.Navigator.ViewsManager.ViewInfos.Contains("DocumentHistoryView"))
                 ((DocumentHistoryPresenter)UITask.Navigator.GetPresenter("DocumentHistoryView")).CurrentHistory = null;
@@ -314,6 +308,25 @@ namespace Platform.Core.Presenter.Presenters
         public void CloseAllOpen()
         {
             this.View.CloseAllWFItemViewers();
+        }
+
+        /// <summary>
+        /// Puts the main window back to its default place and size, maximized.
+        /// </summary>
+        public void ResetWindowLayout()
+        {
+            View.WindowStateMode = FormWindowState.Normal;
+            View.WindowLocation = new Point(1, 1);
+            View.WindowSize = new Size(1024, 768);
+            View.WindowStateMode = FormWindowState.Maximized;
+        }
+
+        /// <summary>
+        /// Locks or unlocks the window layout; the choice is saved with the settings.
+        /// </summary>
+        public void LockWindowLayout()
+        {
+            UITask.AppSettings.LockWindowLayout = !UITask.AppSettings.LockWindowLayout;
         }
         #endregion
 

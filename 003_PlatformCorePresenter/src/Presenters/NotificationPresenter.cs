@@ -33,7 +33,7 @@ namespace Platform.Core.Presenter.Presenters
         /// </summary>
         private void SetupView()
         {
-            View.ButtonCancelText = UIStringResources.Button_OK_Text;
+            View.ButtonOKText = UIStringResources.Button_OK_Text;
             View.ButtonCancelText = UIStringResources.Button_Cancel_Text;
             View.Buttons = System.Windows.Forms.MessageBoxButtons.OKCancel;
             View.FormOpacity = 1d;

@@ -147,7 +147,7 @@ namespace Platform.Core.Presenter.Presenters
         void QueryResultsPresenter_ClearResults(object sender, EventArgs e)
         {
             ((MainPresenter)UITask.Navigator.GetPresenter("MainView")).ClearQueryResults();
-            SelectedItemChanged(null, new SelectedItemEventArgs(ItemType.None, -1));
+            SelectedItemChanged(null, new SelectedItemEventArgs(ItemType.Nothing, -1));
             if (UITask.Navigator.ViewsManager.GetView("DocumentView") != null)
                 ((IDocumentView)UITask.Navigator.ViewsManager.GetView("DocumentView")).ViewDocument((byte[])null, String.Empty);
         }

@@ -122,7 +122,7 @@ namespace Platform.Core.Presenter.Presenters
             if (queryResults != null)
                 if (queryResults.WFItems == null || queryResults.WFItems.Count == 0)
                 {
-                    SelectedItemEventArgs eArgs = new SelectedItemEventArgs(ItemType.WFITEM, -1);
+                    SelectedItemEventArgs eArgs = new SelectedItemEventArgs(ItemType.WFItem, -1);
                     this.SelectedItemChanged(this, eArgs);
                 } 
         }
@@ -136,7 +136,7 @@ namespace Platform.Core.Presenter.Presenters
         private void QueryResultsPresenter_ClearResults(object sender, EventArgs e)
         {
             ((MainPresenter)UITask.Navigator.GetPresenter("MainView")).ClearQueryResults();
-            SelectedItemChanged(null, new SelectedItemEventArgs(ItemType.NONE, -1));
+            SelectedItemChanged(null, new SelectedItemEventArgs(ItemType.Nothing, -1));
         }
 
         /// <summary>
@@ -157,7 +157,7 @@ namespace Platform.Core.Presenter.Presenters
         /// <param name="e">Arguments associated with the event.</param>
         private void SelectedItemChanged(object sender, SelectedItemEventArgs e)
         {
-            if (e.ItemID >= 0 && e.SelectedItemType == ItemType.WFITEM)
+            if (e.ItemID >= 0 && e.SelectedItemType == ItemType.WFItem)
                 this.ShowWFItemPresenterData(e);
             else
             {
@@ -201,7 +201,7 @@ namespace Platform.Core.Presenter.Presenters
         /// <param name="wfitemID">New selected WFITEM.</param>
         public void OpenAndViewWFItem(int wfitemID)
         {
-            SelectedItemEventArgs eArgs = new SelectedItemEventArgs(ItemType.WFITEM, wfitemID);
+            SelectedItemEventArgs eArgs = new SelectedItemEventArgs(ItemType.WFItem, wfitemID);
             this.ViewSelectedItem(null, eArgs);
         }
 
@@ -211,7 +211,7 @@ namespace Platform.Core.Presenter.Presenters
             if (queryResults == null)
                 return;
 
-            if (e.ItemID >= 0 && e.SelectedItemType == ItemType.WFITEM)
+            if (e.ItemID >= 0 && e.SelectedItemType == ItemType.WFItem)
             {
                 int intItemNumber = e.ItemID;
                 this.CurrentWFItem = queryResults.GetWFItemByItemID(intItemNumber);

@@ -76,7 +76,7 @@ namespace Platform.Core.Presenter.Presenters
 
         private void View_GetCustomDataRecords(object sender, SelectedItemEventArgs e)
         {
-            if (e.SelectedItemType == ItemType.CUSTOMDATA_COLUMN && e.ItemID > 0)
+            if (e.SelectedItemType == ItemType.CustomDataEX && e.ItemID > 0)
             {
                 string objValue = (string)e.SelectedObject;
                 int intDataID = e.ItemID;

@@ -99,7 +99,7 @@ namespace Platform.Core.Presenter.Presenters
 		{
 			QueryParameter qp = new QueryParameter(-1, this.QueryString);
 			UITask.SystemQuery.QueryParameters = new QueryParameterCollection(qp);
-			UITask.SystemQuery.QueryParameters.ItemsToQuery = ItemType.ItemTypeBoth;
+			UITask.SystemQuery.QueryParameters.ItemsToQuery = ItemType.Both;
 			UITask.SystemQuery.ExecuteQuery();
 		}
 

@@ -69,7 +69,7 @@ namespace Platform.Core.Presenter.Presenters
 		{
 			if(e.EventHandled ) return;
 
-			if( e.ItemID >= 0 && e.SelectedItemType == ItemType.document )
+			if( e.ItemID >= 0 && e.SelectedItemType == ItemType.Document )
 				ShowDocumentPresenterData(e);
 		}
 		
@@ -77,7 +77,7 @@ namespace Platform.Core.Presenter.Presenters
 		{
 			if( e.EventHandled ) return;
 
-			if( e.ItemID >= 0 && e.SelectedItemType == ItemType.document )
+			if( e.ItemID >= 0 && e.SelectedItemType == ItemType.Document )
 			{
 				int selectedDocument = e.ItemID;
 				IQueryResult queryResults = ((MainPresenter)UITask.Navigator.GetPresenter("MainView")).QueryResults;

@@ -39,7 +39,7 @@ namespace Platform.Core.Presenter.Presenters
         public IWFItem CurrentWFItem
         {
             get { return this.m_CurrentWFItem; }
-            set { this.m_CurrentWFItem = value; }
+            set { this.m_CurrentWFItem = value; if (value != null) this.m_CurrentWFItems = null; }
         }
 
         /// <summary>
@@ -49,7 +49,7 @@ namespace Platform.Core.Presenter.Presenters
         public IEnumerable<IWFItem> CurrentWFItems
         {
             get { return this.m_CurrentWFItems; }
-            set { this.m_CurrentWFItems = value; }
+            set { this.m_CurrentWFItems = value; if (value != null) this.m_CurrentWFItem = null; }
         }
         #endregion
 
@@ -63,7 +63,7 @@ namespace Platform.Core.Presenter.Presenters
 
             if (this.CurrentWFItem != null)
                 View.CurrentWFItemGroupID = this.CurrentWFItem.ItemGroupID;
-            else foreach (IWFItem item in this.CurrentWFItems)
+            else if (this.CurrentWFItems != null) foreach (IWFItem item in this.CurrentWFItems)
                 {
                     View.CurrentWFItemGroupID = item.ItemGroupID;
                     break;

@@ -41,12 +41,12 @@ namespace Platform.Core.Presenter.Presenters
         public IWFItem CurrentWFItem
         {
             get { return this.m_currentWFItem; }
-            set { this.m_currentWFItem = value; }
+            set { this.m_currentWFItem = value; if (value != null) this.m_currentWFItems = null; }
         }
         public IEnumerable<IWFItem> CurrentWFItems
         {
             get { return this.m_currentWFItems; }
-            set { this.m_currentWFItems = value; }
+            set { this.m_currentWFItems = value; if (value != null) this.m_currentWFItem = null; }
         }
 
         #endregion
@@ -67,7 +67,7 @@ namespace Platform.Core.Presenter.Presenters
             {
                 this.View.CurrentOwner = this.CurrentWFItem.OwnedBy;
             }
-            else
+            else if (CurrentWFItems != null)
             {
                 foreach (IWFItem wfItem in CurrentWFItems)
                 {

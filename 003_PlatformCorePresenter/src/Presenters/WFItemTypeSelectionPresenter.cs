@@ -44,6 +44,7 @@ namespace Platform.Core.Presenter.Presenters
             set
             {
                 m_objCurrentWFItem = value;
+                if (value != null) m_arrCurrentWFItems = null;
             }
         }
 
@@ -57,6 +58,7 @@ namespace Platform.Core.Presenter.Presenters
             set
             {
                 m_arrCurrentWFItems = value;
+                if (value != null) m_objCurrentWFItem = null;
             }
         }
         #endregion
@@ -135,17 +137,10 @@ namespace Platform.Core.Presenter.Presenters
            {
                List<WFItemType> lstWrongWFItemTypes = new List<WFItemType>();
 
-               int i;
                foreach (WFItemType objWFItemType in lstValidTypes)
                {
-                   if (objWFItemType.Groups != null)
-                   {
-                       for (i = 0; i < objWFItemType.Groups.Count; i++)
-                       {
-                           if (objWFItemType.Groups[i].ID != groupID)
-                               lstWrongWFItemTypes.Add(objWFItemType);
-                       }
-                   } 
+                   if (objWFItemType.Groups != null && !objWFItemType.Groups.Exists(objGroup => objGroup.ID == groupID))
+                       lstWrongWFItemTypes.Add(objWFItemType);
                }
 
                foreach (WFItemType objWFItemType in lstWrongWFItemTypes)

@@ -37,7 +37,7 @@ namespace Platform.Core.Presenter.Presenters {
     }
 
     private void CreateEventHandlers(int viewerNumber) {
-      IWFItemViewerView view = (IWFItemViewerView)UITask.Navigator.ViewsManager.GetView(WFItemViewerView.ViewName, viewerNumber);
+      IWFItemViewerView view = (IWFItemViewerView)UITask.Navigator.ViewsManager.GetView(MainTask.WFItemViewerView, viewerNumber);
 
       #region view.WFItemSet
       view.WFItemSetDueDate += new EventHandler(viewer_WFItemSetDueDate);
@@ -117,13 +117,13 @@ namespace Platform.Core.Presenter.Presenters {
     }
 
     private void viewer_DeclinePossibleMatch(object sender, SelectedItemEventArgs e) {
-      IWFItemViewerView viewer = (IWFItemViewerView)UITask.Navigator.ViewsManager.GetView(WFItemViewerView.ViewName, e.ViewerNumber);
+      IWFItemViewerView viewer = (IWFItemViewerView)UITask.Navigator.ViewsManager.GetView(MainTask.WFItemViewerView, e.ViewerNumber);
       viewer.CurrentWFItem.DeclinePossibleMatch((Document)e.SelectedObject);
       RefreshWFItemInCurrentViewer();
     }
 
     private void viewer_AcceptPossibleMatch(object sender, SelectedItemEventArgs e) {
-      IWFItemViewerView viewer = (IWFItemViewerView)UITask.Navigator.ViewsManager.GetView(WFItemViewerView.ViewName, e.ViewerNumber);
+      IWFItemViewerView viewer = (IWFItemViewerView)UITask.Navigator.ViewsManager.GetView(MainTask.WFItemViewerView, e.ViewerNumber);
       viewer.CurrentWFItem.AcceptPossibleMatch((Document)e.SelectedObject);
       RefreshWFItemInCurrentViewer();
     }
@@ -132,7 +132,7 @@ namespace Platform.Core.Presenter.Presenters {
       if(e.SelectedItemType != ItemType.Document)
         return;
 
-      IWFItemViewerView v = (IWFItemViewerView)UITask.Navigator.ViewsManager.GetView(WFItemViewerView.ViewName, this.ViewNumber);
+      IWFItemViewerView v = (IWFItemViewerView)UITask.Navigator.ViewsManager.GetView(MainTask.WFItemViewerView, this.ViewNumber);
 
       List<CustomDataEX> customDataEXs = null;
       bool customDataEx = false;
@@ -161,12 +161,12 @@ namespace Platform.Core.Presenter.Presenters {
         INotificationView notification;
         
         if(!customDataEx) {
-          notification = (INotificationView)UITask.Navigator.ViewsManager.GetView(NotificationView.ViewName);
+          notification = (INotificationView)UITask.Navigator.ViewsManager.GetView(MainTask.NotificationView);
           notification.MessageText = "Försäkringsnummer eller Avtalsnummer saknas på dokumentet:\r\n" + doc.ToString() +
             "\r\nNågot av dessa värden måste anges innan hämtning från ITM kan ske.";
           notification.FormText = "Saknar Försnr/Avtal";
           notification.Buttons = System.Windows.Forms.MessageBoxButtons.OK;
-          UITask.Navigator.ActivateView(NotificationView.ViewName);
+          UITask.Navigator.ActivateView(MainTask.NotificationView);
         } else {
           string message;
           if(columnLabel != string.Empty && columnValue != string.Empty)
@@ -174,33 +174,33 @@ namespace Platform.Core.Presenter.Presenters {
           else
             message = "Kan inte hämta data från ITM för dokumentet:\r\n" + doc.ToString() +
               "\r\nKontrollera Försäkringsnummer/Avtalsnummer för detta dokument.";
-          notification = (INotificationView)UITask.Navigator.ViewsManager.GetView(NotificationView.ViewName);
+          notification = (INotificationView)UITask.Navigator.ViewsManager.GetView(MainTask.NotificationView);
           notification.MessageText = message;
           notification.FormText = "Hittade inte data i ITM";
           notification.Buttons = System.Windows.Forms.MessageBoxButtons.OK;
-          UITask.Navigator.ActivateView(NotificationView.ViewName);
+          UITask.Navigator.ActivateView(MainTask.NotificationView);
         }
       } else {
         doc.AddExternalCustomDataEXs(customDataEXs);
         v.CurrentCustomDataEXs = doc.CustomDataEXs;
         v.Histories = doc.History;
-        ((MainPresenter)UITask.Navigator.GetPresenter(MainView.ViewName)).RefreshDocInQueryResult(doc);
+        ((MainPresenter)UITask.Navigator.GetPresenter(MainTask.MainView)).RefreshDocInQueryResult(doc);
       }
     }
 
     private void viewer_WFItemWorkInProgress(object sender, SelectedItemEventArgs e) {
-      IWFItemViewerView v = (IWFItemViewerView)UITask.Navigator.ViewsManager.GetView(WFItemViewerView.ViewName, e.ViewerNumber);
-      v.CurrentWFItem.ChangeStatus(WFItemStatus.WorkInProgress);
+      IWFItemViewerView v = (IWFItemViewerView)UITask.Navigator.ViewsManager.GetView(MainTask.WFItemViewerView, e.ViewerNumber);
+      v.CurrentWFItem.ChangeStatus(WFItemStatus.Started);
       RefreshWFItemInCurrentViewer();
     }
 
     private void viewer_WFItemCompleted(object sender, SelectedItemEventArgs e) {
-      INotificationView notification = (INotificationView)UITask.Navigator.ViewsManager.GetView(NotificationView.ViewName);
+      INotificationView notification = (INotificationView)UITask.Navigator.ViewsManager.GetView(MainTask.NotificationView);
       notification.MessageText = UIStringResources.Notify_RememberGetExternalDataMessage;
       notification.FormText = UIStringResources.Notify_RememberGetExternalDataTitle;
-      UITask.Navigator.ActivateView(NotificationView.ViewName);
-      if(notification.WindowResult == DialogWindowResultTypes.Yes) {
-        IWFItemViewerView v = (IWFItemViewerView)UITask.Navigator.ViewsManager.GetView(WFItemViewerView.ViewName, e.ViewerNumber);
+      UITask.Navigator.ActivateView(MainTask.NotificationView);
+      if(notification.WindowResult == DialogWindowResultTypes.OK) {
+        IWFItemViewerView v = (IWFItemViewerView)UITask.Navigator.ViewsManager.GetView(MainTask.WFItemViewerView, e.ViewerNumber);
         v.CurrentWFItem.ChangeStatus(WFItemStatus.Completed);
         v.ReadOnlyViewer = true;
         RefreshWFItemInCurrentViewer();
@@ -208,10 +208,10 @@ namespace Platform.Core.Presenter.Presenters {
     }
 
     private void viewer_WFItemIncomplete(object sender, EventArgs e) {
-      IAddEditMissingDocumentView view = (IAddEditMissingDocumentView)UITask.Navigator.ViewsManager.GetView(AddEditMissingDocumentView.ViewName);
-      AddEditMissingDocumentPresenter presenter = (AddEditMissingDocumentPresenter)UITask.Navigator.GetPresenter(AddEditMissingDocumentView.ViewName);
+      IAddEditMissingDocumentView view = (IAddEditMissingDocumentView)UITask.Navigator.ViewsManager.GetView(MainTask.AddEditMissingDocumentView);
+      AddEditMissingDocumentPresenter presenter = (AddEditMissingDocumentPresenter)UITask.Navigator.GetPresenter(MainTask.AddEditMissingDocumentView);
       presenter.CurrentWFItem = this.CurrentWFItem;
-      UITask.Navigator.ActivateView(AddEditMissingDocumentView.ViewName);
+      UITask.Navigator.ActivateView(MainTask.AddEditMissingDocumentView);
       if(view.WindowResult == DialogWindowResultTypes.OK)
         RefreshWFItemInCurrentViewer();
     }
@@ -320,17 +320,17 @@ namespace Platform.Core.Presenter.Presenters {
 
     #region WFItemSimple
     private void viewer_ViewWFItemSimple(object sender, EventArgs e) {
-      ((SimpleNotePresenter)UITask.Navigator.GetPresenter(SimpleNoteView.ViewName)).CurrentWFItem = this.CurrentWFItem;
-      ISimpleNoteView view = (ISimpleNoteView)UITask.Navigator.ViewsManager.GetView(SimpleNoteView.ViewName);
+      ((SimpleNotePresenter)UITask.Navigator.GetPresenter(MainTask.SimpleNoteView)).CurrentWFItem = this.CurrentWFItem;
+      ISimpleNoteView view = (ISimpleNoteView)UITask.Navigator.ViewsManager.GetView(MainTask.SimpleNoteView);
       view.ReadOnly = this.View.ReadOnlyViewer;
-      UITask.Navigator.ActivateView(SimpleNoteView.ViewName);
+      UITask.Navigator.ActivateView(MainTask.SimpleNoteView);
       RefreshWFItemInCurrentViewerNotDoc();
     }
     #endregion
 
     #region CustomDataEXAdded
     private void viewer_CustomDataEXAdded(object sender, CustomDataEXEventArgs e) {
-      IWFItemViewerView v = (IWFItemViewerView)UITask.Navigator.ViewsManager.GetView(WFItemViewerView.ViewName, this.ViewNumber);
+      IWFItemViewerView v = (IWFItemViewerView)UITask.Navigator.ViewsManager.GetView(MainTask.WFItemViewerView, this.ViewNumber);
 
       if(e.CustomData != null && e.CustomData.Value != string.Empty) {
         IDocument doc = v.CurrentDocument;
@@ -339,20 +339,20 @@ namespace Platform.Core.Presenter.Presenters {
         v.CurrentCustomDataEXs = doc.CustomDataEXs;
         v.Histories = doc.History;
 
-        ((MainPresenter)UITask.Navigator.GetPresenter(MainView.ViewName)).RefreshDocInQueryResult(doc);
+        ((MainPresenter)UITask.Navigator.GetPresenter(MainTask.MainView)).RefreshDocInQueryResult(doc);
       }
     }
     #endregion
 
     #region CustomDataEXChanged
     private void viewer_CustomDataEXChanged(object sender, CustomDataEXEventArgs e) {
-      IWFItemViewerView v = (IWFItemViewerView)UITask.Navigator.ViewsManager.GetView(WFItemViewerView.ViewName, this.ViewNumber);
+      IWFItemViewerView v = (IWFItemViewerView)UITask.Navigator.ViewsManager.GetView(MainTask.WFItemViewerView, this.ViewNumber);
       IDocument doc = v.CurrentDocument;
       e.CustomData.ModifyCustomDataEX(e.NewValue);
 
       Thread.Sleep(150);
 
-      ((MainPresenter)UITask.Navigator.GetPresenter(MainView.ViewName)).RefreshDocInQueryResult(doc);
+      ((MainPresenter)UITask.Navigator.GetPresenter(MainTask.MainView)).RefreshDocInQueryResult(doc);
       v.CurrentCustomDataEXs = doc.CustomDataEXs;
       v.Histories = doc.History;
     }
@@ -367,12 +367,12 @@ namespace Platform.Core.Presenter.Presenters {
     #region CustomDataEXDeleted
     private void viewer_CustomDataEXDeleted(object sender, EventArgs e) {
       string message = string.Format(UIStringResources.Object_DeleteNameValueQuestion, m_SelectedCustomDataEx.ColumnLabel, m_SelectedCustomDataEx.Value);
-      INotificationView delView = (INotificationView)UITask.Navigator.ViewsManager.GetView(NotificationView.ViewName);
+      INotificationView delView = (INotificationView)UITask.Navigator.ViewsManager.GetView(MainTask.NotificationView);
       delView.FormText = UIStringResources.CustomData_DeleteCaption;
       delView.MessageText = message;
-      UITask.Navigator.ActivateView(NotificationView.ViewName);
-      if(delView.WindowResult == DialogWindowResultTypes.Yes) {
-        IWFItemViewerView v = (IWFItemViewerView)UITask.Navigator.ViewsManager.GetView(WFItemViewerView.ViewName, this.ViewNumber);
+      UITask.Navigator.ActivateView(MainTask.NotificationView);
+      if(delView.WindowResult == DialogWindowResultTypes.OK) {
+        IWFItemViewerView v = (IWFItemViewerView)UITask.Navigator.ViewsManager.GetView(MainTask.WFItemViewerView, this.ViewNumber);
         IDocument doc = v.CurrentDocument;
         doc.RemoveCustomDataEX(m_SelectedCustomDataEx);
 
@@ -380,7 +380,7 @@ namespace Platform.Core.Presenter.Presenters {
 
         v.CurrentCustomDataEXs = doc.CustomDataEXs;
         v.Histories = doc.History;
-        ((MainPresenter)UITask.Navigator.GetPresenter(MainView.ViewName)).RefreshDocInQueryResult(doc);
+        ((MainPresenter)UITask.Navigator.GetPresenter(MainTask.MainView)).RefreshDocInQueryResult(doc);
       }
     }
     #endregion
@@ -411,11 +411,11 @@ namespace Platform.Core.Presenter.Presenters {
     #region FileDeleted
     private void viewer_FileDeleted(object sender, EventArgs e) {
       string message = string.Format(UIStringResources.FileInfo_DeleteFileQuestionText, m_SelectedFileInfo.FileName);
-      INotificationView delView = (INotificationView)UITask.Navigator.ViewsManager.GetView(NotificationView.ViewName);
+      INotificationView delView = (INotificationView)UITask.Navigator.ViewsManager.GetView(MainTask.NotificationView);
       delView.FormText = UIStringResources.FileInfo_DeleteFileCaption;
       delView.MessageText = message;
-      UITask.Navigator.ActivateView(NotificationView.ViewName);
-      if(delView.WindowResult == DialogWindowResultTypes.Yes) {
+      UITask.Navigator.ActivateView(MainTask.NotificationView);
+      if(delView.WindowResult == DialogWindowResultTypes.OK) {
         CurrentDocument.RemoveFile(m_SelectedFileInfo);
         View.CurrentFileInfos = CurrentDocument.Files;
         View.Histories = CurrentDocument.History;
@@ -451,18 +451,18 @@ namespace Platform.Core.Presenter.Presenters {
 
     #region WFItemSetType
     private void viewer_WFItemSetType(object sender, EventArgs e) {
-      ((WFItemTypeSelectionPresenter)UITask.Navigator.GetPresenter(WFItemTypeSelectionView.ViewName)).CurrentWFItem = CurrentWFItem;
-      IWFItemTypeSelectionView view = (IWFItemTypeSelectionView)UITask.Navigator.ViewsManager.GetView(WFItemTypeSelectionView.ViewName);
-      UITask.Navigator.ActivateView(WFItemTypeSelectionView.ViewName);
+      ((WFItemTypeSelectionPresenter)UITask.Navigator.GetPresenter(MainTask.WFItemTypeSelectionView)).CurrentWFItem = CurrentWFItem;
+      IWFItemTypeSelectionView view = (IWFItemTypeSelectionView)UITask.Navigator.ViewsManager.GetView(MainTask.WFItemTypeSelectionView);
+      UITask.Navigator.ActivateView(MainTask.WFItemTypeSelectionView);
       if(view.WindowResult == DialogWindowResultTypes.OK) RefreshWFItemInCurrentViewerNotDoc();
     }
     #endregion
 
     #region WFItemSetGroup
     private void viewer_WFItemSetGroup(object sender, EventArgs e) {
-      ((WFItemGroupSelectionPresenter)UITask.Navigator.GetPresenter(WFItemGroupSelectionView.ViewName)).CurrentWFItem = CurrentWFItem;
-      IWFItemGroupSelectionView view = (IWFItemGroupSelectionView)UITask.Navigator.ViewsManager.GetView(WFItemGroupSelectionView.ViewName);
-      UITask.Navigator.ActivateView(WFItemGroupSelectionView.ViewName);
+      ((WFItemGroupSelectionPresenter)UITask.Navigator.GetPresenter(MainTask.WFItemGroupSelectionView)).CurrentWFItem = CurrentWFItem;
+      IWFItemGroupSelectionView view = (IWFItemGroupSelectionView)UITask.Navigator.ViewsManager.GetView(MainTask.WFItemGroupSelectionView);
+      UITask.Navigator.ActivateView(MainTask.WFItemGroupSelectionView);
       if(view.WindowResult == DialogWindowResultTypes.OK)
         RefreshWFItemInCurrentViewerNotDoc();
     }
@@ -470,9 +470,9 @@ namespace Platform.Core.Presenter.Presenters {
 
     #region WFItemSetDueDate
     private void viewer_WFItemSetDueDate(object sender, EventArgs e) {
-      ((DateSelectionPresenter)UITask.Navigator.GetPresenter(DateSelectionView.ViewName)).CurrentWFItem = CurrentWFItem;
-      IDateSelectionView view = (IDateSelectionView)UITask.Navigator.ViewsManager.GetView(DateSelectionView.ViewName);
-      UITask.Navigator.ActivateView(DateSelectionView.ViewName);
+      ((DateSelectionPresenter)UITask.Navigator.GetPresenter(MainTask.DateSelectionView)).CurrentWFItem = CurrentWFItem;
+      IDateSelectionView view = (IDateSelectionView)UITask.Navigator.ViewsManager.GetView(MainTask.DateSelectionView);
+      UITask.Navigator.ActivateView(MainTask.DateSelectionView);
       if(view.WindowResult == DialogWindowResultTypes.OK)
         RefreshWFItemInCurrentViewerNotDoc();
     }
@@ -480,9 +480,9 @@ namespace Platform.Core.Presenter.Presenters {
 
     #region WFItemSetOwner
     private void viewer_WFItemSetOwner(object sender, EventArgs e) {
-      ((WFItemOwnerSelectionPresenter)UITask.Navigator.GetPresenter(WFItemOwnerSelectionView.ViewName)).CurrentWFItem = CurrentWFItem;
-      IWFItemOwnerSelectionView view = (IWFItemOwnerSelectionView)UITask.Navigator.ViewsManager.GetView(WFItemOwnerSelectionView.ViewName);
-      UITask.Navigator.ActivateView(WFItemOwnerSelectionView.ViewName);
+      ((WFItemOwnerSelectionPresenter)UITask.Navigator.GetPresenter(MainTask.WFItemOwnerSelectionView)).CurrentWFItem = CurrentWFItem;
+      IWFItemOwnerSelectionView view = (IWFItemOwnerSelectionView)UITask.Navigator.ViewsManager.GetView(MainTask.WFItemOwnerSelectionView);
+      UITask.Navigator.ActivateView(MainTask.WFItemOwnerSelectionView);
       if(view.WindowResult == DialogWindowResultTypes.OK)
         RefreshWFItemInCurrentViewerNotDoc();
     }
@@ -491,7 +491,7 @@ namespace Platform.Core.Presenter.Presenters {
     #region SetQueryResultsInView
     public void SetQueryResultsInView(IQueryResult queryResults) {
       if(queryResults != null && queryResults.Columns != null) {
-        QueryParameterCollection parameters = ((MainPresenter)UITask.Navigator.GetPresenter(MainView.ViewName)).CurrentQueryParameters;
+        QueryParameterCollection parameters = ((MainPresenter)UITask.Navigator.GetPresenter(MainTask.MainView)).CurrentQueryParameters;
         List<CustomDataEXInfo> columns = new List<CustomDataEXInfo>();
 
         if(queryResults.Columns.Count == 1)
@@ -555,7 +555,7 @@ namespace Platform.Core.Presenter.Presenters {
 
     #region viewer_WFItemViewerOpened
     private void viewer_WFItemViewerOpened(object sender, ViewerEventArgs e) {
-      IWFItemViewerView viewer = (IWFItemViewerView)UITask.Navigator.ViewsManager.GetView(WFItemViewerView.ViewName, e.ViewerNumber);
+      IWFItemViewerView viewer = (IWFItemViewerView)UITask.Navigator.ViewsManager.GetView(MainTask.WFItemViewerView, e.ViewerNumber);
       IWFItem wfItem = (WFItem)e.ItemObject;
 
       if(Session.CurrentUser.HasPermission(PredefinedSystemPermissions.EditWorkflow)) {
@@ -577,7 +577,7 @@ namespace Platform.Core.Presenter.Presenters {
 
     #region viewer_WFItemViewerClosed
     private void viewer_WFItemViewerClosed(object sender, ViewerEventArgs e) {
-      IWFItemViewerView viewer = (IWFItemViewerView)UITask.Navigator.ViewsManager.GetView(WFItemViewerView.ViewName, e.ViewerNumber);
+      IWFItemViewerView viewer = (IWFItemViewerView)UITask.Navigator.ViewsManager.GetView(MainTask.WFItemViewerView, e.ViewerNumber);
       if(viewer.CurrentWFItem.CheckedOut) {
         viewer.CurrentWFItem.CheckIn();
         viewer.CurrentWFItem.Refresh();
@@ -596,17 +596,17 @@ namespace Platform.Core.Presenter.Presenters {
       private get { return m_CurrentWFItem; }
       set {
         m_CurrentWFItem = value;
-        IWFItemViewerView view = (IWFItemViewerView)UITask.Navigator.ViewsManager.GetView(WFItemViewerView.ViewName, ViewNumber);
+        IWFItemViewerView view = (IWFItemViewerView)UITask.Navigator.ViewsManager.GetView(MainTask.WFItemViewerView, ViewNumber);
         view.CurrentWFItem = value;
-        view.Title = value.ItemTitle;
-        view.WFItemDocuments = value.Documents;
-        view.WFItemHistories = value.History;
-        view.WFItemNotes = value.Notes;
+        if(value != null) {
+          view.Title = value.ItemTitle;
+          view.WFItemDocuments = value.Documents;
+          view.WFItemHistories = value.History;
+          view.WFItemNotes = value.Notes;
 
-        view.WFItemHasSimpleNote = value.Note != string.Empty;
-        if(value != null)
+          view.WFItemHasSimpleNote = value.Note != string.Empty;
           view.CurrentWFItemInfo = value;
-        else
+        } else
           view.ClearContents();
 
         if((value != null) && (value.Documents != null) && (value.Documents.Count > 0)) {
@@ -634,11 +634,11 @@ namespace Platform.Core.Presenter.Presenters {
     #region View.DeleteSelectedDocument
     private void View_DeleteSelectedDocument(object sender, EventArgs e) {
       string message = string.Format(UIStringResources.Document_DeleteQuestion, CurrentDocument.DocumentName);
-      INotificationView delView = (INotificationView)UITask.Navigator.ViewsManager.GetView(NotificationView.ViewName);
+      INotificationView delView = (INotificationView)UITask.Navigator.ViewsManager.GetView(MainTask.NotificationView);
       delView.FormText = UIStringResources.Document_DeleteDocumentCaption;
       delView.MessageText = message;
-      UITask.Navigator.ActivateView(NotificationView.ViewName);
-      if(delView.WindowResult == DialogWindowResultTypes.Yes) {
+      UITask.Navigator.ActivateView(MainTask.NotificationView);
+      if(delView.WindowResult == DialogWindowResultTypes.OK) {
         CurrentWFItem.RemoveDocument((Document)CurrentDocument);
         RefreshWFItemInCurrentViewer();
       }
@@ -647,9 +647,9 @@ namespace Platform.Core.Presenter.Presenters {
 
     #region View.MoveDocument
     private void viewer_MoveDocument(object sender, EventArgs e) {
-      ((MoveDocToWFItemPresenter)UITask.Navigator.GetPresenter(MoveDocToWFItemView.ViewName)).CurrentDocument = CurrentDocument;
-      ((MoveDocToWFItemPresenter)UITask.Navigator.GetPresenter(MoveDocToWFItemView.ViewName)).CurrentWFItem = CurrentWFItem;
-      UITask.Navigator.ActivateView(MoveDocToWFItemView.ViewName);
+      ((MoveDocToWFItemPresenter)UITask.Navigator.GetPresenter(MainTask.MoveDocToWFItemView)).CurrentDocument = CurrentDocument;
+      ((MoveDocToWFItemPresenter)UITask.Navigator.GetPresenter(MainTask.MoveDocToWFItemView)).CurrentWFItem = CurrentWFItem;
+      UITask.Navigator.ActivateView(MainTask.MoveDocToWFItemView);
       RefreshWFItemInCurrentViewer();
     }
     #endregion
@@ -675,10 +675,10 @@ namespace Platform.Core.Presenter.Presenters {
 
     #region View.AddNewDocument
     private void viewer_AddNewDocument(object sender, EventArgs e) {
-      IAddNewDocumentView addDocView = (IAddNewDocumentView)UITask.Navigator.ViewsManager.GetView(AddNewDocumentView.ViewName);
-      AddNewDocumentPresenter addDocPresenter = (AddNewDocumentPresenter)UITask.Navigator.GetPresenter(AddNewDocumentView.ViewName);
+      IAddNewDocumentView addDocView = (IAddNewDocumentView)UITask.Navigator.ViewsManager.GetView(MainTask.AddNewDocumentView);
+      AddNewDocumentPresenter addDocPresenter = (AddNewDocumentPresenter)UITask.Navigator.GetPresenter(MainTask.AddNewDocumentView);
       addDocPresenter.CurrentWFItem = CurrentWFItem;
-      UITask.Navigator.ActivateView(AddNewDocumentView.ViewName);
+      UITask.Navigator.ActivateView(MainTask.AddNewDocumentView);
 
       if(addDocView.WindowResult == DialogWindowResultTypes.OK) {
         CurrentWFItem.Refresh();
@@ -705,7 +705,7 @@ namespace Platform.Core.Presenter.Presenters {
 
       if(this.CurrentDocument != null) return;
 
-      IQueryResult qResult = ((MainPresenter)UITask.Navigator.GetPresenter(MainView.ViewName)).QueryResults;
+      IQueryResult qResult = ((MainPresenter)UITask.Navigator.GetPresenter(MainTask.MainView)).QueryResults;
       if(qResult == null) {
         qResult = ((WFItemListPresenter)UITask.Navigator.GetPresenter("WFItemListView")).CurrentItems;
       }
@@ -722,7 +722,7 @@ namespace Platform.Core.Presenter.Presenters {
     private void ShowDocumentPresenterData(SelectedItemEventArgs eArgs) {
       this.GetDocument(eArgs);
 
-      IWFItemViewerView view = (IWFItemViewerView)UITask.Navigator.ViewsManager.GetView(WFItemViewerView.ViewName, this.ViewNumber);
+      IWFItemViewerView view = (IWFItemViewerView)UITask.Navigator.ViewsManager.GetView(MainTask.WFItemViewerView, this.ViewNumber);
       if(CurrentDocument != null) {
         view.CurrentDocument = CurrentDocument;
         view.CurrentCustomDataEXs = CurrentDocument.CustomDataEXs;
@@ -749,12 +749,12 @@ namespace Platform.Core.Presenter.Presenters {
         if(CurrentDocument.Files.Count == 1) {
           ViewFile(CurrentDocument.Files[0]);
         } else {
-          IFileToViewSelectionView view = (IFileToViewSelectionView)UITask.Navigator.ViewsManager.GetView(FileToViewSelectionView.ViewName);
-          ((FileToViewSelectionPresenter)UITask.Navigator.GetPresenter(FileToViewSelectionView.ViewName)).PossibleFiles = CurrentDocument.Files;
-          UITask.Navigator.ActivateView(FileToViewSelectionView.ViewName);
+          IFileToViewSelectionView view = (IFileToViewSelectionView)UITask.Navigator.ViewsManager.GetView(MainTask.FileToViewSelectionView);
+          ((FileToViewSelectionPresenter)UITask.Navigator.GetPresenter(MainTask.FileToViewSelectionView)).PossibleFiles = CurrentDocument.Files;
+          UITask.Navigator.ActivateView(MainTask.FileToViewSelectionView);
           ViewFile(view.SelectedFile);
         }
-      } else if((IWFItemViewerView)UITask.Navigator.ViewsManager.GetView(WFItemViewerView.ViewName, this.ViewNumber) != null)
+      } else if((IWFItemViewerView)UITask.Navigator.ViewsManager.GetView(MainTask.WFItemViewerView, this.ViewNumber) != null)
         ((IDocumentView)View).ViewDocument(null, string.Empty);
     }
     #endregion
@@ -762,31 +762,31 @@ namespace Platform.Core.Presenter.Presenters {
     #region ViewFile
     public void ViewFile(IFileInformation fileInfo) {
       if(fileInfo != null && View != null) {
-        ((IDocumentView)((IWFItemViewerView)UITask.Navigator.ViewsManager.GetView(WFItemViewerView.ViewName, this.ViewNumber))).ViewDocument(fileInfo.GetFileBytes(), fileInfo.FileName);
+        ((IDocumentView)((IWFItemViewerView)UITask.Navigator.ViewsManager.GetView(MainTask.WFItemViewerView, this.ViewNumber))).ViewDocument(fileInfo.GetFileBytes(), fileInfo.FileName);
       }
     }
     #endregion
 
     #region PrintPage
     public void PrintPage(int viewerNumber) {
-      ((IWFItemViewerView)UITask.Navigator.ViewsManager.GetView(WFItemViewerView.ViewName, viewerNumber)).PrintPage();
+      ((IWFItemViewerView)UITask.Navigator.ViewsManager.GetView(MainTask.WFItemViewerView, viewerNumber)).PrintPage();
     }
     #endregion
     #region PrintDocument
     public void PrintDocument(int viewerNumber) {
-      ((IWFItemViewerView)UITask.Navigator.ViewsManager.GetView(WFItemViewerView.ViewName, viewerNumber)).PrintDocument();
+      ((IWFItemViewerView)UITask.Navigator.ViewsManager.GetView(MainTask.WFItemViewerView, viewerNumber)).PrintDocument();
     }
     #endregion
 
     #region PageSetup
     public void PageSetup(int viewerNumber) {
-      ((IWFItemViewerView)UITask.Navigator.ViewsManager.GetView(WFItemViewerView.ViewName, viewerNumber)).PrintPageSetup();
+      ((IWFItemViewerView)UITask.Navigator.ViewsManager.GetView(MainTask.WFItemViewerView, viewerNumber)).PrintPageSetup();
     }
     #endregion
 
     #region PrintPreviewDocument
     public void PrintPreviewDocument(int viewerNumber) {
-      ((IWFItemViewerView)UITask.Navigator.ViewsManager.GetView(WFItemViewerView.ViewName, viewerNumber)).PrintPreviewDocument();
+      ((IWFItemViewerView)UITask.Navigator.ViewsManager.GetView(MainTask.WFItemViewerView, viewerNumber)).PrintPreviewDocument();
     }
     #endregion
 

@@ -206,7 +206,7 @@ namespace Thorium.Controls
 							{
 								CreateCustomDataEXs();
 								OnMissingDocumentCreated(EventArgs.Empty);
-								WindowResult = DialogWindowResultTypes.Ok;
+								WindowResult = DialogWindowResultTypes.OK;
 								Close();
 							};
 			btnCancel.Click += (e, g) => Close();
@@ -219,7 +219,7 @@ namespace Thorium.Controls
 														{
 															var ea = new SelectedItemEventArgs(ItemType.Document, 0, missingDocumentListViewItem.Tag as Document);
 															OnMissingDocumentRemoved(ea);
-															WindowResult = DialogWindowResultTypes.Ok;
+															WindowResult = DialogWindowResultTypes.OK;
 														}
 													}
 												};

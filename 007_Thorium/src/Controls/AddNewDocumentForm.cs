@@ -81,12 +81,12 @@ namespace Thorium.Controls
 						this.CreateCustomDataEXs();
 						this.documentCreated(this, EventArgs.Empty);
 						base.DialogResult = DialogResult.OK;
-						WindowResult = DialogWindowResultTypes.Yes;
+						WindowResult = DialogWindowResultTypes.OK;
 					}
 					else
 					{
 						base.DialogResult = DialogResult.Cancel;
-						WindowResult = DialogWindowResultTypes.No;
+						WindowResult = DialogWindowResultTypes.Cancel;
 					}
 					Close();
 				}
@@ -95,7 +95,7 @@ namespace Thorium.Controls
 				delegate(object e, EventArgs g)
 				{
 					base.DialogResult = DialogResult.Cancel;
-					WindowResult = DialogWindowResultTypes.No;
+					WindowResult = DialogWindowResultTypes.Cancel;
 					Close();
 				}
 				);

@@ -33,6 +33,12 @@ namespace Platform.Core.MVP.WinForms.Configuration
         {
             WinFormsViewInfo viewInfo = new WinFormsViewInfo(viewAttr.ViewName, viewType);
 
+            // The base provider passes numbers from 1 up, so "Edit" with number 2 becomes "Edit2",
+            // matching the key the entry is stored under.
+            viewInfo.ViewNumber = viewNumber;
+            if (viewNumber>0)
+                viewInfo.ViewName += viewNumber;
+
             if (!(viewAttr is WinFormsViewAttribute)) 
                 return viewInfo;
 
@@ -40,12 +46,6 @@ namespace Platform.Core.MVP.WinForms.Configuration
             viewInfo.MdiParent = (viewAttr as WinFormsViewAttribute).MdiParent;
             viewInfo.ShowModal = (viewAttr as WinFormsViewAttribute).ShowModal;
             viewInfo.Owner = (viewAttr as WinFormsViewAttribute).Owner;
-
-            // The base provider passes numbers from 1 up, so "Edit" with number 2 becomes "Edit2",
-            // matching the key the entry is stored under.
-            viewInfo.ViewNumber = viewNumber;
-            if (viewNumber>0)
-                viewInfo.ViewName += viewNumber;
 
             return viewInfo;
         }

@@ -28,10 +28,9 @@ namespace Platform.Core.MVP.Core.Configuration.Views
 
 					if (attr.IsMultiInstanceView)
 					{
-						// The un-numbered entry counts as the first instance: with
-						// ViewInstancesCount 3 and name "Edit" this adds "Edit1" and "Edit2", and
-						// a count of 1 or less adds nothing.
-						for (int iViewNumber = 1; iViewNumber < attr.ViewInstancesCount; iViewNumber++)
+						// The numbered instances run from 1 to ViewInstancesCount: with count 3
+						// and name "Edit" this adds "Edit1" to "Edit3" beside "Edit".
+						for (int iViewNumber = 1; iViewNumber <= attr.ViewInstancesCount; iViewNumber++)
 						{
 							viewInfosByTasks[attr.TaskType][attr.ViewName + iViewNumber] = 
 								CreateNewViewInfo(type, attr, iViewNumber);
