@@ -140,22 +140,7 @@ namespace Platform.Core.Objects
         /// </summary>
         public Type DataType
         {
-            get
-            {
-                switch ((m_strDataTypeName ?? string.Empty).ToUpper())
-                {
-                    case ("INT32"):
-                        return typeof(int);
-                    case ("INT64"):
-                        return typeof(Int64);
-                    case ("DATETIME"):
-                        return typeof(DateTime);
-                    case ("DOUBLE"):
-                        return typeof(double);
-                    default:
-                        return typeof(string);
-                }
-            }
+            get { return CustomDataEXInfo.GetDataType(m_strDataTypeName); }
         }
 
         public string DataTypeName

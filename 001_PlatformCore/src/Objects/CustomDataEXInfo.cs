@@ -168,9 +168,18 @@ namespace Platform.Core.Objects
         {
             get
             {
+                return GetDataType(m_strDataTypeName);
+            }
+        }
+
+        /// <summary>
+        /// The type a data type name stands for; CustomDataEX maps its name the same way.
+        /// </summary>
+        internal static Type GetDataType(string dataTypeName)
+        {
                 // The name is matched case-insensitively, so "int32" and "Int32" both give int,
                 // while a null, empty or unknown name gives string.
-                switch ((m_strDataTypeName ?? string.Empty).ToUpper())
+                switch ((dataTypeName ?? string.Empty).ToUpper())
                 {
                     case ("STRING"):
                         return typeof(string);
@@ -185,7 +194,6 @@ namespace Platform.Core.Objects
                     default:
                         return typeof(string);
                 }
-            }
         }
 
         public string DataTypeName
