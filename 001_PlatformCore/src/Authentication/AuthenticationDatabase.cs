@@ -2,6 +2,7 @@
  * Names the authentication database that ProtiumServer keeps users, groups, databases and security
  * keys in. The connection string comes from the connectionStrings section of the configuration.
  */
+using System;
 using System.Configuration;
 
 namespace Platform.Core.Authentication
@@ -14,14 +15,15 @@ namespace Platform.Core.Authentication
         public const string ConnectionStringName = "AuthenticationDatabase";
 
         /// <summary>
-        /// Connection string of the authentication database, or null when the configuration has none
+        /// Connection string of the authentication database, or null when the configuration has none;
+        /// %NAME% parts are taken from the environment (e.g. Data Source=127.0.0.1,%SQLSTANDIN_PORT%)
         /// </summary>
         public static string DatabaseConnectionString
         {
             get
             {
                 ConnectionStringSettings objSettings = ConfigurationManager.ConnectionStrings[ConnectionStringName];
-                return objSettings == null ? null : objSettings.ConnectionString;
+                return objSettings == null ? null : Environment.ExpandEnvironmentVariables(objSettings.ConnectionString);
             }
         }
     }

@@ -377,7 +377,13 @@ namespace Platform.Core.Client
 			foreach(PluginInfo pi in pluginInfos) {
 				if(File.Exists(pi.PluginDLLFile) && pi.PluginType == PluginType.Client) {
 					Assembly plugInAssembly = Assembly.LoadFile(pi.PluginDLLFile);
-					IServerProxyCore newObject = (IServerProxyCore)plugInAssembly.CreateInstance(pi.PluginClasses[0]);
+					IServerProxyCore newObject;
+					try {
+						newObject = (IServerProxyCore)plugInAssembly.CreateInstance(pi.PluginClasses[0]);
+					} catch(TargetInvocationException) {
+						// A proxy that cannot be built without its settings (WCF without a client endpoint) is left out
+						continue;
+					}
 					String tmpType = newObject.CommunicationType.ToString();
 					dicPlugins.Add(tmpType.ToUpper(), newObject); 
 				}
@@ -393,8 +399,8 @@ namespace Platform.Core.Client
 					tmpStr = String.Empty;
 				}
 				if(tmpStr == String.Empty || !dicPlugins.ContainsKey(tmpStr)) {
-					// Use the core plug-in
-					this.m_objProxy = (IServerProxyCore)Assembly.LoadFile(pluginInfos[0].PluginDLLFile).CreateInstance(pluginInfos[0].PluginClasses[0]);
+					// Use the core plug-in: the first one that could be built
+					this.m_objProxy = new List<IServerProxyCore>(dicPlugins.Values)[0];
 				} else {
 					// Use the assigned plug-in
 					this.m_objProxy = dicPlugins[tmpStr];

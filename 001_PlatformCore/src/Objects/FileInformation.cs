@@ -113,10 +113,9 @@ namespace Platform.Core.Objects
 				m_bytFileBytes = FileFunctions.ReadFile(fullFileName);
 
 				string tmpSubPath;
-				// The folder name is the culture's short date with only hyphens removed; a
-				// yyyy-MM-dd pattern gives eight digits, so a.txt gets the storage name
+				// The folder name is the date as yyyyMMdd, so a.txt gets the storage name
 				// \yyyyMMdd\a.txt.
-				tmpSubPath = "\\" + DateTime.Now.ToShortDateString().Replace("-", "");
+				tmpSubPath = "\\" + DateTime.Now.ToString("yyyyMMdd");
 
 				m_blnStoreFileInDB = false;
 							
@@ -321,7 +320,7 @@ namespace Platform.Core.Objects
 				// current connection; it goes to AddFileToDocument together with the date
 				// subfolder.
 				string tmpFileStorageFullPath = client.GetDatabaseInformation(client.ClientConnectionString).ItemStorageFullPath;
-				string subPath = "\\" + DateTime.Now.ToShortDateString().Replace("-", "");
+				string subPath = "\\" + DateTime.Now.ToString("yyyyMMdd");
 
 				// Replaces any storage name set by a constructor, a custom relativeStoragePath
 				// included, with the date folder for the day of this call.

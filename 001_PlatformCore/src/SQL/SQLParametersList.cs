@@ -48,7 +48,7 @@ namespace Platform.Core.SQL
                 }
             }
 
-            if (ParameterType == DbType.String && Value.ToString() == string.Empty)
+            if (ParameterType == DbType.String && Convert.ToString(Value) == string.Empty)
             {
                 UploadParameter.Value = "''";
                 UploadParameter.SqlValue = DBNull.Value;
@@ -78,7 +78,7 @@ namespace Platform.Core.SQL
                 }
             }
 
-            if (ParameterType == DbType.String && Value.ToString() == string.Empty)
+            if (ParameterType == DbType.String && Convert.ToString(Value) == string.Empty)
             {
                 UploadParameter.Value = "''";
                 UploadParameter.SqlValue = DBNull.Value;
@@ -102,7 +102,7 @@ namespace Platform.Core.SQL
                 UploadParameter.Size = Int32.MaxValue;
             }
 
-            if (ParameterType == DbType.String && Value.ToString() == string.Empty)
+            if (ParameterType == DbType.String && Convert.ToString(Value) == string.Empty)
             {
                 UploadParameter.Value = "''";
                 UploadParameter.SqlValue = DBNull.Value;

@@ -13,6 +13,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Reflection;
 using System.IO;
 using System.Data;
@@ -42,8 +43,9 @@ namespace Platform.Core.Server
         private const string STR_DatabaseFileLocation = "DatabaseFileLocation";
         private const string STR_DatabaseLogFileLocation = "DatabaseLogFileLocation";
         /// <summary>
-        /// Text removed from every loaded script; GO is a batch separator for client tools, not a
-        /// T-SQL statement, so SQL Server rejects it when it is sent in a SqlCommand.
+        /// Lines holding only this text are removed from every loaded script; GO is a batch
+        /// separator for client tools, not a T-SQL statement, so SQL Server rejects it when it is
+        /// sent in a SqlCommand.
         /// </summary>
         private const string STR_GO = "GO";
         /// <summary>
@@ -67,15 +69,14 @@ namespace Platform.Core.Server
 
         #region CreateDatabase(SQLServerName, SqlServerUser, SQLServerPassword, DatabaseName, List<string> ColumnNames)
         /// <summary>
-        /// Creates the database, then one custom data column per name. The returned string is
-        /// whatever CreatePlatformDB produced, whether or not the column step succeeded, so it may
-        /// hold an error message rather than a connection string.
+        /// Creates the database, then one custom data column per name. Returns the connection
+        /// string, or null when the column step failed.
         /// </summary>
         public static string CreateDatabase(string SQLServerName, string SqlServerUser, string SQLServerPassword, string DatabaseName, string DatabaseFileLocation, string DatabaseLogFileLocation, List<string> ColumnNames)
         {
             string ConnectionString = CreatePlatformDB(SQLServerName, SqlServerUser, SQLServerPassword, DatabaseName, DatabaseFileLocation, DatabaseLogFileLocation);
             if (CreateCustomDataTable(ConnectionString, ColumnNames)) return ConnectionString;
-            else return ConnectionString;
+            else return null;
         }
         #endregion
 
@@ -110,7 +111,7 @@ namespace Platform.Core.Server
             bool Success = CreateCustomDataEXColumns(ConnectionString, CustomDataEXInfos);
             if (Success) Success = CreateCustomDataTable(ConnectionString, ColumnNames);
             if (Success) return ConnectionString;
-            else return ConnectionString;
+            else return null;
         }
         #endregion
 
@@ -145,10 +146,9 @@ namespace Platform.Core.Server
             if (Success) Success = CreateWFItemGroups(ConnectionString, wfitemGroups);
             if (Success) Success = CreateWFItemTypes(ConnectionString, wfitemTypes);
             if (Success) Success = ConnectWFItemGroupsToTypes(ConnectionString, wfitemGroupTypesConnections);
-            // As in the other overloads, the result is CreatePlatformDB's string whatever Success
-            // ends up as.
+            // As in the other overloads, a failed step gives null.
             if (Success) return ConnectionString;
-            else return ConnectionString;
+            else return null;
         }
         #endregion
 
@@ -220,13 +220,11 @@ namespace Platform.Core.Server
         #region CreatePlatformDB(string SQLServerName, string SqlServerUser, string SQLServerPassword, string DatabaseName)
         /// <summary>
         /// Creates the database and its schema objects over one connection to master, then returns
-        /// a connection string for the new database. Otherwise it returns 'Meridian Database
-        /// Creation Failed: ' plus the message of an exception raised while running scripts, or the
-        /// bare message of an exception raised earlier, such as a failed Open.
+        /// a connection string for the new database. A script error throws an exception whose
+        /// message starts with 'Meridian Database Creation Failed: '.
         /// </summary>
         private static string CreatePlatformDB(string SQLServerName, string SqlServerUser, string SQLServerPassword, string DatabaseName, string DatabaseFileLocation, string DatabaseLogFileLocation)
         {
-            try
             {
                 //NOTE: MUST CONNECT TO SERVER ON MASTER DB TO CREATE SECOND DATABASE
                 string ConnectionString = "Data Source=" + SQLServerName + ";Initial Catalog=master;User ID=" + SqlServerUser + ";Password=" + SQLServerPassword;
@@ -314,9 +312,8 @@ namespace Platform.Core.Server
                     }
                     catch (Exception Ex)
                     {
-                        // Script errors end up in the return value instead of an exception; no
-                        // transaction is used here, so scripts that already ran stay applied.
-                        return "Meridian Database Creation Failed: " + Ex.Message;
+                        // No transaction is used here, so scripts that already ran stay applied.
+                        throw new InvalidOperationException("Meridian Database Creation Failed: " + Ex.Message, Ex);
                     }
                     finally
                     {
@@ -324,10 +321,6 @@ namespace Platform.Core.Server
                         myConnection.Close();
                     }
                 }
-            }
-            catch (Exception Ex)
-            {
-                return Ex.Message;
             }
         }
         #endregion
@@ -359,16 +352,15 @@ namespace Platform.Core.Server
             if(sr != null)
             {
                 // Replacements run in order: database name token, data file path, log file path,
-                // then GO. Example: with DatabaseName Sales, every occurrence of Meridian2 in the
+                // then GO lines. Example: with DatabaseName Sales, every occurrence of Meridian2 in the
                 // script becomes Sales.
                 StringBuilder sb = new StringBuilder(sr.ReadToEnd());
                 sb.Replace(STR_Meridian2, Databasename);
                 sb.Replace(STR_DatabaseFileLocation, DatabaseFileLocation);
                 sb.Replace(STR_DatabaseLogFileLocation, DatabaseLogFileLocation);
-                sb.Replace(STR_GO, string.Empty);
                 sr.Close();
                 sr.Dispose();
-                return sb.ToString();
+                return Regex.Replace(sb.ToString(), "^[ \\t]*" + STR_GO + "[ \\t]*\\r?$", string.Empty, RegexOptions.Multiline);
             }
             else
             {
@@ -378,7 +370,7 @@ namespace Platform.Core.Server
         ///----------------------------------------------
         private static string GetScriptFileContentFromResource(string ResourceName)
         {
-            // Variant used by UpdateDatabase: same resource lookup, but only GO is removed, so the
+            // Variant used by UpdateDatabase: same resource lookup, but only GO lines are removed, so the
             // name and path tokens stay as written.
             string[] resources = Assembly.GetExecutingAssembly().GetManifestResourceNames();
 
@@ -393,10 +385,9 @@ namespace Platform.Core.Server
             if (sr != null)
             {
                 StringBuilder sb = new StringBuilder(sr.ReadToEnd());
-                sb.Replace(STR_GO, string.Empty);
                 sr.Close();
                 sr.Dispose();
-                return sb.ToString();
+                return Regex.Replace(sb.ToString(), "^[ \\t]*" + STR_GO + "[ \\t]*\\r?$", string.Empty, RegexOptions.Multiline);
             }
             else
             {
@@ -508,19 +499,17 @@ namespace Platform.Core.Server
         /// </summary>
         public static void UpdateDatabase(SqlConnection connection, SqlTransaction transaction)
         {           
-            // Set by OpenConnectionAndInitTransaction; when true, this method commits in its
-            // finally block, otherwise committing is left to the caller.
+            // Set by OpenConnectionAndInitTransaction; when true, this method commits after the
+            // last block, otherwise committing is left to the caller.
             bool bStartedTransaction;
             ExecuteSprocs.OpenConnectionAndInitTransaction(ref connection, ref transaction, out bStartedTransaction);
 
             try
             {
                 // Script tables are keyed by the names on their --[name] lines and database tables
-                // by TABLE_NAME. The per-name check runs only when the two counts differ; equal
-                // counts skip it entirely.
+                // by TABLE_NAME; every script name missing from the database is created.
                 Dictionary<string, string> TablesDictionary = GetTablesDictionary(GetScriptFileContentFromResource(STR_MERIDIAN_TABLES_FILENAME));
                 Dictionary<string, string> TablesDictionaryFromDB = GetTablesFromDB(connection,transaction);
-                if (TablesDictionary.Count != TablesDictionaryFromDB.Count)
                 {
                     //  Check for Missing Tables
                     foreach (KeyValuePair<string, string> TablePair in TablesDictionary)
@@ -535,7 +524,7 @@ namespace Platform.Core.Server
                             Debug.WriteLine("Updating database... Creating table: " + TablePair.Key);                            
                             // Runs the whole named block from the script, marker comment lines
                             // included, inside the shared transaction.
-                            ExecuteSprocs.ExecuteTSQLCommand(connection, transaction, TablePair.Value);
+                            if (ExecuteSprocs.ExecuteTSQLCommand(connection, transaction, TablePair.Value) == null) throw new InvalidOperationException("Database update failed at " + TablePair.Key);
                         }
                     }
                 }
@@ -544,7 +533,6 @@ namespace Platform.Core.Server
                 // SPECIFIC_NAME values of routines of type PROCEDURE.
                 TablesDictionary = GetStoredProcedureDictionary(GetScriptFileContentFromResource(STR_MERIDIAN_SPROCS_FILENAME));
                 TablesDictionaryFromDB = GetStoredProceduresFromDB(connection, transaction);
-                if (TablesDictionary.Count != TablesDictionaryFromDB.Count)
                 {
                     //  Check for Missing Stored Procedures
                     foreach (KeyValuePair<string, string> TablePair in TablesDictionary)
@@ -557,7 +545,7 @@ namespace Platform.Core.Server
                         {
                             Debug.WriteLine("Database does not contain: " + TablePair.Key);
                             Debug.WriteLine("Updating database... Creating procedure: " + TablePair.Key);
-                            ExecuteSprocs.ExecuteTSQLCommand(connection, transaction, TablePair.Value);
+                            if (ExecuteSprocs.ExecuteTSQLCommand(connection, transaction, TablePair.Value) == null) throw new InvalidOperationException("Database update failed at " + TablePair.Key);
                         }
                     }
                 }
@@ -565,7 +553,6 @@ namespace Platform.Core.Server
                 // Same again for functions, against routines of type FUNCTION.
                 TablesDictionary = GetFunctionsDictionary(GetScriptFileContentFromResource(STR_MERIDIAN_DBFUNCTIONS_FILENAME));
                 TablesDictionaryFromDB = GetFunctionsFromDB(connection, transaction);
-                if (TablesDictionary.Count != TablesDictionaryFromDB.Count)
                 {
                     //  Check for Missing Functions
                     foreach (KeyValuePair<string, string> TablePair in TablesDictionary)
@@ -578,7 +565,7 @@ namespace Platform.Core.Server
                         {
                             Debug.WriteLine("Database does not contain: " + TablePair.Key);
                             Debug.WriteLine("Updating database... Creating function: " + TablePair.Key);
-                            ExecuteSprocs.ExecuteTSQLCommand(connection, transaction, TablePair.Value);
+                            if (ExecuteSprocs.ExecuteTSQLCommand(connection, transaction, TablePair.Value) == null) throw new InvalidOperationException("Database update failed at " + TablePair.Key);
                         }
                     }
                 }
@@ -593,26 +580,23 @@ namespace Platform.Core.Server
                     {
                         Debug.WriteLine("Updating database using DBUpdates script...");
                         Debug.WriteLine("Database object: " + TablePair.Key);
-                        ExecuteSprocs.ExecuteTSQLCommand(connection, transaction, TablePair.Value);
+                        if (ExecuteSprocs.ExecuteTSQLCommand(connection, transaction, TablePair.Value) == null) throw new InvalidOperationException("Database update failed at " + TablePair.Key);
                     }
                 }
 
                 // Reached only when every script ran without an exception, so the version is
                 // recorded only after a complete update.
                 UpdateDatabaseVersion(connection, transaction);
+                if (bStartedTransaction)
+                    transaction.Commit();
             }
             catch (Exception Ex)
             {
-                // Exceptions go to the debug output and are not rethrown, so callers get no signal
-                // that the update stopped part way.
+                // A failed block has already rolled the transaction back; nothing is committed.
                 Debug.WriteLine(Ex.Message);
-            }
-            finally
-            {
-                // Commits even after an exception, so blocks that ran before the failure stay
-                // applied.
-                if (bStartedTransaction)
-                    transaction.Commit();
+                if (bStartedTransaction && transaction.Connection != null)
+                    transaction.Rollback();
+                throw;
             }
         }
 

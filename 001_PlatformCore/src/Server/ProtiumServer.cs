@@ -220,9 +220,9 @@ namespace Platform.Core.Server
 				User user = GetUser(UserID, string.Empty);
 				return user;
 				}
-			catch (Exception e)
+			catch (Exception)
 				{
-				throw e;
+				throw;
 				}
 			}
 
@@ -297,6 +297,8 @@ namespace Platform.Core.Server
 			parameters.Add(new SqlParameter("@UserName", username));
 
 			DataTable dt = ExecuteSprocs.ExecuteStoredProcedure(AuthenticationDatabase.DatabaseConnectionString, "spGetUser", parameters);
+			if (dt == null || dt.Rows.Count == 0)
+				return null;
 
 			User user = new User(dt.Rows[0]);
 			user.Groups = GetUserGroups(user.ID);
@@ -331,7 +333,8 @@ namespace Platform.Core.Server
 			{
 			List<User> users = GetAllUsers();
 			int indexOfCurrentUser = users.FindIndex(user => user.ID == currentUser.ID);
-			users.RemoveAt(indexOfCurrentUser);
+			if (indexOfCurrentUser >= 0)
+				users.RemoveAt(indexOfCurrentUser);
 			return users;
 			}
 
@@ -843,8 +846,7 @@ namespace Platform.Core.Server
 			bool returnvalue;
 			try
 				{
-				DisableUserAccount(0, UserName);
-				returnvalue = true;
+				returnvalue = !DisableUserAccount(0, UserName);
 				}
 			catch
 				{
@@ -859,7 +861,7 @@ namespace Platform.Core.Server
 			bool returnValue = false;
 			try
 				{
-				if (ChangeUserPassword(0, UserName, oldPassWord, newPassWord) != "0")
+				if (ChangeUserPassword(0, UserName, oldPassWord, newPassWord) == "1")
 					returnValue = true;
 				}
 			catch
@@ -883,6 +885,8 @@ namespace Platform.Core.Server
 			if (user.Loginresult == LoginResult.LOGIN_OK)
 				{
 				user = GetUser(username);
+				if (user == null)
+					return new User() { UserName = username, Loginresult = LoginResult.LOGIN_USER_DOESNT_EXIST };
 				user.Loginresult = LoginResult.LOGIN_OK;
 				user.LoginDateTime = DateTime.Now;
 				user.RenewDateTime = DateTime.Now.Add(new TimeSpan(24, 0, 0));
@@ -902,7 +906,8 @@ namespace Platform.Core.Server
 			ResultParameter.DbType = DbType.String;
 			ResultParameter.Size = 255;
 			parameters.Add(ResultParameter);
-			ExecuteSprocs.ExecuteStoredProcedure(AuthenticationDatabase.DatabaseConnectionString, "spLoginUser", parameters);
+			if (ExecuteSprocs.ExecuteStoredProcedure(AuthenticationDatabase.DatabaseConnectionString, "spLoginUser", parameters) == null)
+				return LoginResult.SERVER_ERROR;
 
 			string sResult = (string)ResultParameter.Value;
 

@@ -431,9 +431,10 @@ namespace Platform.Core.Server
             SQLParametersList paramList = new SQLParametersList();
             paramList.AddParameter("@WFItemID", DbType.Int32, wfItemID);
             DataTable dt = ExecuteSprocs.ExecuteStoredProcedure(connection, transaction, "sp_GetWFItemDocuments", paramList.Parameters);
+            List<Document> documents = CreateDocumentsFromTable(connection, transaction, dt);
             if (conOpenedLocally)
                 transaction.Commit();
-            return CreateDocumentsFromTable(connection, transaction, dt);
+            return documents;
         }
 
         static List<Document> GetWFItemMissingDocuments(SqlConnection connection, SqlTransaction transaction, int wfItemID)
@@ -443,9 +444,10 @@ namespace Platform.Core.Server
             SQLParametersList paramList = new SQLParametersList();
             paramList.AddParameter("@WFItemID", DbType.Int32, wfItemID);
             DataTable dt = ExecuteSprocs.ExecuteStoredProcedure(connection, transaction, "sp_GetWFItemMissingDocuments", paramList.Parameters);
+            List<Document> documents = CreateDocumentsFromTable(connection, transaction, dt);
             if (conOpenedLocally)
                 transaction.Commit();
-            return CreateDocumentsFromTable(connection, transaction, dt);
+            return documents;
         }
 
         static List<Document> GetAllMissingDocuments(SqlConnection connection, SqlTransaction transaction)
@@ -461,10 +463,11 @@ namespace Platform.Core.Server
             SQLParametersList paramList = new SQLParametersList();
             paramList.AddParameter("@DocInfoID", DbType.Int32, docinfoID);
             DataTable dt = ExecuteSprocs.ExecuteStoredProcedure(connection, transaction, "sp_GetWFItemByDocumentID", paramList.Parameters);
+            List<WFItem> wfitems = CreateWFItemsFromTable(connection, transaction, dt);
             if (conOpenedLocally)
                 transaction.Commit();
 
-            return CreateWFItemsFromTable(connection, transaction, dt)[ 0 ];
+            return wfitems[ 0 ];
         }
 
         static WFItem GetWFItemUsingWFItemTitle(SqlConnection connection, SqlTransaction transaction, string wfitemTitle)
@@ -474,12 +477,12 @@ namespace Platform.Core.Server
             SQLParametersList paramList = new SQLParametersList();
             paramList.AddParameter("@ItemTitle", DbType.String, wfitemTitle);
             DataTable dt = ExecuteSprocs.ExecuteStoredProcedure(connection, transaction, "sp_GetWFItemByItemTitle", paramList.Parameters);
+            WFItem wfitem = null;
+            if (dt != null && dt.Rows.Count > 0)
+                wfitem = CreateWFItemsFromTable(connection, transaction, dt)[0];
             if (conOpenedLocally)
                 transaction.Commit();
-            if (dt != null && dt.Rows.Count > 0)
-                return CreateWFItemsFromTable(connection, transaction, dt)[0];
-            else 
-                return null;
+            return wfitem;
         }
 
         static WFItem GetWFItemUsingMissingDocumentID(SqlConnection connection, SqlTransaction transaction, int missingDocID)
@@ -489,10 +492,11 @@ namespace Platform.Core.Server
             SQLParametersList paramList = new SQLParametersList();
             paramList.AddParameter("@DocInfoID", DbType.Int32, missingDocID);
             DataTable dt = ExecuteSprocs.ExecuteStoredProcedure(connection, transaction, "sp_GetWFItemByMissingDocumentID", paramList.Parameters);
+            List<WFItem> wfitems = CreateWFItemsFromTable(connection, transaction, dt);
             if (conOpenedLocally)
                 transaction.Commit();
 
-            return CreateWFItemsFromTable(connection, transaction, dt)[0];
+            return wfitems[0];
         }
     }
 }

@@ -68,11 +68,12 @@ namespace Platform.Core.Server
             parameterCol.AddParameter("@WFItemID", DbType.Int32, wfItemID);
 
             DataTable table = ExecuteSprocs.ExecuteStoredProcedure(connection, transaction, "sp_GetWFItemPossibleMatchedDocuments", parameterCol.Parameters);
+            List<Document> documents = CreateDocumentsFromTable(connection, transaction, table);
 
             if (transActionActive)
                 transaction.Commit();
 
-            return CreateDocumentsFromTable(connection, transaction, table);
+            return documents;
 
         }
         #endregion
@@ -350,7 +351,7 @@ namespace Platform.Core.Server
         #region MoveDocumentToOtherWFItem - for internal use only: not exposed on service contract
         private static bool MoveDocumentToOtherWFItem(SqlConnection connection, SqlTransaction transaction, int sourceWFItemID, int documentID, int destinationWFItemID, string destinationWFItemTitle, string userName)
         {
-            if (sourceWFItemID <= 0 || documentID <= 0 || (destinationWFItemTitle == string.Empty && destinationWFItemID < 0))
+            if (sourceWFItemID <= 0 || documentID <= 0 || (string.IsNullOrEmpty(destinationWFItemTitle) && destinationWFItemID <= 0))
                 return false;
 
             bool transActionActive;
@@ -364,17 +365,18 @@ namespace Platform.Core.Server
             else
             {
                 destinationWFItem = GetWFItemUsingWFItemTitle(connection, transaction, destinationWFItemTitle);
-                destinationWFItemID = destinationWFItem.ID;
             }
 
             WFItem sourceWFItem = (WFItem)GetWFItemByID(connection, transaction, sourceWFItemID);
 
             if (destinationWFItem == null || sourceWFItem == null)
             {
-                transaction.Rollback();
+                if (transActionActive)
+                    transaction.Rollback();
                 return false;
 
             }
+            destinationWFItemID = destinationWFItem.ID;
 
             IDocument doc = GetDocByDocID(connection, transaction, documentID);
 

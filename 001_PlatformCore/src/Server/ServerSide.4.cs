@@ -77,7 +77,7 @@ namespace Platform.Core.Server
                 var customDataRow = new CustomData(docInfoRow);
                 sqlparameters.ClearParameters();
 
-                sqlparameters.AddParameter("@DocInfoID", DbType.String, DocInfoID);
+                sqlparameters.AddParameter("@CustomDataID", DbType.Int32, customDataRow.CustomDataID);
                 var customDataRows = ExecuteSprocs.ExecuteStoredProcedure(connection, transaction, "sp_GetDocumentCustomData", sqlparameters.Parameters);
                 
                 foreach (DataRow customDataKeyRow in customDataRows.Rows)
@@ -195,8 +195,7 @@ namespace Platform.Core.Server
 
             for (int i = 0; i < length; i++)
             {
-                if (customDataValues[i] == string.Empty) customDataValues[i] = "''";
-                values += customDataValues[i];
+                values += customDataValues[i] == string.Empty ? "''" : customDataValues[i];
                 if (i < length - 1) values += ",";
             }
 

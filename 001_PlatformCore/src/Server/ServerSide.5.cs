@@ -155,7 +155,7 @@ namespace Platform.Core.Server
             // this fires off the complex query
             return QueryWFItemsByFilter(
                             connection,
-                            null,
+                            transaction,
                             filter,
                             userName);
         }
@@ -726,12 +726,12 @@ namespace Platform.Core.Server
                                             transaction,
                                             docInfoTable);
 
+            // the queried column's definition
+            List<CustomDataEXInfo> cdexInfos = CreateCustomDataEXInfosFromTable(
+                ExecuteSprocs.ExecuteStoredProcedure(connection, transaction, "sp_GetCustomDataEXColumns")).FindAll(column => column.ID == columnID);
+
             // commit the transaction
             transaction.Commit();
-
-            // create the colex's from the table
-            List<CustomDataEXInfo> cdexInfos = CreateCustomDataEXInfosFromTable(
-                                                            docInfoTable);
 
             return new QueryResult(foundDocuments, foundWFItems, cdexInfos);
         }
@@ -821,7 +821,7 @@ namespace Platform.Core.Server
                             ExecuteSprocs.ExecuteStoredProcedure(
                                                 connection,
                                                 transaction,
-                                                "sp_GetWFItemsByFilter ",
+                                                "sp_GetWFItemsByFilter",
                                                 paramList.Parameters);
 
             // create the workflows from the table

@@ -657,7 +657,7 @@ namespace Platform.Core.Server
                 foreach (FileInformation file in docInfo.Files)
                 {
                     string relativeStoragePath = "\\" +
-                        System.DateTime.Now.ToShortDateString().Replace("-", "");
+                        System.DateTime.Now.ToString("yyyyMMdd");
                     int fileInfoID = InsertFileInfoRow(connection, transaction, file, false,
                         dbInfo.ItemStorageFullPath, relativeStoragePath, userName);
                     ConnectFileToDocument(connection, transaction, fileInfoID, documentID);
@@ -741,10 +741,10 @@ namespace Platform.Core.Server
                     RemoveDoc(connection, transaction, docinfoID, userName);
                     if (connectionOpenedInTransaction) transaction.Commit();
                 }
-                else
+                else if (connectionOpenedInTransaction)
                     transaction.Rollback();
             }
-            else
+            else if (connectionOpenedInTransaction)
             {
                 transaction.Rollback();
             }

@@ -53,7 +53,7 @@ namespace Platform.Core.Server
             {
                 try
                 {
-                    return FileFunctions.ReadFile(filePathName);
+                    return FileFunctions.ReadFile(filePathName.Replace('\\', Path.DirectorySeparatorChar));
                 }
                 catch
                 {
@@ -85,7 +85,7 @@ namespace Platform.Core.Server
             {
                 try
                 {
-                    return FileFunctions.ReadFile(filePathName);
+                    return FileFunctions.ReadFile(filePathName.Replace('\\', Path.DirectorySeparatorChar));
                 }
                 catch
                 {
@@ -485,7 +485,7 @@ namespace Platform.Core.Server
             spl.AddParameter("StoreFileInDB", DbType.Boolean, storeFileInDatabase);
             spl.AddParameter("FileDate", DbType.DateTime, fileInfo.FileDate);
             spl.AddParameter("FileExtension", DbType.String, fileInfo.FileExtension);
-            spl.AddParameter("RelativeStorageFileName", DbType.String, fileInfo.RelativeStorageFileName);
+            spl.AddParameter("RelativeStorageFileName", DbType.String, relativeStoragePath + "\\" + fileInfo.FileName);
             spl.AddParameter("Version", DbType.Int32,1);
             spl.AddParameter("CreatedBy", DbType.String, userName);
             spl.AddParameter("DBFileID", DbType.Int32, fileId);
@@ -503,7 +503,7 @@ namespace Platform.Core.Server
         private static string GetPathWithinStorage(string serverStoragePath, string path)
         {
             string basePath = Path.GetFullPath(serverStoragePath).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar);
-            string fullPath = Path.GetFullPath(path);
+            string fullPath = Path.GetFullPath(path.Replace('\\', Path.DirectorySeparatorChar));
             if (!string.Equals(fullPath.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar), basePath, StringComparison.OrdinalIgnoreCase)
                 && !fullPath.StartsWith(basePath + Path.DirectorySeparatorChar, StringComparison.OrdinalIgnoreCase))
                 throw new UnauthorizedAccessException("The path is outside the storage folder.");
@@ -593,7 +593,7 @@ namespace Platform.Core.Server
         {
             using (SqlConnection dbConnection = new SqlConnection(connectionString))
             {
-                return (WFItem)GetWFItemByID(dbConnection, transaction, wfitemID);
+                return (WFItem)GetWFItemByID(transaction != null ? transaction.Connection : dbConnection, transaction, wfitemID);
             }
         }
         /// <summary> Checks-out a workflow item from the server </summary>
@@ -617,7 +617,7 @@ namespace Platform.Core.Server
         {
             using (SqlConnection dbConnection = new SqlConnection(connectionString))
             {
-                CheckOutWFItem(dbConnection, transaction, wfitemID, userName);
+                CheckOutWFItem(transaction != null ? transaction.Connection : dbConnection, transaction, wfitemID, userName);
             }
         }
 
@@ -650,7 +650,7 @@ namespace Platform.Core.Server
         {
             using (SqlConnection dbConnection = new SqlConnection(connectionString))
             {
-                CheckInWFItem(dbConnection, transaction, wfitemID);
+                CheckInWFItem(transaction != null ? transaction.Connection : dbConnection, transaction, wfitemID);
             }
         }
 
@@ -681,7 +681,7 @@ namespace Platform.Core.Server
         {
             using (SqlConnection dbConnection = new SqlConnection(connectionString))
             {
-                return AddNewWFItem(dbConnection, transaction, wfitemInfo, null, userName);
+                return AddNewWFItem(transaction != null ? transaction.Connection : dbConnection, transaction, wfitemInfo, null, userName);
             }
         }
 
@@ -704,7 +704,7 @@ namespace Platform.Core.Server
         {
             using (SqlConnection dbConnection = new SqlConnection(connectionString))
             {
-                return AddNewWFItem(dbConnection, transaction, wfitemInfo, docInfoIDs, userName);
+                return AddNewWFItem(transaction != null ? transaction.Connection : dbConnection, transaction, wfitemInfo, docInfoIDs, userName);
             }
         }
 
@@ -769,7 +769,7 @@ namespace Platform.Core.Server
         {
             using (SqlConnection DatabaseConnection = new SqlConnection(connectionString))
             {
-                AddDocumentsToWFItem(DatabaseConnection, transaction, wfitemInfoID, docInfoIDs, userName);
+                AddDocumentsToWFItem(transaction != null ? transaction.Connection : DatabaseConnection, transaction, wfitemInfoID, docInfoIDs, userName);
             }
         }
 
@@ -825,7 +825,7 @@ namespace Platform.Core.Server
         {
             using (SqlConnection DatabaseConnection = new SqlConnection(connectionString))
             {
-                AddDocumentToWFItem(DatabaseConnection, transaction, wfitemInfoID, docInfoID, userName);
+                AddDocumentToWFItem(transaction != null ? transaction.Connection : DatabaseConnection, transaction, wfitemInfoID, docInfoID, userName);
             }
         }
 
@@ -860,7 +860,7 @@ namespace Platform.Core.Server
         {
             using (SqlConnection DatabaseConnection = new SqlConnection(connectionString))
             {
-                AddDocumentToWFItemTitle(DatabaseConnection, transaction, wfitemTitle, docInfoID, userName);
+                AddDocumentToWFItemTitle(transaction != null ? transaction.Connection : DatabaseConnection, transaction, wfitemTitle, docInfoID, userName);
             }
         }
 
@@ -943,7 +943,7 @@ namespace Platform.Core.Server
         {
             using (SqlConnection dbConnection = new SqlConnection(connectionString))
             {
-                return MoveDocumentToWFItem(dbConnection, transaction, sourceWFItemID, documentID, destinationWFItemID, destinationWFItemTitle, userName);
+                return MoveDocumentToWFItem(transaction != null ? transaction.Connection : dbConnection, transaction, sourceWFItemID, documentID, destinationWFItemID, destinationWFItemTitle, userName);
             }
         }
 

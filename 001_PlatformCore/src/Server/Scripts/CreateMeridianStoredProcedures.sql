@@ -684,7 +684,7 @@ END
 GO
 --[sp_GetDocumentCustomData]
 CREATE PROCEDURE [dbo].[sp_GetDocumentCustomData]
-	@DocInfoID int = NULL
+	@CustomDataID int = NULL
 AS
 BEGIN
 	SET NOCOUNT ON
@@ -702,8 +702,8 @@ BEGIN
 	END
 	IF @Columns = N''
 		SET @Columns = N'c.ID'
-	SET @Sql = N'SELECT ' + @Columns + N' FROM tbl_CUSTOMDATA c INNER JOIN tbl_DOCINFOXCUSTOMDATA l ON l.CustomDataID = c.ID WHERE l.DocInfoID = @DocInfoID ORDER BY l.ID'
-	EXEC sp_executesql @Sql, N'@DocInfoID int', @DocInfoID = @DocInfoID
+	SET @Sql = N'SELECT ' + @Columns + N' FROM tbl_CUSTOMDATA c WHERE c.ID = @CustomDataID'
+	EXEC sp_executesql @Sql, N'@CustomDataID int', @CustomDataID = @CustomDataID
 END
 --END
 GO
@@ -717,10 +717,7 @@ BEGIN
 	SET NOCOUNT ON
 	DECLARE @Sql nvarchar(max)
 	IF ISNULL(@ColumnName, N'') = N'ID' OR NOT EXISTS (SELECT 1 FROM INFORMATION_SCHEMA.COLUMNS WHERE TABLE_NAME = N'tbl_CUSTOMDATA' AND COLUMN_NAME = @ColumnName)
-	BEGIN
-		RAISERROR('Unknown custom data column', 16, 1)
 		RETURN
-	END
 	SET @ColumnValue = ISNULL(@ColumnValue, N'')
 	SET @Sql = N'
 	SELECT d.ID, d.DocumentName, CAST(CASE WHEN EXISTS (SELECT 1 FROM tbl_WFITEMINFOXDOCINFO wl WHERE wl.DocInfoID = d.ID) THEN 1 ELSE 0 END AS bit) AS IsInWorkFlow,
@@ -746,10 +743,7 @@ BEGIN
 	SET NOCOUNT ON
 	DECLARE @Sql nvarchar(max)
 	IF ISNULL(@ColumnName, N'') = N'ID' OR NOT EXISTS (SELECT 1 FROM INFORMATION_SCHEMA.COLUMNS WHERE TABLE_NAME = N'tbl_CUSTOMDATA' AND COLUMN_NAME = @ColumnName)
-	BEGIN
-		RAISERROR('Unknown custom data column', 16, 1)
 		RETURN
-	END
 	SET @ColumnValue = ISNULL(@ColumnValue, N'')
 	SET @Sql = N'
 	SELECT w.*, g.GroupName AS ItemGroupName, t.TypeName AS ItemTypeName,

@@ -1,0 +1,62 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SqlClient;
+using System.IO;
+using System.Text.RegularExpressions;
+using Platform.Core.Authentication;
+using Platform.Core.Server;
+using Platform.Core.SQL;
+using Xunit;
+
+namespace Platform.Core.Tests
+{
+    /// <summary>
+    /// The authentication database that connectionStrings/AuthenticationDatabase names, made afresh on the
+    /// SQL Server stand-in from Platform.Core's script, with one active user and one inactive (carl).
+    /// </summary>
+    public class AuthenticationFixture
+    {
+        public const string UserName = "anna";
+        public const string Password = "anna-pw";
+        public readonly User User;
+
+        public AuthenticationFixture()
+        {
+            SqlConnectionStringBuilder builder = new SqlConnectionStringBuilder(AuthenticationDatabase.DatabaseConnectionString);
+            string strDatabase = builder.InitialCatalog;
+            builder.InitialCatalog = "master";
+            string strScript;
+            using (StreamReader reader = new StreamReader(typeof(ProtiumServer).Assembly.GetManifestResourceStream("Platform.Core.src.Server.Scripts.CreateAuthenticationDatabase.sql")))
+                strScript = reader.ReadToEnd().Replace("Authentication", strDatabase);
+            using (SqlConnection connection = new SqlConnection(builder.ConnectionString))
+            {
+                connection.Open();
+                new SqlCommand("IF DB_ID(N'" + strDatabase + "') IS NOT NULL DROP DATABASE [" + strDatabase + "]", connection).ExecuteNonQuery();
+                foreach (string strBatch in Regex.Split(strScript, @"^\s*GO\s*$", RegexOptions.Multiline))
+                    if (strBatch.Trim().Length > 0)
+                        new SqlCommand(strBatch, connection).ExecuteNonQuery();
+            }
+            User = CreateUser(UserName, Password, true);
+            CreateUser("carl", "carl-pw", false);
+        }
+
+        public User CreateUser(string strUserName, string strPassword, bool blnActive)
+        {
+            User newUser = new User(strUserName, strPassword) { DisplayName = "User " + strUserName, IsAccountActive = blnActive };
+            return Singleton<ProtiumServer>.Instance().CreateUser(Guid.Empty, newUser);
+        }
+
+        /// <summary>
+        /// Registers a platform database and gives it to the user.
+        /// </summary>
+        public void AddDatabase(string strName, string strConnectionString, int intUserID)
+        {
+            SqlParameter paramID = new SqlParameter("@ID", 0) { Direction = ParameterDirection.InputOutput };
+            Assert.NotNull(ExecuteSprocs.ExecuteStoredProcedure(AuthenticationDatabase.DatabaseConnectionString, "spInsertDatabase", new List<SqlParameter>
+                { new SqlParameter("@DatabaseName", strName), new SqlParameter("@DatabaseConnectionString", strConnectionString), new SqlParameter("@Description", strName), paramID }));
+            Assert.NotNull(ExecuteSprocs.ExecuteStoredProcedure(AuthenticationDatabase.DatabaseConnectionString, "spAddDatabaseToUser", new List<SqlParameter>
+                { new SqlParameter("@DatabaseID", (int)paramID.Value), new SqlParameter("@UserID", intUserID), new SqlParameter("@ID", 0) { Direction = ParameterDirection.InputOutput } }));
+        }
+    }
+}
