@@ -80,7 +80,7 @@ namespace Platform.Core.MVP.WinForms
         
 		[Category("MVP"), Description("The name of the view")]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		[DefaultValue(true)]
+		[DefaultValue("")]
 		public virtual string ViewName
 		{
 			get { return m_viewName; }

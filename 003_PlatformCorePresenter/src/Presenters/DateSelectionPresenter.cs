@@ -58,7 +58,7 @@ namespace Platform.Core.Presenter.Presenters
         private void SetupViewProperties()
         {
             View.Title = UIStringResources.WFItem_DateSelectionTitle;
-            View.ButtonOkText = UIStringResources.Button_OK_Text;
+            View.ButtonOKText = UIStringResources.Button_OK_Text;
             View.ButtonCancelText = UIStringResources.Button_Cancel_Text;
             
             if (this.CurrentWFItem != null)

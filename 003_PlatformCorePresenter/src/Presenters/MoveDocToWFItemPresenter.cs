@@ -49,7 +49,7 @@ namespace Platform.Core.Presenter.Presenters
 
 		private void SetupViewDefaults()
 		{
-			View.ButtonOkText = UIStringResources.Button_OK_Text;
+			View.ButtonOKText = UIStringResources.Button_OK_Text;
 			View.ButtonCancelText = UIStringResources.Button_Cancel_Text;
 			View.Title = UIStringResources.Document_AddToWFItemTitle;
 			View.WFItemTitleHeader = UIStringResources.WFItem_TitleLabel;

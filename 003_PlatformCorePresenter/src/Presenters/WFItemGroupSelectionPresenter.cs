@@ -57,7 +57,7 @@ namespace Platform.Core.Presenter.Presenters
         private void SetupViewProperties()
         {
             View.Title = UIStringResources.WFItem_GroupSelectionTitle;
-            View.ButtonOkText = UIStringResources.Button_OK_Text;
+            View.ButtonOKText = UIStringResources.Button_OK_Text;
             View.ButtonCancelText = UIStringResources.Button_Cancel_Text;
             View.ValidWFItemGroups = Session.CurrentDatabaseInfo.WFItemGroups;
 

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Platform.Core.MVP.Core;
 using Platform.Core.Presenter.ViewInterfaces;
 using Platform.Core.Objects;
-using Platform.Core.SystemProxyWebService;
 using Platform.Core;
 using Platform.Core.MVP.WinForms;
 using Platform.Core.UIResources;

@@ -59,7 +59,7 @@ namespace Platform.Core.Presenter.Presenters
         {
             this.View.ButtonCancelText = UIStringResources.Button_Cancel_Text;
             this.View.ButtonDeleteText = UIStringResources.Button_Delete_Text;
-            this.View.ButtonOkText = UIStringResources.Button_OK_Text;
+            this.View.ButtonOKText = UIStringResources.Button_OK_Text;
             this.View.Title = UIStringResources.WFItem_SelectWFItemOwnerCaption;
             this.View.CurrentUser = Session.CurrentUser;
             this.View.ValidUsers = Session.CurrentUser.OtherSystemUsers( false, PredefinedSystemPermissions.AccessPhysicalDocuments );

@@ -23,7 +23,7 @@ namespace Platform.Core.Presenter.ViewInterfaces
         /// Gets or sets the button ok text.
         /// </summary>
         /// <value>The button ok text.</value>
-        string ButtonOkText { set;}
+        string ButtonOKText { set;}
 
         /// <summary>
         /// Gets or sets the button cancel text.

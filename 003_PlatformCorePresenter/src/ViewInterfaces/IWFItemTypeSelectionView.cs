@@ -20,7 +20,7 @@ namespace Platform.Core.Presenter.ViewInterfaces
         /// Sets the button ok text.
         /// </summary>
         /// <value>The button ok text.</value>
-        string ButtonOkText { set;}
+        string ButtonOKText { set;}
 
         /// <summary>
         /// Sets the button cancel text.

@@ -64,7 +64,7 @@ namespace Thorium.Controls
 
 		private void MoveForm(object sender, MouseEventArgs e)
 		{
-			if(e.Button == MouseButtons.Left)
+			if(e.Button == MouseButtons.Left && Environment.OSVersion.Platform != PlatformID.Unix)
 			{
 				ReleaseCapture();
 				SendMessage(this.Handle, WM_NCLBUTTONDOWN, HTCAPTION, 0);

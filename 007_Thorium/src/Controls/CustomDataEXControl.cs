@@ -53,7 +53,7 @@ namespace Thorium.Controls
         {
             AddEditCustomDataEXForm _form = new AddEditCustomDataEXForm();
             _form.Title = this.Parent.Text;
-            _form.ButtonOkText = m_strButtonOKText;
+            _form.ButtonOKText = m_strButtonOKText;
             _form.ButtonCancelText = m_strButtonCancelText;
 
             _form.ValidCustomDataEXs = m_lstValidCustomDataEXs;

@@ -230,7 +230,8 @@ namespace Thorium.Controls
         {
             set
             {
-                this.Parent.Text = value;
+                if (this.Parent != null)
+                    this.Parent.Text = value;
             }
         }
 

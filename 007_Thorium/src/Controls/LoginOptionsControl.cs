@@ -180,7 +180,7 @@ namespace Thorium.Controls
 			}
 			else
 			{
-				chkRememberUsername.Enabled = false;
+				chkRememberUsername.Enabled = !chkSavePassword.Checked;
 				chkSavePassword.Enabled = true;
 			}
 		}
@@ -191,7 +191,7 @@ namespace Thorium.Controls
 
 		public string Title
 		{
-			set { Parent.Text = value; }
+			set { if (Parent != null) Parent.Text = value; }
 		}
 
 		public bool SaveUserNameOnCurrentMachine

@@ -259,7 +259,8 @@ namespace Thorium.Controls
 			set
 			{
 				this.xPanderPanel1.Text = value;
-				base.Parent.Text = value;
+				if (base.Parent != null)
+					base.Parent.Text = value;
 			}
 		}
 

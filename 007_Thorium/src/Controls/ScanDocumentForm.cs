@@ -190,7 +190,7 @@ namespace Thorium.Controls
 
         private void MoveForm(object sender, MouseEventArgs e)
         {
-            if (e.Button == System.Windows.Forms.MouseButtons.Left)
+            if (e.Button == System.Windows.Forms.MouseButtons.Left && Environment.OSVersion.Platform != PlatformID.Unix)
             {
                 ReleaseCapture();
                 SendMessage(this.Handle, WM_NCLBUTTONDOWN, HTCAPTION, 0);

@@ -15,7 +15,7 @@ namespace Thorium.DockContents
     /// </summary>
     public class DockWindowDocProps : DockContent
     {
-        private DocumentInformationPanel documentInformationPanel1;
+        private DocViewerDocProperties documentInformationPanel1;
 
         #region Windows Form Designer generated code
 
@@ -34,7 +34,7 @@ namespace Thorium.DockContents
         /// </summary>
         private void InitializeComponent()
         {
-            documentInformationPanel1 = new DocumentInformationPanel();
+            documentInformationPanel1 = new DocViewerDocProperties();
             SuspendLayout();
             // 
             // documentInformationPanel1

@@ -125,26 +125,23 @@ namespace Thorium.Forms
             set
             {
                 m_applicationMode = value;
+                // the case viewers can only be set up once the modules are known
+                if (HasModule(ApplicationModules.WORKFLOW))
+                    SetupWFItemViewers();
                 // turning all windows off
                 dckScanDocument.Hide();
                 dckWFItemList.Hide();
                 dckViewer.Hide();
-                // turning them on based on the case statement
-                switch (value)
+                // turning them on based on the module flags
+                if (HasModule(ApplicationModules.RETRIEVAL) || HasModule(ApplicationModules.WORKFLOW))
+                    dckViewer.Show();
+                if (HasModule(ApplicationModules.SCAN))
                 {
-                    case ApplicationModules.RETRIEVAL:
-                        dckViewer.Show();
-                        break;
-                    case ApplicationModules.SCAN:
-                        dckScanDocument.Show(dckQueryWindow.Pane, DockAlignment.Top, 0.17);
-                        dckQueryResults.Show(dckQueryWindow.Pane, DockAlignment.Bottom, .72);
-                        break;
-                    case ApplicationModules.WORKFLOW:
-                        dckViewer.Show();
-                        dckWFItemList.Show();                        
-                        break;
-                    default: break;
+                    dckScanDocument.Show(dckQueryWindow.Pane, DockAlignment.Top, 0.17);
+                    dckQueryResults.Show(dckQueryWindow.Pane, DockAlignment.Bottom, .72);
                 }
+                if (HasModule(ApplicationModules.WORKFLOW))
+                    dckWFItemList.Show();
             }
         }
         #endregion
@@ -383,7 +380,7 @@ namespace Thorium.Forms
             dckScanDocument.DockAreas = DockAreas.Document | DockAreas.DockBottom | DockAreas.DockLeft | DockAreas.DockRight | DockAreas.DockTop;
             dckScanDocument.HideOnClose = true;
             dckScanDocument.ShowHint = DockState.DockLeft; // DOCK POSITION
-            dckScanDocument.TabText = dckQueryWindow.Text;
+            dckScanDocument.TabText = dckScanDocument.Text;
             dckScanDocument.ShowInTaskbar = false;
             dckScanDocument.DockPanel = dockPanel1;
 
@@ -392,7 +389,7 @@ namespace Thorium.Forms
             dckQueryWindow.DockAreas = DockAreas.Document | DockAreas.DockBottom | DockAreas.DockLeft | DockAreas.DockRight | DockAreas.DockTop;
             dckQueryWindow.HideOnClose = true;
             dckQueryWindow.ShowHint = DockState.DockLeft; // TAB LOCATION
-            dckQueryWindow.TabText = dckScanDocument.Text;
+            dckQueryWindow.TabText = dckQueryWindow.Text;
             dckQueryWindow.ShowInTaskbar = false;
             dckQueryWindow.DockPanel = dockPanel1;
 
