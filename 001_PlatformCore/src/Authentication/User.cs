@@ -106,6 +106,26 @@ namespace Platform.Core.Authentication
         {
             return Singleton<ClientSide>.Instance().LockUserAccount(UserName);
         }
+
+        /// <summary>
+        /// True if one of the user's security keys is named like the permission.
+        /// </summary>
+        public bool HasPermission(PredefinedSystemPermissions permission)
+        {
+            return SecurityKeys != null && SecurityKeys.Exists(objKey => objKey.KeyName == permission.ToString());
+        }
+
+        /// <summary>
+        /// The other users (this one too if includeCurrentUser) that may have the permission: the
+        /// server sends the other users without their keys, so only loaded keys can exclude one.
+        /// </summary>
+        public List<User> OtherSystemUsers(bool includeCurrentUser, PredefinedSystemPermissions permission)
+        {
+            List<User> lstUsers = new List<User>(OtherUsers ?? new List<User>());
+            if (includeCurrentUser)
+                lstUsers.Insert(0, this);
+            return lstUsers.FindAll(objUser => objUser.SecurityKeys == null || objUser.HasPermission(permission));
+        }
         #endregion Methods
     }
 }
