@@ -66,7 +66,7 @@ namespace Platform.Core.Objects
         /// <summary>
         /// A new value for the given column, carrying the column's description.
         /// </summary>
-        public CustomDataEX(string value, CustomDataEXInfo column)
+        public CustomDataEX(string value, ICustomDataEXInfo column)
         {
             m_strValue = value;
             m_intColumnID = column.ID;

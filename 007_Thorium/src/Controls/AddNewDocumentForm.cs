@@ -443,7 +443,7 @@ namespace Thorium.Controls
 				CustomDataEXInfo info = (CustomDataEXInfo)txt.Tag;
 				if(info.IsRecordKey)
 				{
-					SelectedItemEventArgs ea = new SelectedItemEventArgs(ItemType.CustomData, info.ID, txt.Text);
+					SelectedItemEventArgs ea = new SelectedItemEventArgs(ItemType.CustomDataEX, info.ID, txt.Text);
 					this.OnGetCustomDataRecords(ea);
 				}
 			}
