@@ -26,7 +26,7 @@ fi
 runner="$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 results=()
 for dll in tests/*/bin/Debug/net48/*.Tests.dll; do
-    mono "$runner" "$dll" -noshadow -xml "$work/$(basename "$dll").xml"
+    timeout 900 mono "$runner" "$dll" -noshadow -xml "$work/$(basename "$dll").xml"
     results+=("$work/$(basename "$dll").xml")
 done
 python3 - "${results[@]}" <<'PY'

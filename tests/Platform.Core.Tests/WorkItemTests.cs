@@ -24,7 +24,7 @@ namespace Platform.Core.Tests
         {
             string strName = "WorkItems" + Guid.NewGuid().ToString("N").Substring(0, 10);
             string strFolder = Path.Combine(Path.GetTempPath(), strName);
-            return PlatformDatabase.CreateDatabase("127.0.0.1," + Environment.GetEnvironmentVariable("SQLSTANDIN_PORT"), "sa", "sa",
+            return PlatformDatabase.CreateDatabase(DocumentDatabase.Server, "sa", "sa",
                 strName, strFolder, strFolder, new List<string>());
         }
 
