@@ -38,7 +38,7 @@ namespace Thorium.Controls
 
         /// <summary>
         /// Two kinds of removal: disabled items stay on screen greyed out, while hidden items
-        /// vanish. The two window layout items are both hidden and disabled.
+        /// vanish.
         /// </summary>
         private void DisabelUnusedItems()
         {
@@ -51,14 +51,10 @@ namespace Thorium.Controls
             mnuEdit.Visible = false;
             mnuTools.Visible = false;
             mnuHelp.Visible = false;
-            mnuWindowLockWindowLayout.Visible = false;
-            mnuWindowResetWindowLayout.Visible = false;
 
             mnuViewDocumentViewer.Enabled = false;
             mnuViewWFItemList.Enabled = false; 
 
-            mnuWindowLockWindowLayout.Enabled = false;
-            mnuWindowResetWindowLayout.Enabled = false;
         }
 
         /// <summary>

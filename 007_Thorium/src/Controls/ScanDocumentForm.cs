@@ -454,7 +454,7 @@ namespace Thorium.Controls
                 var custInfo = (CustomDataEXInfo)txtbox.Tag;
                 if (custInfo.IsRecordKey)
                 {
-                    var args = new SelectedItemEventArgs(ItemType.CustomView, custInfo.ID, txtbox.Text);
+                    var args = new SelectedItemEventArgs(ItemType.CustomDataEX, custInfo.ID, txtbox.Text);
                     this.OnGetCustomDataRecords(args);
                 }
             }

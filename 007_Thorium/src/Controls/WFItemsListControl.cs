@@ -191,13 +191,13 @@ namespace Thorium.Controls
             datDateFrom.Enabled = false; //disablea ändring avdatum om det inte är custom
             datDateTo.Enabled = false;
             if (((CheckBox)drpchkWFItemDatesCheckboxes.CheckBoxItems[m_strWFItemFilterDateRangeWeekText]).Checked)
-                m_objCurrentWFtemFilter.SelectedDateRange = WFItemQueryFilter.DateRangeSelection.Week;
+                m_objCurrentWFtemFilter.SelectedDateRange = WFItemQueryFilter.DateRangeSelection.LastWeek;
             else if (((CheckBox)drpchkWFItemDatesCheckboxes.CheckBoxItems[m_strWFItemFilterDateRange2WeeksText]).Checked)
-                m_objCurrentWFtemFilter.SelectedDateRange = WFItemQueryFilter.DateRangeSelection.TwoWeeks;
+                m_objCurrentWFtemFilter.SelectedDateRange = WFItemQueryFilter.DateRangeSelection.Last2Weeks;
             else if (((CheckBox)drpchkWFItemDatesCheckboxes.CheckBoxItems[m_strWFItemFilterDateRangeMonthText]).Checked)
-                m_objCurrentWFtemFilter.SelectedDateRange = WFItemQueryFilter.DateRangeSelection.Month;
+                m_objCurrentWFtemFilter.SelectedDateRange = WFItemQueryFilter.DateRangeSelection.LastMonth;
             else if (((CheckBox)drpchkWFItemDatesCheckboxes.CheckBoxItems[m_strWFItemFilterDateRange2MonthsText]).Checked)
-                m_objCurrentWFtemFilter.SelectedDateRange = WFItemQueryFilter.DateRangeSelection.TwoMonths;
+                m_objCurrentWFtemFilter.SelectedDateRange = WFItemQueryFilter.DateRangeSelection.Last2Months;
             else if (((CheckBox)drpchkWFItemDatesCheckboxes.CheckBoxItems[m_strWFItemFilterDateRangeCustomText]).Checked)
             {
                 m_objCurrentWFtemFilter.SelectedDateRange = WFItemQueryFilter.DateRangeSelection.Custom;
@@ -291,16 +291,16 @@ namespace Thorium.Controls
                 drpchkWFItemDatesCheckboxes.Items.Add(m_strWFItemFilterDateRangeCustomText);
                 switch (m_objCurrentWFtemFilter.SelectedDateRange)
                 {
-                    case WFItemQueryFilter.DateRangeSelection.Week:
+                    case WFItemQueryFilter.DateRangeSelection.LastWeek:
                         ((CheckBox)drpchkWFItemDatesCheckboxes.CheckBoxItems[m_strWFItemFilterDateRangeWeekText]).Checked = true;
                         break;
-                    case WFItemQueryFilter.DateRangeSelection.TwoWeeks:
+                    case WFItemQueryFilter.DateRangeSelection.Last2Weeks:
                         ((CheckBox)drpchkWFItemDatesCheckboxes.CheckBoxItems[m_strWFItemFilterDateRange2WeeksText]).Checked = true;
                         break;
-                    case WFItemQueryFilter.DateRangeSelection.Month:
+                    case WFItemQueryFilter.DateRangeSelection.LastMonth:
                         ((CheckBox)drpchkWFItemDatesCheckboxes.CheckBoxItems[m_strWFItemFilterDateRangeMonthText]).Checked = true;
                         break;
-                    case WFItemQueryFilter.DateRangeSelection.TwoMonths:
+                    case WFItemQueryFilter.DateRangeSelection.Last2Months:
                         ((CheckBox)drpchkWFItemDatesCheckboxes.CheckBoxItems[m_strWFItemFilterDateRange2MonthsText]).Checked = true;
                         break;
                     case WFItemQueryFilter.DateRangeSelection.Custom:

@@ -498,13 +498,13 @@ namespace Thorium.Forms
             viewer.Show();
             String viewName = viewer.ViewName;
             ActiveViewerNumber = viewer.ID;
-            ActiveViewerType = Platform.Core.Objects.ViewerType.WFITEM;
+            ActiveViewerType = Platform.Core.Objects.ViewerType.WFItemViewer;
             // invoke the event handler
             if (ActiveViewerChanged != null)
-                ActiveViewerChanged(this, new ViewerEventArgs(ItemType.WFITEM, id, wfitemToView, ActiveViewerNumber, viewName, ViewerType.WFITEM));
+                ActiveViewerChanged(this, new ViewerEventArgs(ItemType.WFItem, id, wfitemToView, ActiveViewerNumber, viewName, ViewerType.WFItemViewer));
             
             if (WFItemViewerOpened != null)
-                WFItemViewerOpened(this, new ViewerEventArgs(ItemType.WFITEM, id, wfitemToView, ActiveViewerNumber, viewer.ViewName));
+                WFItemViewerOpened(this, new ViewerEventArgs(ItemType.WFItem, id, wfitemToView, ActiveViewerNumber, viewer.ViewName));
         }
 
         /// <summary>
@@ -557,7 +557,7 @@ namespace Thorium.Forms
                         {
                             currentViewerID = Convert.ToInt32(currentViewer.Tag);
                             if (WFItemViewerClosed != null)
-                                WFItemViewerClosed(sender , new ViewerEventArgs(ItemType.WFITEM, currentViewerID, currentViewer.ID , currentViewer.ViewName));
+                                WFItemViewerClosed(sender , new ViewerEventArgs(ItemType.WFItem, currentViewerID, currentViewer.ID , currentViewer.ViewName));
 
                         }
 
@@ -577,7 +577,7 @@ namespace Thorium.Forms
                 int currentViewerID = Convert.ToInt32(currentViewer.Tag);
                 // invoke the event handler
                 if (WFItemViewerClosed != null)
-                    WFItemViewerClosed(sender, new ViewerEventArgs(ItemType.WFITEM, currentViewerID, currentViewer.ID, currentViewer.ViewName));
+                    WFItemViewerClosed(sender, new ViewerEventArgs(ItemType.WFItem, currentViewerID, currentViewer.ID, currentViewer.ViewName));
             }
         }
 
@@ -595,10 +595,10 @@ namespace Thorium.Forms
                 // this is a WFItem Viewer
                 if (ActiveViewerNumber == 0)
                     ActiveViewerNumber = 1;
-                args = new ViewerEventArgs(ItemType.WFITEM, 0, null, ActiveViewerNumber, string.Empty, Platform.Core.Objects.ViewerType.WFITEM);
+                args = new ViewerEventArgs(ItemType.WFItem, 0, null, ActiveViewerNumber, string.Empty, Platform.Core.Objects.ViewerType.WFItemViewer);
             }
             else if (dockPanel1.ActiveDocument is DockWindowDocumentViewer)
-                args = new ViewerEventArgs(ItemType.IMAGE, 0, null, 0, string.Empty, Platform.Core.Objects.ViewerType.IMAGE);
+                args = new ViewerEventArgs(ItemType.Document, 0, null, 0, string.Empty, Platform.Core.Objects.ViewerType.DocumentViewer);
             else
                 return;
             // invoke the event handler

@@ -1,0 +1,9 @@
+namespace Thorium.Controls
+{
+    /// <summary>
+    /// The history of the current document.
+    /// </summary>
+    public class DocumentHistoryControl : HistoryControl
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Thorium.Controls
+{
+    /// <summary>
+    /// The history of the current case.
+    /// </summary>
+    public class WFItemHistoryControl : HistoryControl
+    {
+    }
+}

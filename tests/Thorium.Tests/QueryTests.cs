@@ -1,0 +1,94 @@
+using System.Linq;
+using System.Windows.Forms;
+using Platform.Core.Objects;
+using Platform.Core.Tests;
+using Thorium.Controls;
+using Thorium.Forms;
+using Xunit;
+
+namespace Thorium.Tests
+{
+    [Collection("Thorium")]
+    public class QueryTests
+    {
+        public QueryTests(ThoriumFixture fixture)
+        {
+        }
+
+        private static frmMain LogIn()
+        {
+            ThoriumRunner.LogIn(AuthenticationFixture.UserName, AuthenticationFixture.Password);
+            frmMain objMain = null;
+            ThoriumRunner.WaitFor(() => (objMain = ThoriumRunner.Window<frmMain>()) != null);
+            return objMain;
+        }
+
+        private static string[] ResultDocuments(frmMain main)
+        {
+            ListBox objList = ThoriumRunner.Find<ListBox>(ThoriumRunner.Find<DocumentResultListControl>(main, "resultList1"), "lstResultListbox");
+            return objList.Items.Cast<Document>().Select(d => d.DocumentName).OrderBy(n => n).ToArray();
+        }
+
+        private static void StandardQuery(frmMain main, string strText)
+        {
+            QueryControl objQuery = main.Controls.Find("queryControl1", true).OfType<QueryControl>().Single();
+            ThoriumRunner.Find<TextBox>(objQuery, "txtQueryString").Text = strText;
+            ThoriumRunner.Find<Button>(objQuery, "btnPerformQuery").PerformClick();
+        }
+
+        [Fact]
+        public void AStandardQueryShowsTheDocumentsFound()
+        {
+            ThoriumRunner.Run(task =>
+            {
+                frmMain objMain = LogIn();
+                StandardQuery(objMain, "K100");
+                ThoriumRunner.WaitFor(() => ResultDocuments(objMain).Length > 0);
+                Assert.Equal(new[] { "Invoice 1" }, ResultDocuments(objMain));
+            });
+        }
+
+        [Fact]
+        public void AValueFoundInSeveralColumnsAsksForTheColumn()
+        {
+            ThoriumRunner.Run(task =>
+            {
+                frmMain objMain = LogIn();
+                string[] arrColumns = null;
+                ThoriumRunner.Answer<CustomDataEXSelectionForm>(dialog =>
+                {
+                    ListView objColumns = ThoriumRunner.Find<ListView>(dialog, "lstColumns");
+                    arrColumns = objColumns.Items.Cast<ListViewItem>().Skip(1).Select(i => i.Text).OrderBy(t => t).ToArray();
+                    objColumns.Items.Cast<ListViewItem>().Single(i => i.Text == "Customer").Selected = true;
+                    ThoriumRunner.Find<Button>(dialog, "btnOK").PerformClick();
+                });
+                StandardQuery(objMain, "Acme");
+                ThoriumRunner.WaitFor(() => arrColumns != null && ResultDocuments(objMain).Length > 0);
+                Assert.Equal(new[] { "Customer", "Customer number" }, arrColumns);
+                Assert.Equal(new[] { "Invoice 1" }, ResultDocuments(objMain));
+            });
+        }
+
+        [Fact]
+        public void AnAdvancedQueryFindsAValueAndARange()
+        {
+            ThoriumRunner.Run(task =>
+            {
+                frmMain objMain = LogIn();
+                ThoriumRunner.ClickMenu(objMain, "mnuViewAdvancedQuery");
+                AdvancedQueryControl objQuery = null;
+                ThoriumRunner.WaitFor(() => (objQuery = objMain.Controls.Find("advancedQueryControl1", true).OfType<AdvancedQueryControl>().SingleOrDefault()) != null && objQuery.Visible);
+
+                ThoriumRunner.Find<TextBox>(objQuery, "Customer_FROM").Text = "Beta";
+                ThoriumRunner.Find<Button>(objQuery, "btnPerformQuery").PerformClick();
+                ThoriumRunner.WaitFor(() => ResultDocuments(objMain).SequenceEqual(new[] { "Invoice 2" }));
+
+                ThoriumRunner.Find<TextBox>(objQuery, "Customer_FROM").Text = string.Empty;
+                ThoriumRunner.Find<TextBox>(objQuery, "Amount_FROM").Text = "100";
+                ThoriumRunner.Find<TextBox>(objQuery, "Amount_TO").Text = "200";
+                ThoriumRunner.Find<Button>(objQuery, "btnPerformQuery").PerformClick();
+                ThoriumRunner.WaitFor(() => ResultDocuments(objMain).SequenceEqual(new[] { "Invoice 1" }));
+            });
+        }
+    }
+}
