@@ -19,6 +19,7 @@ namespace Platform.Core.Tests
     {
         public const string UserName = "anna";
         public const string Password = "anna-pw";
+        public const ApplicationModules Modules = ApplicationModules.RETRIEVAL | ApplicationModules.SCAN | ApplicationModules.WORKFLOW | ApplicationModules.Worker;
         public readonly User User;
 
         public AuthenticationFixture()
@@ -41,10 +42,22 @@ namespace Platform.Core.Tests
             CreateUser("carl", "carl-pw", false);
         }
 
+        /// <summary>
+        /// Creates an account with every module of the client (none of the server's procedures sets them).
+        /// </summary>
         public User CreateUser(string strUserName, string strPassword, bool blnActive)
         {
             User newUser = new User(strUserName, strPassword) { DisplayName = "User " + strUserName, IsAccountActive = blnActive };
-            return Singleton<ProtiumServer>.Instance().CreateUser(Guid.Empty, newUser);
+            User created = Singleton<ProtiumServer>.Instance().CreateUser(Guid.Empty, newUser);
+            using (SqlConnection connection = new SqlConnection(AuthenticationDatabase.DatabaseConnectionString))
+            {
+                connection.Open();
+                SqlCommand command = new SqlCommand("UPDATE tbl_USERS SET SystemAppModules = @Modules WHERE ID = @ID", connection);
+                command.Parameters.AddWithValue("@Modules", (int)Modules);
+                command.Parameters.AddWithValue("@ID", created.ID);
+                command.ExecuteNonQuery();
+            }
+            return created;
         }
 
         /// <summary>

@@ -29,6 +29,7 @@ namespace Platform.Core.Tests
 
             Assert.Equal(LoginResult.LOGIN_OK, user.Loginresult);
             Assert.Equal("User bo", user.DisplayName);
+            Assert.Equal(AuthenticationFixture.Modules, user.SystemAppModules);
             Assert.Equal("Data Source=127.0.0.1,1;Initial Catalog=Archive", Assert.Single(user.DatabaseInfos).ConnectionString);
             Assert.NotEqual(Guid.Empty, user.UserGuid);
             Assert.Equal(user.UserGuid, user.UserToken.TicketGuid);

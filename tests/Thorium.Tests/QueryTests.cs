@@ -29,6 +29,16 @@ namespace Thorium.Tests
             return objList.Items.Cast<Document>().Select(d => d.DocumentName).OrderBy(n => n).ToArray();
         }
 
+        /// <summary>
+        /// The titles in the work-item result list, which shows only for users with the Worker module.
+        /// </summary>
+        private static string[] ResultWorkItems(frmMain main)
+        {
+            WFItemResultListControl objControl = ThoriumRunner.Find<WFItemResultListControl>(main, "wfItemResultListControl1");
+            Assert.True(objControl.Visible);
+            return ThoriumRunner.Find<ListView>(objControl, "lstResultListbox").Items.Cast<ListViewItem>().Select(i => ((WFItem)i.Tag).ItemTitle).ToArray();
+        }
+
         private static void StandardQuery(frmMain main, string strText)
         {
             QueryControl objQuery = main.Controls.Find("queryControl1", true).OfType<QueryControl>().Single();
@@ -37,7 +47,7 @@ namespace Thorium.Tests
         }
 
         [Fact]
-        public void AStandardQueryShowsTheDocumentsFound()
+        public void AStandardQueryShowsTheDocumentsAndWorkItemsFound()
         {
             ThoriumRunner.Run(task =>
             {
@@ -45,6 +55,7 @@ namespace Thorium.Tests
                 StandardQuery(objMain, "K100");
                 ThoriumRunner.WaitFor(() => ResultDocuments(objMain).Length > 0);
                 Assert.Equal(new[] { "Invoice 1" }, ResultDocuments(objMain));
+                Assert.Equal(new[] { "Case 1" }, ResultWorkItems(objMain));
             });
         }
 
@@ -82,12 +93,14 @@ namespace Thorium.Tests
                 ThoriumRunner.Find<TextBox>(objQuery, "Customer_FROM").Text = "Beta";
                 ThoriumRunner.Find<Button>(objQuery, "btnPerformQuery").PerformClick();
                 ThoriumRunner.WaitFor(() => ResultDocuments(objMain).SequenceEqual(new[] { "Invoice 2" }));
+                Assert.Empty(ResultWorkItems(objMain));
 
                 ThoriumRunner.Find<TextBox>(objQuery, "Customer_FROM").Text = string.Empty;
                 ThoriumRunner.Find<TextBox>(objQuery, "Amount_FROM").Text = "100";
                 ThoriumRunner.Find<TextBox>(objQuery, "Amount_TO").Text = "200";
                 ThoriumRunner.Find<Button>(objQuery, "btnPerformQuery").PerformClick();
                 ThoriumRunner.WaitFor(() => ResultDocuments(objMain).SequenceEqual(new[] { "Invoice 1" }));
+                Assert.Equal(new[] { "Case 1" }, ResultWorkItems(objMain));
             });
         }
     }

@@ -23,8 +23,8 @@ namespace Thorium.Tests
 {
     /// <summary>
     /// The authentication database with a platform database (customer number, customer, amount) holding
-    /// two invoices, "Acme" being a customer of one and the customer number of the other. Thorium's
-    /// settings go to a folder of their own.
+    /// two invoices, "Acme" being a customer of one and the customer number of the other, and a work
+    /// item "Case 1" holding the first. Thorium's settings go to a folder of their own.
     /// </summary>
     public class ThoriumFixture : AuthenticationFixture
     {
@@ -44,8 +44,13 @@ namespace Thorium.Tests
                     new CustomDataEXInfo("Amount", "Amount", typeof(int), true, true)
                 });
             AddDatabase("Documents", strConnection, User.ID);
-            AddDocument(strConnection, "Invoice 1", "K100", "Acme", "120");
+            int intInvoiceID = AddDocument(strConnection, "Invoice 1", "K100", "Acme", "120");
             AddDocument(strConnection, "Invoice 2", "Acme", "Beta", "300");
+            ServerSide objServer = Platform.Core.Singleton<ServerSide>.Instance();
+            int intGroupID = objServer.AddNewWFItemGroup(strConnection, new WFItemGroup("Claims", "Claims"), UserName);
+            WFItemType objType = new WFItemType { TypeName = "Claim", DisplayName = "Claim", Groups = new List<WFItemGroup> { objServer.GetWFItemGroupByID(strConnection, intGroupID) } };
+            objServer.AddNewWFItem(strConnection, new WFItem { ItemTitle = "Case 1", ItemTypeID = objServer.AddNewWFItemType(strConnection, objType, UserName),
+                ItemGroupID = intGroupID, DateDue = DateTime.Today.AddDays(7) }, new List<int> { intInvoiceID }, UserName);
         }
 
         /// <summary>
@@ -56,12 +61,12 @@ namespace Thorium.Tests
             AddDatabase("Documents", m_strConnectionString, CreateUser(strUserName, strPassword, true).ID);
         }
 
-        private static void AddDocument(string strConnection, string strName, string strCustomerNo, string strCustomer, string strAmount)
+        private static int AddDocument(string strConnection, string strName, string strCustomerNo, string strCustomer, string strAmount)
         {
             Document doc = new Document();
             doc.DocumentName = strName;
             doc.CustomDataEXs = new List<CustomDataEX> { new CustomDataEX(1, strCustomerNo), new CustomDataEX(2, strCustomer), new CustomDataEX(3, strAmount) };
-            Platform.Core.Singleton<ServerSide>.Instance().AddNewDocument(strConnection, doc, UserName);
+            return Platform.Core.Singleton<ServerSide>.Instance().AddNewDocument(strConnection, doc, UserName);
         }
     }
 

@@ -60,6 +60,7 @@ namespace Platform.Core.Authentication
         /// <summary>
         /// The application modules the user may run.
         /// </summary>
+        [DataColumn("SystemAppModules")]
         public ApplicationModules SystemAppModules { get; set; }
         #endregion Properties
 

@@ -133,7 +133,7 @@ namespace Thorium.Controls {
     }
     public ApplicationModules ApplicationMode {
       set {
-        if(value != ApplicationModules.Worker) {
+        if((value & ApplicationModules.Worker) != ApplicationModules.Worker) {
           Visible = false;
           if(Parent != null) 
             Parent.Visible = false;

@@ -3,6 +3,8 @@
 DECLARE @UserID int, @DatabaseID int, @LinkID int
 EXEC spInsertUser @FirstName = N'Demo', @LastName = N'User', @DisplayName = N'Demo User', @UserName = N'demo',
 	@IsAccountActive = 1, @Password = N'demo', @Description = N'Seeded user', @ID = @UserID OUTPUT
+-- RETRIEVAL | SCAN | WORKFLOW | Worker
+UPDATE tbl_USERS SET SystemAppModules = 480 WHERE ID = @UserID
 EXEC spInsertDatabase @DatabaseName = N'Platform', @Description = N'Seeded platform database', @ID = @DatabaseID OUTPUT,
 	@DatabaseConnectionString = N'Data Source=127.0.0.1,STANDIN_PORT;Initial Catalog=Platform;User ID=sa;Password=sa'
 EXEC spAddDatabaseToUser @DatabaseID = @DatabaseID, @UserID = @UserID, @ID = @LinkID OUTPUT

@@ -14,7 +14,8 @@ CREATE TABLE [dbo].[tbl_USERS] (
 	Email nvarchar(255) NULL,
 	IsAccountActive bit NOT NULL DEFAULT 1,
 	Password nvarchar(255) NULL,
-	Description nvarchar(1000) NULL)
+	Description nvarchar(1000) NULL,
+	SystemAppModules int NOT NULL DEFAULT 0)
 CREATE TABLE [dbo].[tbl_GROUPS] (
 	ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	GroupName nvarchar(255) NOT NULL,
@@ -69,14 +70,14 @@ CREATE PROCEDURE [dbo].[spGetUser]
 AS
 BEGIN
 	SET NOCOUNT ON
-	SELECT ID, FirstName, LastName, DisplayName, UserName, Phone, Mobile, Email, Description, IsAccountActive FROM tbl_USERS WHERE ID = @UserID OR UserName = @UserName
+	SELECT ID, FirstName, LastName, DisplayName, UserName, Phone, Mobile, Email, Description, IsAccountActive, SystemAppModules FROM tbl_USERS WHERE ID = @UserID OR UserName = @UserName
 END
 GO
 CREATE PROCEDURE [dbo].[spGetAllUsers]
 AS
 BEGIN
 	SET NOCOUNT ON
-	SELECT ID, FirstName, LastName, DisplayName, UserName, Phone, Mobile, Email, Description, IsAccountActive FROM tbl_USERS ORDER BY ID
+	SELECT ID, FirstName, LastName, DisplayName, UserName, Phone, Mobile, Email, Description, IsAccountActive, SystemAppModules FROM tbl_USERS ORDER BY ID
 END
 GO
 CREATE PROCEDURE [dbo].[spGetGroupUsers]
@@ -84,7 +85,7 @@ CREATE PROCEDURE [dbo].[spGetGroupUsers]
 AS
 BEGIN
 	SET NOCOUNT ON
-	SELECT u.ID, u.FirstName, u.LastName, u.DisplayName, u.UserName, u.Phone, u.Mobile, u.Email, u.Description, u.IsAccountActive
+	SELECT u.ID, u.FirstName, u.LastName, u.DisplayName, u.UserName, u.Phone, u.Mobile, u.Email, u.Description, u.IsAccountActive, u.SystemAppModules
 	FROM tbl_USERS u INNER JOIN tbl_USERXGROUP x ON x.UserID = u.ID WHERE x.GroupID = @GroupID ORDER BY u.ID
 END
 GO
