@@ -1,7 +1,6 @@
 /*
  * Namespaces that the code imports with `using` but takes no type from. They are declared empty
- * here so that those imports resolve (ImportExport and Server.WorkFlow also while their folders are
- * not compiled).
+ * here so that those imports resolve.
  */
 namespace Platform.Config { }
 namespace Platform.Config.Data { }
@@ -16,14 +15,12 @@ namespace Platform.Core.Exceptions { }
 namespace Platform.Core.Executables { }
 namespace Platform.Core.Extensions.Collections { }
 namespace Platform.Core.Images { }
-namespace Platform.Core.ImportExport { }
 namespace Platform.Core.Objects.ConfigurationSettings { }
 namespace Platform.Core.Objects.Imaging { }
 namespace Platform.Core.Objects.Interfaces { }
 namespace Platform.Core.Objects.StoredProcedures { }
 namespace Platform.Core.Objects.Utilities { }
 namespace Platform.Core.Server.Data { }
-namespace Platform.Core.Server.WorkFlow { }
 namespace Platform.Core.Service { }
 namespace Platform.Core.StreamObjects { }
 namespace Platform.Core.SystemManagement { }
