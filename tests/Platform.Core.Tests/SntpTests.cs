@@ -2,7 +2,6 @@ using System;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
-using System.Threading.Tasks;
 using Platform.Core.DateTimeSNTP.SNTP;
 using Xunit;
 
@@ -18,7 +17,8 @@ namespace Platform.Core.Tests
         {
             using (var server = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
             {
-                Task.Run(() =>
+                // A thread of its own, not the busy thread pool: a late receive would count as network delay.
+                new Thread(() =>
                 {
                     var remote = new IPEndPoint(IPAddress.Any, 0);
                     byte[] request = server.Receive(ref remote);
@@ -29,7 +29,7 @@ namespace Platform.Core.Tests
                     WriteTimestamp(reply, 32, DateTime.UtcNow.AddHours(1));
                     WriteTimestamp(reply, 40, DateTime.UtcNow.AddHours(1));
                     server.Send(reply, reply.Length, remote);
-                });
+                }) { IsBackground = true }.Start();
                 QueryServerCompletedEventArgs result = null;
                 var done = new ManualResetEvent(false);
                 var client = new SNTPClient("127.0.0.1", ((IPEndPoint)server.Client.LocalEndPoint).Port);
