@@ -42,19 +42,19 @@ namespace Platform.WinFormsUIControls.Controls
         public CaptionStyle CaptionStyle
         {
             get { return m_enmCaptionStyle; }
-            set { m_enmCaptionStyle = value; InvalidatePanels(); }
+            set { m_enmCaptionStyle = value; Invalidate(true); }
         }
 
         public ColorScheme ColorScheme
         {
             get { return m_enmColorScheme; }
-            set { m_enmColorScheme = value; InvalidatePanels(); }
+            set { m_enmColorScheme = value; Invalidate(true); }
         }
 
         public PanelStyle PanelStyle
         {
             get { return m_enmPanelStyle; }
-            set { m_enmPanelStyle = value; InvalidatePanels(); }
+            set { m_enmPanelStyle = value; Invalidate(true); }
         }
 
         public Color GradientBackground
@@ -95,11 +95,6 @@ namespace Platform.WinFormsUIControls.Controls
                     objPanel.SetExpand(objPanel == panel);
             }
             PerformLayout();
-        }
-
-        private void InvalidatePanels()
-        {
-            Invalidate(true);
         }
         #endregion
 

@@ -36,7 +36,7 @@ namespace Platform.Core.MVP.Core.Configuration
 
 			foreach (Type taskType in taskTypes)
 			{
-				TaskInfo taskInfo = new TaskInfo(taskType);
+				TaskInfo taskInfo = new TaskInfo();
 				taskInfo.ViewInfos = viewInfosByTask[taskType] ?? new ViewInfoCollection();
 
 				foreach (FieldInfo field in taskType.GetFields(BindingFlags.Public | BindingFlags.Static))

@@ -15,7 +15,6 @@ namespace Platform.WinFormsUIControls.Controls.ListControls
     {
         #region Members
         private List<OLVColumn> m_lstAllColumns = new List<OLVColumn>();
-        private ArrayList m_lstObjects = new ArrayList();
         private int m_intSortColumn = 0;
         private Color m_clrAlternateRowBackColor = Color.Empty;
         private Color m_clrSelectedItemBackColor = Color.Empty;
@@ -139,14 +138,14 @@ namespace Platform.WinFormsUIControls.Controls.ListControls
         /// </summary>
         public void SetObjects(IEnumerable objects)
         {
-            m_lstObjects = new ArrayList();
+            ArrayList lstObjects = new ArrayList();
             if (objects != null)
                 foreach (object objItem in objects)
-                    m_lstObjects.Add(objItem);
+                    lstObjects.Add(objItem);
             BeginUpdate();
             Items.Clear();
-            for (int i = 0; i < m_lstObjects.Count; i++)
-                Items.Add(MakeItem(m_lstObjects[i], i));
+            for (int i = 0; i < lstObjects.Count; i++)
+                Items.Add(MakeItem(lstObjects[i], i));
             EndUpdate();
             ResizeFreeSpaceFillingColumns();
         }

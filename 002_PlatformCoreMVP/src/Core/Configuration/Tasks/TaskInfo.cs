@@ -10,20 +10,9 @@ namespace Platform.Core.MVP.Core.Configuration.Tasks
 {
 	public class TaskInfo
 	{
-		private readonly Type m_taskType;
 		private ViewInfoCollection m_viewInfos;
 		private readonly Dictionary<string, InteractionPointAttribute> m_dicInteractionPoints = new Dictionary<string, InteractionPointAttribute>();
 		private readonly Dictionary<string, string> m_dicNavTargets = new Dictionary<string, string>();
-
-		public TaskInfo(Type taskType)
-		{
-			m_taskType = taskType;
-		}
-
-		public Type TaskType
-		{
-			get { return m_taskType; }
-		}
 
 		public ViewInfoCollection ViewInfos
 		{
