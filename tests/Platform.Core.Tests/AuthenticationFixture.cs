@@ -14,6 +14,7 @@ namespace Platform.Core.Tests
     /// <summary>
     /// The authentication database that connectionStrings/AuthenticationDatabase names, made afresh on the
     /// SQL Server stand-in from Platform.Core's script, with one active user and one inactive (carl).
+    /// Users are made with the security key EditWorkflow.
     /// </summary>
     public class AuthenticationFixture
     {
@@ -21,6 +22,7 @@ namespace Platform.Core.Tests
         public const string Password = "anna-pw";
         public const ApplicationModules Modules = ApplicationModules.RETRIEVAL | ApplicationModules.SCAN | ApplicationModules.WORKFLOW | ApplicationModules.Worker;
         public readonly User User;
+        private readonly int m_intEditWorkflowKeyID;
 
         public AuthenticationFixture()
         {
@@ -38,6 +40,7 @@ namespace Platform.Core.Tests
                     if (strBatch.Trim().Length > 0)
                         new SqlCommand(strBatch, connection).ExecuteNonQuery();
             }
+            m_intEditWorkflowKeyID = AddProcedureRow("spInsertSecurityKey", new SqlParameter("@KeyName", "EditWorkflow"));
             User = CreateUser(UserName, Password, true);
             CreateUser("carl", "carl-pw", false);
         }
@@ -57,6 +60,7 @@ namespace Platform.Core.Tests
                 command.Parameters.AddWithValue("@ID", created.ID);
                 command.ExecuteNonQuery();
             }
+            AddProcedureRow("spAddSecurityKeyToUser", new SqlParameter("@SecurityKeyID", m_intEditWorkflowKeyID), new SqlParameter("@UserID", created.ID));
             return created;
         }
 
@@ -65,11 +69,18 @@ namespace Platform.Core.Tests
         /// </summary>
         public void AddDatabase(string strName, string strConnectionString, int intUserID)
         {
+            int intDatabaseID = AddProcedureRow("spInsertDatabase", new SqlParameter("@DatabaseName", strName), new SqlParameter("@DatabaseConnectionString", strConnectionString), new SqlParameter("@Description", strName));
+            AddProcedureRow("spAddDatabaseToUser", new SqlParameter("@DatabaseID", intDatabaseID), new SqlParameter("@UserID", intUserID));
+        }
+
+        /// <summary>
+        /// Runs a procedure of the authentication database that adds a row and returns its ID in @ID.
+        /// </summary>
+        private static int AddProcedureRow(string strProcedure, params SqlParameter[] arrParameters)
+        {
             SqlParameter paramID = new SqlParameter("@ID", 0) { Direction = ParameterDirection.InputOutput };
-            Assert.NotNull(ExecuteSprocs.ExecuteStoredProcedure(AuthenticationDatabase.DatabaseConnectionString, "spInsertDatabase", new List<SqlParameter>
-                { new SqlParameter("@DatabaseName", strName), new SqlParameter("@DatabaseConnectionString", strConnectionString), new SqlParameter("@Description", strName), paramID }));
-            Assert.NotNull(ExecuteSprocs.ExecuteStoredProcedure(AuthenticationDatabase.DatabaseConnectionString, "spAddDatabaseToUser", new List<SqlParameter>
-                { new SqlParameter("@DatabaseID", (int)paramID.Value), new SqlParameter("@UserID", intUserID), new SqlParameter("@ID", 0) { Direction = ParameterDirection.InputOutput } }));
+            Assert.NotNull(ExecuteSprocs.ExecuteStoredProcedure(AuthenticationDatabase.DatabaseConnectionString, strProcedure, new List<SqlParameter>(arrParameters) { paramID }));
+            return (int)paramID.Value;
         }
     }
 }

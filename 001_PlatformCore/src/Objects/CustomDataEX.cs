@@ -1,7 +1,7 @@
 /*
  * One typed value of a user-defined column, attached to a document. A value read from the server
  * carries its column's description; a new value is built from a column ID or a CustomDataEXInfo and
- * a text. The changes go to the server through the ClientSide singleton.
+ * a text. The changes go to the server through the ClientSide singleton. Values sort by column ID.
  */
 using System;
 using System.Collections.Generic;
@@ -11,7 +11,7 @@ using Platform.Core.Client;
 namespace Platform.Core.Objects
 {
     [Serializable]
-    public class CustomDataEX : PlatformCoreObject, ICustomDataEX
+    public class CustomDataEX : PlatformCoreObject, ICustomDataEX, IComparable<CustomDataEX>
     {
         #region Datamembers
         [DataColumn("ID")]
@@ -233,6 +233,11 @@ namespace Platform.Core.Objects
         public bool FindPredicate(ICustomDataEX objItem)
         {
             return objItem.ID == m_intID;
+        }
+
+        public int CompareTo(CustomDataEX other)
+        {
+            return m_intColumnID.CompareTo(other.m_intColumnID);
         }
 
         public List<string> GetLookupValues()

@@ -224,9 +224,17 @@ namespace Platform.Core.Objects
             set { m_strState = value; m_blnDirty = true; }
         }
 
+        /// <summary>
+        /// The names of the missing documents: the row's text, or else those of the list the server fills.
+        /// </summary>
         public string MissedDocuments
         {
-            get { return m_strMissedDocuments; }
+            get
+            {
+                if (string.IsNullOrEmpty(m_strMissedDocuments) && m_lstMissingDocuments != null)
+                    return string.Join(", ", m_lstMissingDocuments.ConvertAll(objDocument => objDocument.DocumentName).ToArray());
+                return m_strMissedDocuments;
+            }
         }
 
         public bool Deleted

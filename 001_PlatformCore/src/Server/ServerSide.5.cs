@@ -824,9 +824,9 @@ namespace Platform.Core.Server
                                                 "sp_GetWFItemsByFilter",
                                                 paramList.Parameters);
 
-            // create the workflows from the table
+            // create the workflows from the table, with their type, group, missing and matched documents
             List<WFItem> foundWFItems =
-                            CreateWFItemsFromTable(workflowInfoTable);
+                            CreateWFItemsFromTable(connection, transaction, workflowInfoTable);
 
             DateTime stop = DateTime.Now;
             TimeSpan total = stop - start;

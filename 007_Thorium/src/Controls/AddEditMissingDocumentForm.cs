@@ -275,6 +275,8 @@ namespace Thorium.Controls
 					if (sizeF.Width > maxWidth) maxWidth = (int)sizeF.Width;
 				}
 			}
+			//the missing-document label stands in the same column as the custom data names
+			maxWidth = Math.Max(maxWidth, (int)graph.MeasureString(MissingDocumentLabelText, defaultFont).Width);
 			maxWidth += 15;
 
 			foreach (CustomDataEXInfo customData in value)

@@ -655,6 +655,10 @@ namespace Thorium.Controls
                     for (int i = 0; i < value.Count; i++)
                         cbxItemTypes.Items.Add(value[i]);
                 }
+                //visa den filtrerade typen igen; finns den inte bland de nya filtreras inte på typ
+                WFItemType objFilteredType = value == null ? null : value.Find(wftype => wftype.ID == m_objCurrentWFtemFilter.ItemTypeID);
+                if (objFilteredType != null) cbxItemTypes.SelectedIndex = cbxItemTypes.Items.IndexOf(objFilteredType);
+                else m_objCurrentWFtemFilter.ItemTypeID = -1;
             }
         }
         private void DataBindList(object iqueryResult)
