@@ -1,12 +1,16 @@
 using System;
+using System.Collections.Generic;
+using System.Data.SqlClient;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Platform.Core;
-using Platform.Core.Client;
+using Platform.Core.Collections;
 using Platform.Core.Objects;
 using Platform.Core.Server;
 using Platform.Core.Tests;
+using Platform.Core.UIResources;
+using Platform.WinFormsUIControls.Controls.DropDownCheckBox;
 using Thorium.Controls;
 using Thorium.DockContents;
 using Thorium.Forms;
@@ -21,22 +25,25 @@ namespace Thorium.Tests
     [Collection("Thorium")]
     public class CaseTests
     {
+        private const int COLUMN_TYPE = 2, COLUMN_GROUP = 4, COLUMN_NOTIFICATION = 5, COLUMN_MATCHES = 6;
+        private readonly string m_strConnection;
+
         public CaseTests(ThoriumFixture fixture)
         {
+            m_strConnection = fixture.ConnectionString;
         }
 
         #region Helpers
         private static frmMain LogIn()
         {
+            // The pool of case viewers is one per process: the viewers of an earlier run leave it.
+            while (Singleton<ObjectPool<DockWindowWFItemViewer>>.Instance().GetObjectFromPool() != null)
+            {
+            }
             ThoriumRunner.LogIn(AuthenticationFixture.UserName, AuthenticationFixture.Password);
             frmMain objMain = null;
             ThoriumRunner.WaitFor(() => (objMain = ThoriumRunner.Window<frmMain>()) != null);
             return objMain;
-        }
-
-        private static string ConnectionString
-        {
-            get { return Singleton<ClientSide>.Instance().ClientConnectionString; }
         }
 
         private static ServerSide Server
@@ -47,13 +54,18 @@ namespace Thorium.Tests
         /// <summary>
         /// Makes a case of the fixture's group and type, with the given documents.
         /// </summary>
-        private static WFItem AddCase(string strTitle, params int[] arrDocumentIDs)
+        private WFItem AddCase(string strTitle, params int[] arrDocumentIDs)
         {
-            WFItemGroup objGroup = Server.GetAllWFItemGroups(ConnectionString).Single(g => g.DisplayName == "Claims");
-            WFItemType objType = Server.GetAllWFItemTypes(ConnectionString).Single(t => t.DisplayName == "Claim");
-            int intID = Server.AddNewWFItem(ConnectionString, new WFItem { ItemTitle = strTitle, ItemTypeID = objType.ID, ItemGroupID = objGroup.ID,
+            return AddCase(strTitle, "Claims", "Claim", arrDocumentIDs);
+        }
+
+        private WFItem AddCase(string strTitle, string strGroup, string strType, params int[] arrDocumentIDs)
+        {
+            WFItemGroup objGroup = Server.GetAllWFItemGroups(m_strConnection).Single(g => g.DisplayName == strGroup);
+            WFItemType objType = Server.GetAllWFItemTypes(m_strConnection).Single(t => t.DisplayName == strType);
+            int intID = Server.AddNewWFItem(m_strConnection, new WFItem { ItemTitle = strTitle, ItemTypeID = objType.ID, ItemGroupID = objGroup.ID,
                 DateDue = DateTime.Today.AddDays(7) }, arrDocumentIDs, AuthenticationFixture.UserName);
-            return Server.GetWFItemByID(ConnectionString, intID);
+            return Stored(intID);
         }
 
         private static WFItemsListControl Inbox(frmMain main)
@@ -67,14 +79,28 @@ namespace Thorium.Tests
         }
 
         /// <summary>
-        /// Refreshes the inbox and waits until it shows the case with the given title.
+        /// Refreshes the inbox and returns its rows by title, once it shows some.
         /// </summary>
-        private static ListViewItem InboxRow(frmMain main, string strTitle)
+        private static Dictionary<string, ListViewItem> RefreshInbox(frmMain main)
         {
+            InboxList(main).Items.Clear();
             ThoriumRunner.Find<Button>(Inbox(main), "btnRefresh").PerformClick();
-            ListViewItem objRow = null;
-            ThoriumRunner.WaitFor(() => (objRow = InboxList(main).Items.Cast<ListViewItem>().FirstOrDefault(i => ((WFItem)i.Tag).ItemTitle == strTitle)) != null);
-            return objRow;
+            ThoriumRunner.WaitFor(() => InboxList(main).Items.Count > 0);
+            Dictionary<string, ListViewItem> dicRows = new Dictionary<string, ListViewItem>();
+            foreach (ListViewItem objRow in InboxList(main).Items)
+                dicRows[((WFItem)objRow.Tag).ItemTitle] = objRow;
+            return dicRows;
+        }
+
+        /// <summary>
+        /// Selects the cases with the given titles in the inbox.
+        /// </summary>
+        private static void SelectInInbox(frmMain main, params string[] arrTitles)
+        {
+            Dictionary<string, ListViewItem> dicRows = RefreshInbox(main);
+            foreach (string strTitle in arrTitles)
+                dicRows[strTitle].Selected = true;
+            Application.DoEvents();
         }
 
         /// <summary>
@@ -82,9 +108,7 @@ namespace Thorium.Tests
         /// </summary>
         private static DockWindowWFItemViewer OpenCase(frmMain main, string strTitle)
         {
-            ListViewItem objRow = InboxRow(main, strTitle);
-            InboxList(main).SelectedItems.Clear();
-            objRow.Selected = true;
+            SelectInInbox(main, strTitle);
             Invoke(InboxList(main), "OnDoubleClick", EventArgs.Empty);
             DockWindowWFItemViewer objViewer = null;
             ThoriumRunner.WaitFor(() => (objViewer = Application.OpenForms.OfType<DockWindowWFItemViewer>().FirstOrDefault(v => v.Visible && v.Text == strTitle)) != null);
@@ -105,9 +129,76 @@ namespace Thorium.Tests
             Invoke(objLink, "OnLinkClicked", new LinkLabelLinkClickedEventArgs(objLink.Links[0]));
         }
 
-        private static WFItem Stored(WFItem item)
+        private WFItem Stored(int intID)
         {
-            return Server.GetWFItemByID(ConnectionString, item.ID);
+            return Server.GetWFItemByID(m_strConnection, intID);
+        }
+
+        /// <summary>
+        /// Chooses the entry with the given text in a list dialog and confirms it.
+        /// </summary>
+        private static void Choose(ListSelectionForm dialog, string strText)
+        {
+            ListBox objList = ThoriumRunner.Find<ListBox>(dialog, "lstItems");
+            objList.SelectedIndex = objList.Items.Cast<object>().ToList().FindIndex(o => objList.GetItemText(o) == strText);
+            ThoriumRunner.Find<Button>(dialog, "btnOK").PerformClick();
+        }
+
+        private static void ChooseDate(DateSelectionForm dialog, DateTime datDate)
+        {
+            ThoriumRunner.Find<DateTimePicker>(dialog, "dtpNewDate").Value = datDate;
+            ThoriumRunner.Find<Button>(dialog, "btnOK").PerformClick();
+        }
+
+        private static void CheckFilter(frmMain main, string strDropDown, string strText, bool blnChecked)
+        {
+            ThoriumRunner.Find<DropDownCheckBox>(Inbox(main), strDropDown).CheckBoxItems[strText].Checked = blnChecked;
+        }
+
+        private static void ChooseFilter(frmMain main, string strComboBox, string strText)
+        {
+            ComboBox objCombo = ThoriumRunner.Find<ComboBox>(Inbox(main), strComboBox);
+            objCombo.SelectedIndex = objCombo.Items.Cast<object>().ToList().FindIndex(o => o.ToString() == strText);
+        }
+
+        /// <summary>
+        /// Which of the given cases the refreshed inbox shows.
+        /// </summary>
+        private static string[] Shown(frmMain main, params string[] arrTitles)
+        {
+            Dictionary<string, ListViewItem> dicRows = RefreshInbox(main);
+            return arrTitles.Where(dicRows.ContainsKey).ToArray();
+        }
+
+        /// <summary>
+        /// Adds the group with a type of its own, unless it is there.
+        /// </summary>
+        private void AddGroupWithType(string strGroup, string strType)
+        {
+            if (Server.GetAllWFItemGroups(m_strConnection).Any(g => g.DisplayName == strGroup))
+                return;
+            int intGroupID = Server.AddNewWFItemGroup(m_strConnection, new WFItemGroup(strGroup, strGroup), AuthenticationFixture.UserName);
+            Server.AddNewWFItemType(m_strConnection, new WFItemType { TypeName = strType, DisplayName = strType,
+                Groups = new List<WFItemGroup> { Server.GetWFItemGroupByID(m_strConnection, intGroupID) } }, AuthenticationFixture.UserName);
+        }
+
+        /// <summary>
+        /// Opens the inbox's context menu with a right click and clicks the item.
+        /// </summary>
+        private static void ClickContextMenu(frmMain main, string strItem)
+        {
+            Invoke(InboxList(main), "OnMouseClick", new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0));
+            object objItem = typeof(WFItemsListControl).GetField(strItem, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Inbox(main));
+            Invoke(objItem, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+        }
+
+        /// <summary>
+        /// Asserts that the stored case has the given owner, due date, group and type.
+        /// </summary>
+        private void AssertStored(int intID, string strOwner, DateTime datDue, string strGroup, string strType)
+        {
+            WFItem objCase = Stored(intID);
+            Assert.Equal(new object[] { strOwner, datDue, strGroup, strType }, new object[] { objCase.OwnedBy, objCase.DateDue, objCase.ItemGroupName, objCase.ItemTypeName });
         }
         #endregion
 
@@ -126,9 +217,132 @@ namespace Thorium.Tests
                     ThoriumRunner.Find<Button>(dialog, "btnClose").PerformClick();
                 });
                 ThoriumRunner.Find<Button>(objViewer, "btnSimpleNote").PerformClick();
-                Assert.Equal("Call the customer", Stored(objCase).Note);
+                Assert.Equal("Call the customer", Stored(objCase.ID).Note);
                 Assert.True(ThoriumRunner.Find<Control>(objViewer, "btnWFItemHasSimpleNote").Visible);
             });
+        }
+
+        [Fact]
+        public void ACaseIsCreatedWithOwnerDueDateGroupAndTypeChosenInTheirDialogs()
+        {
+            ThoriumRunner.Run(task =>
+            {
+                frmMain objMain = LogIn();
+                DateTime datDue = DateTime.Today.AddDays(30);
+                string strOwner = null, strGroup = null, strType = null;
+                ThoriumRunner.Answer<CreateNewWFItemForm>(dialog =>
+                {
+                    ThoriumRunner.Answer<WFItemOwnerSelectionForm>(owner => Choose(owner, "User " + AuthenticationFixture.UserName));
+                    ClickLink(dialog, "lblHeaderOwner");
+                    ThoriumRunner.Answer<DateSelectionForm>(date => ChooseDate(date, datDue));
+                    ClickLink(dialog, "lblHeaderDueDate");
+                    ThoriumRunner.Answer<WFItemGroupSelectionForm>(group => Choose(group, "Claims"));
+                    ClickLink(dialog, "lblHeaderGroup");
+                    ThoriumRunner.Answer<WFItemTypeSelectionForm>(type => Choose(type, "Claim"));
+                    ClickLink(dialog, "lblHeaderType");
+                    strOwner = ThoriumRunner.Find<Label>(dialog, "lblOwner").Text;
+                    strGroup = ThoriumRunner.Find<Label>(dialog, "lblGroup").Text;
+                    strType = ThoriumRunner.Find<Label>(dialog, "lblType").Text;
+                    ThoriumRunner.Find<Button>(dialog, "btnOK").PerformClick();
+                });
+                int intCount = Server.QueryWFItemsUsingFilter(m_strConnection, new WFItemQueryFilter(), AuthenticationFixture.UserName).WFItems.Count;
+                ThoriumRunner.ClickMenu(objMain, "mnuFileNewWFItem");
+
+                Assert.Equal(new[] { AuthenticationFixture.UserName, "Claims", "Claim" }, new[] { strOwner, strGroup, strType });
+                WFItem objCreated = Server.QueryWFItemsUsingFilter(m_strConnection, new WFItemQueryFilter(), AuthenticationFixture.UserName).WFItems
+                    .OrderBy(i => i.ID).Last();
+                Assert.Equal(intCount + 1, Server.QueryWFItemsUsingFilter(m_strConnection, new WFItemQueryFilter(), AuthenticationFixture.UserName).WFItems.Count);
+                Assert.Equal(AuthenticationFixture.UserName, objCreated.OwnedBy);
+                Assert.Equal(datDue, objCreated.DateDue);
+                Assert.Equal(new[] { "Claims", "Claim" }, new[] { objCreated.ItemGroupName, objCreated.ItemTypeName });
+            });
+        }
+
+        [Fact]
+        public void TheInboxFiltersByGroupTypeStatusAndDateRangeAndShowsTypeAndGroup()
+        {
+            AddGroupWithType("Appeals", "Appeal");
+            AddCase("Inbox claim");
+            AddCase("Inbox appeal", "Appeals", "Appeal");
+            Server.WFItemComplete(m_strConnection, AddCase("Inbox done").ID, AuthenticationFixture.UserName);
+            int intOldID = AddCase("Inbox old").ID;
+            using (SqlConnection connection = new SqlConnection(m_strConnection))
+            {
+                connection.Open();
+                SqlCommand command = new SqlCommand("UPDATE tbl_WFITEMINFO SET DateCreated = @DateCreated WHERE ID = @ID", connection);
+                command.Parameters.AddWithValue("@DateCreated", DateTime.Today.AddDays(-40));
+                command.Parameters.AddWithValue("@ID", intOldID);
+                command.ExecuteNonQuery();
+            }
+            string[] arrCases = { "Inbox claim", "Inbox appeal", "Inbox done", "Inbox old" };
+            ThoriumRunner.Run(task =>
+            {
+                frmMain objMain = LogIn();
+                CheckFilter(objMain, "drpchkWFItemDatesCheckboxes", UIStringResources.WFItemListFilter_Last2Months, true);
+                CheckFilter(objMain, "drpchkWFItemStatusCheckboxes", UIStringResources.WFItemListFilter_Completed, false);
+                ListViewItem objAppeal = RefreshInbox(objMain)["Inbox appeal"];
+                Assert.Equal(new[] { "Appeal", "Appeals" }, new[] { objAppeal.SubItems[COLUMN_TYPE].Text, objAppeal.SubItems[COLUMN_GROUP].Text });
+                Assert.Equal(new[] { "Inbox claim", "Inbox appeal", "Inbox old" }, Shown(objMain, arrCases));
+
+                CheckFilter(objMain, "drpchkWFItemStatusCheckboxes", UIStringResources.WFItemListFilter_Completed, true);
+                CheckFilter(objMain, "drpchkWFItemDatesCheckboxes", UIStringResources.WFItemListFilter_LastMonth, true);
+                Assert.Equal(new[] { "Inbox claim", "Inbox appeal", "Inbox done" }, Shown(objMain, arrCases));
+
+                ChooseFilter(objMain, "cbxGroups", "Appeals");
+                Assert.Equal(new[] { "Inbox appeal" }, Shown(objMain, arrCases));
+                ChooseFilter(objMain, "cbxGroups", "Claims");
+                ChooseFilter(objMain, "cbxItemTypes", "Claim");
+                ChooseFilter(objMain, "cbxGroups", "Alla");
+                Assert.Equal("Claim", ThoriumRunner.Find<ComboBox>(Inbox(objMain), "cbxItemTypes").Text);
+                Assert.Equal(new[] { "Inbox claim", "Inbox done" }, Shown(objMain, arrCases));
+            });
+        }
+
+        [Fact]
+        public void OwnerDueDateGroupAndTypeOfSeveralCasesAreChangedFromTheInboxContextMenu()
+        {
+            AddGroupWithType("Appeals", "Appeal");
+            int[] arrIDs = { AddCase("Inbox change 1").ID, AddCase("Inbox change 2").ID };
+            DateTime datDue = DateTime.Today.AddDays(20);
+            ThoriumRunner.Run(task =>
+            {
+                frmMain objMain = LogIn();
+                SelectInInbox(objMain, "Inbox change 1", "Inbox change 2");
+                ThoriumRunner.Answer<WFItemOwnerSelectionForm>(owner => Choose(owner, "User " + AuthenticationFixture.UserName));
+                ClickContextMenu(objMain, "ctmnuWFItemOwner");
+                ThoriumRunner.Answer<DateSelectionForm>(date => ChooseDate(date, datDue));
+                ClickContextMenu(objMain, "ctmnuDueDate");
+                ThoriumRunner.Answer<WFItemGroupSelectionForm>(group => Choose(group, "Appeals"));
+                ClickContextMenu(objMain, "ctmnuItemGroup");
+                ThoriumRunner.Answer<WFItemTypeSelectionForm>(type => Choose(type, "Appeal"));
+                ClickContextMenu(objMain, "ctmnuItemType");
+            });
+            foreach (int intID in arrIDs)
+                AssertStored(intID, AuthenticationFixture.UserName, datDue, "Appeals", "Appeal");
+        }
+
+        [Fact]
+        public void OwnerDueDateGroupAndTypeAreChangedFromTheViewerHeader()
+        {
+            AddGroupWithType("Appeals", "Appeal");
+            int intID = AddCase("Viewer change").ID;
+            DateTime datDue = DateTime.Today.AddDays(21);
+            ThoriumRunner.Run(task =>
+            {
+                frmMain objMain = LogIn();
+                WFItemInfoControl2 objHeader = ThoriumRunner.Find<WFItemInfoControl2>(OpenCase(objMain, "Viewer change"), "wfItemInfoControl21");
+                ThoriumRunner.Answer<WFItemOwnerSelectionForm>(owner => Choose(owner, "User " + AuthenticationFixture.UserName));
+                ClickLink(objHeader, "lblHeaderWFItemOwner");
+                ThoriumRunner.Answer<DateSelectionForm>(date => ChooseDate(date, datDue));
+                ClickLink(objHeader, "lblHeaderWFItemDueDate");
+                ThoriumRunner.Answer<WFItemGroupSelectionForm>(group => Choose(group, "Appeals"));
+                ClickLink(objHeader, "lblHeaderWFItemGroup");
+                ThoriumRunner.Answer<WFItemTypeSelectionForm>(type => Choose(type, "Appeal"));
+                ClickLink(objHeader, "lblHeaderWFItemType");
+                Assert.Equal(new[] { AuthenticationFixture.UserName, datDue.ToShortDateString(), "Appeals", "Appeal" },
+                    new[] { "txtWFItemOwner", "txtWFItemDueDate", "txtWFItemGroup", "txtWFItemType" }.Select(n => ThoriumRunner.Find<Control>(objHeader, n).Text));
+            });
+            AssertStored(intID, AuthenticationFixture.UserName, datDue, "Appeals", "Appeal");
         }
     }
 }

@@ -31,6 +31,11 @@ namespace Thorium.Tests
         public static readonly string SettingsFolder = Path.Combine(Path.GetTempPath(), "thorium" + Guid.NewGuid().ToString("N"));
         private readonly string m_strConnectionString;
 
+        public string ConnectionString
+        {
+            get { return m_strConnectionString; }
+        }
+
         public ThoriumFixture()
         {
             Directory.CreateDirectory(SettingsFolder);
