@@ -15,6 +15,6 @@ CREATE TABLE [dbo].[ExternalCustomData] (
 GO
 INSERT INTO ExternalCustomData (QueryColumn, QueryValue, ColumnID, Value) VALUES (N'Försnr', N'K100', 2, N'Acme AB')
 INSERT INTO ExternalCustomData (QueryColumn, QueryValue, ColumnID, Value) VALUES (N'Försnr', N'K100', 3, N'1200')
-INSERT INTO ExternalCustomData (QueryColumn, QueryValue, ColumnID, Value) VALUES (N'Försnr', N'K200', 2, N'Beta AB')
+INSERT INTO ExternalCustomData (QueryColumn, QueryValue, ColumnID, Value) VALUES (N'Försnr', N'K200', 2, N'Nordic AB')
 INSERT INTO ExternalCustomData (QueryColumn, QueryValue, ColumnID, Value) VALUES (N'Försnr', N'K200', 3, N'450')
 GO

@@ -1,11 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
+using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Platform.Core;
 using Platform.Core.Collections;
+using Platform.Core.ImportExport;
 using Platform.Core.Objects;
 using Platform.Core.Server;
 using Platform.Core.Tests;
@@ -79,10 +82,11 @@ namespace Thorium.Tests
         }
 
         /// <summary>
-        /// Refreshes the inbox and returns its rows by title, once it shows some.
+        /// Brings the inbox to the front, refreshes it and returns its rows by title, once it shows some.
         /// </summary>
         private static Dictionary<string, ListViewItem> RefreshInbox(frmMain main)
         {
+            ((DockWindowWFItemsList)Inbox(main).Parent).Activate();
             InboxList(main).Items.Clear();
             ThoriumRunner.Find<Button>(Inbox(main), "btnRefresh").PerformClick();
             ThoriumRunner.WaitFor(() => InboxList(main).Items.Count > 0);
@@ -200,10 +204,40 @@ namespace Thorium.Tests
             WFItem objCase = Stored(intID);
             Assert.Equal(new object[] { strOwner, datDue, strGroup, strType }, new object[] { objCase.OwnedBy, objCase.DateDue, objCase.ItemGroupName, objCase.ItemTypeName });
         }
+
+        private static void StandardQuery(frmMain main, string strText)
+        {
+            QueryControl objQuery = ThoriumRunner.Find<QueryControl>(main, "queryControl1");
+            ThoriumRunner.Find<TextBox>(objQuery, "txtQueryString").Text = strText;
+            ThoriumRunner.Find<Button>(objQuery, "btnPerformQuery").PerformClick();
+        }
+
+        /// <summary>
+        /// Chooses the document with the given name among the viewer's documents.
+        /// </summary>
+        private static void SelectDocument(DockWindowWFItemViewer viewer, string strName)
+        {
+            ListBox objDocuments = ThoriumRunner.Find<ListBox>(viewer, "lstDocuments");
+            objDocuments.SelectedIndex = objDocuments.Items.Cast<Document>().ToList().FindIndex(d => d.DocumentName == strName);
+            Application.DoEvents();
+        }
+
+        /// <summary>
+        /// Adds a missing document with the given customer number to the case in the viewer.
+        /// </summary>
+        private static void AddMissingDocument(DockWindowWFItemViewer viewer, string strCustomerNo)
+        {
+            ThoriumRunner.Answer<AddEditMissingDocumentForm>(dialog =>
+            {
+                ThoriumRunner.Find<TextBox>(dialog, "CustomerNo").Text = strCustomerNo;
+                ThoriumRunner.Find<Button>(dialog, "btnOK").PerformClick();
+            });
+            ThoriumRunner.Find<Button>(viewer, "btnIncomplete").PerformClick();
+        }
         #endregion
 
         [Fact]
-        public void ASimpleNoteIsAddedChangedAndDeletedInTheViewer()
+        public void ASimpleNoteIsAddedAndDeletedInTheViewer()
         {
             ThoriumRunner.Run(task =>
             {
@@ -219,6 +253,17 @@ namespace Thorium.Tests
                 ThoriumRunner.Find<Button>(objViewer, "btnSimpleNote").PerformClick();
                 Assert.Equal("Call the customer", Stored(objCase.ID).Note);
                 Assert.True(ThoriumRunner.Find<Control>(objViewer, "btnWFItemHasSimpleNote").Visible);
+
+                string strShown = null;
+                ThoriumRunner.Answer<SimpleNoteForm>(dialog =>
+                {
+                    strShown = ThoriumRunner.Find<TextBox>(dialog, "txtNote").Text;
+                    ThoriumRunner.Find<Button>(dialog, "btnDelete").PerformClick();
+                });
+                ThoriumRunner.Find<Button>(objViewer, "btnWFItemHasSimpleNote").PerformClick();
+                Assert.Equal("Call the customer", strShown);
+                Assert.Equal(string.Empty, Stored(objCase.ID).Note);
+                Assert.False(ThoriumRunner.Find<Control>(objViewer, "btnWFItemHasSimpleNote").Visible);
             });
         }
 
@@ -343,6 +388,98 @@ namespace Thorium.Tests
                     new[] { "txtWFItemOwner", "txtWFItemDueDate", "txtWFItemGroup", "txtWFItemType" }.Select(n => ThoriumRunner.Find<Control>(objHeader, n).Text));
             });
             AssertStored(intID, AuthenticationFixture.UserName, datDue, "Appeals", "Appeal");
+        }
+
+        [Fact]
+        public void ADocumentIsMovedFromTheResultsToACase()
+        {
+            int intCaseID = AddCase("Move target").ID;
+            int intDocumentID = ThoriumFixture.AddDocument(m_strConnection, "Move me", "K500", "Gamma", "50");
+            ThoriumRunner.Run(task =>
+            {
+                frmMain objMain = LogIn();
+                StandardQuery(objMain, "K500");
+                DocumentResultListControl objResults = ThoriumRunner.Find<DocumentResultListControl>(objMain, "resultList1");
+                ListBox objList = ThoriumRunner.Find<ListBox>(objResults, "lstResultListbox");
+                ThoriumRunner.WaitFor(() => objList.Items.Count == 1);
+                objList.SelectedIndex = 0;
+                ThoriumRunner.Answer<MoveDocToWFItemForm>(dialog =>
+                {
+                    ThoriumRunner.Find<TextBox>(dialog, "txtWFItemTitle").Text = "Move target";
+                    ThoriumRunner.Answer<NotificationForm>(question => ThoriumRunner.Find<Button>(question, "btnOK").PerformClick());
+                    ThoriumRunner.Find<Button>(dialog, "btnOK").PerformClick();
+                });
+                ContextMenuStrip objMenu = (ContextMenuStrip)typeof(DocumentResultListControl).GetField("contextMenuStrip1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(objResults);
+                objMenu.Show(objResults, 5, 5);
+                Invoke(objMenu.Items["ctmnuAddToWFItem"], "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+            });
+            Assert.Equal(new[] { intDocumentID }, Stored(intCaseID).Documents.Select(d => d.ID));
+        }
+
+        [Fact]
+        public void AMissingDocumentIsMatchedByAnImportAndTheMatchAcceptedOrDeclined()
+        {
+            int intAcceptingID = AddCase("Missing accept").ID, intDecliningID = AddCase("Missing decline").ID;
+            string strFolder = Path.Combine(ThoriumFixture.SettingsFolder, "import");
+            Directory.CreateDirectory(strFolder);
+            string strFile = Path.Combine(strFolder, "import.txt");
+            File.WriteAllText(strFile, "CustomerNo;Customer;Amount\r\nK700;Delta;70\r\n");
+            ThoriumRunner.Run(task =>
+            {
+                frmMain objMain = LogIn();
+                AddMissingDocument(OpenCase(objMain, "Missing accept"), "K700");
+                AddMissingDocument(OpenCase(objMain, "Missing decline"), "K700");
+                Assert.Equal("K700", Stored(intAcceptingID).MissingDocuments.Single().CustomDataEXs.Single(c => c.ColumnID == 1).Value);
+
+                ItemImporterEX objImporter = new ItemImporterEX(m_strConnection, ImportFileType.Text) { ImportFileFullName = strFile, ImportFiles = false, SkipFirstLine = true };
+                bool blnFinished = false;
+                objImporter.FinishedProcessing += e => blnFinished = true;
+                objImporter.StartImporting();
+                ThoriumRunner.WaitFor(() => blnFinished);
+                Assert.Equal("Matchning", RefreshInbox(objMain)["Missing accept"].SubItems[COLUMN_MATCHES].Text);
+
+                DockWindowWFItemViewer objViewer = OpenCase(objMain, "Missing accept");
+                SelectDocument(objViewer, "K700");
+                ThoriumRunner.Find<Button>(ThoriumRunner.Find<AcceptDeclineMatchControl>(objViewer, "acceptDeclineMatchControl1"), "btnAccept").PerformClick();
+                objViewer = OpenCase(objMain, "Missing decline");
+                SelectDocument(objViewer, "K700");
+                ThoriumRunner.Find<Button>(ThoriumRunner.Find<AcceptDeclineMatchControl>(objViewer, "acceptDeclineMatchControl1"), "btnDecline").PerformClick();
+            });
+            WFItem objAccepting = Stored(intAcceptingID), objDeclining = Stored(intDecliningID);
+            Assert.Equal(new[] { "K700" }, objAccepting.Documents.Select(d => d.DocumentName));
+            Assert.Empty(objAccepting.MissingDocuments);
+            Assert.Empty(objDeclining.Documents);
+            Assert.Single(objDeclining.MissingDocuments);
+        }
+
+        [Fact]
+        public void ExternalDataIsGotIntoADocumentOfACase()
+        {
+            string strScript = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ExternalData.sql"));
+            using (SqlConnection connection = new SqlConnection(new SqlConnectionStringBuilder(m_strConnection) { InitialCatalog = "master" }.ConnectionString))
+            {
+                connection.Open();
+                foreach (string strBatch in Regex.Split(strScript, @"^\s*GO\s*$", RegexOptions.Multiline).Where(b => b.Trim().Length > 0))
+                    new SqlCommand(strBatch, connection).ExecuteNonQuery();
+            }
+            int intDocumentID = ThoriumFixture.AddDocument(m_strConnection, "External doc", "K200", string.Empty, string.Empty);
+            AddCase("External case", intDocumentID);
+            AddCase("External unknown", ThoriumFixture.AddDocument(m_strConnection, "Unknown doc", "K999", string.Empty, string.Empty));
+            string strMessage = null;
+            ThoriumRunner.Run(task =>
+            {
+                frmMain objMain = LogIn();
+                ThoriumRunner.Find<Button>(OpenCase(objMain, "External case"), "btnGetExternalCustomDataForDoc").PerformClick();
+                ThoriumRunner.Answer<NotificationForm>(notification =>
+                {
+                    strMessage = ThoriumRunner.Find<Label>(notification, "lblMessage").Text;
+                    ThoriumRunner.Find<Button>(notification, "btnOK").PerformClick();
+                });
+                ThoriumRunner.Find<Button>(OpenCase(objMain, "External unknown"), "btnGetExternalCustomDataForDoc").PerformClick();
+            });
+            Document objDocument = Server.GetDocumentByID(m_strConnection, intDocumentID);
+            Assert.Equal(new[] { "K200", "Nordic AB", "450" }, objDocument.CustomDataEXs.OrderBy(c => c.ColumnID).Select(c => c.Value));
+            Assert.Contains("K999", strMessage);
         }
     }
 }

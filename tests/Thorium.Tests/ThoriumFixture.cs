@@ -66,7 +66,7 @@ namespace Thorium.Tests
             AddDatabase("Documents", m_strConnectionString, CreateUser(strUserName, strPassword, true).ID);
         }
 
-        private static int AddDocument(string strConnection, string strName, string strCustomerNo, string strCustomer, string strAmount)
+        public static int AddDocument(string strConnection, string strName, string strCustomerNo, string strCustomer, string strAmount)
         {
             Document doc = new Document();
             doc.DocumentName = strName;
