@@ -222,17 +222,21 @@ namespace Thorium.Tests
             Application.DoEvents();
         }
 
+
         /// <summary>
-        /// Adds a missing document with the given customer number to the case in the viewer.
+        /// Chooses the test user as owner, the due date, the group and the type in the dialogs that
+        /// the four openers show, in that order.
         /// </summary>
-        private static void AddMissingDocument(DockWindowWFItemViewer viewer, string strCustomerNo)
+        private static void ChooseOwnerDueDateGroupAndType(DateTime datDue, string strGroup, string strType, params Action[] arrOpeners)
         {
-            ThoriumRunner.Answer<AddEditMissingDocumentForm>(dialog =>
-            {
-                ThoriumRunner.Find<TextBox>(dialog, "CustomerNo").Text = strCustomerNo;
-                ThoriumRunner.Find<Button>(dialog, "btnOK").PerformClick();
-            });
-            ThoriumRunner.Find<Button>(viewer, "btnIncomplete").PerformClick();
+            ThoriumRunner.Answer<WFItemOwnerSelectionForm>(owner => Choose(owner, "User " + AuthenticationFixture.UserName));
+            arrOpeners[0]();
+            ThoriumRunner.Answer<DateSelectionForm>(date => ChooseDate(date, datDue));
+            arrOpeners[1]();
+            ThoriumRunner.Answer<WFItemGroupSelectionForm>(group => Choose(group, strGroup));
+            arrOpeners[2]();
+            ThoriumRunner.Answer<WFItemTypeSelectionForm>(type => Choose(type, strType));
+            arrOpeners[3]();
         }
         #endregion
 
@@ -277,29 +281,18 @@ namespace Thorium.Tests
                 string strOwner = null, strGroup = null, strType = null;
                 ThoriumRunner.Answer<CreateNewWFItemForm>(dialog =>
                 {
-                    ThoriumRunner.Answer<WFItemOwnerSelectionForm>(owner => Choose(owner, "User " + AuthenticationFixture.UserName));
-                    ClickLink(dialog, "lblHeaderOwner");
-                    ThoriumRunner.Answer<DateSelectionForm>(date => ChooseDate(date, datDue));
-                    ClickLink(dialog, "lblHeaderDueDate");
-                    ThoriumRunner.Answer<WFItemGroupSelectionForm>(group => Choose(group, "Claims"));
-                    ClickLink(dialog, "lblHeaderGroup");
-                    ThoriumRunner.Answer<WFItemTypeSelectionForm>(type => Choose(type, "Claim"));
-                    ClickLink(dialog, "lblHeaderType");
+                    ChooseOwnerDueDateGroupAndType(datDue, "Claims", "Claim", () => ClickLink(dialog, "lblHeaderOwner"), () => ClickLink(dialog, "lblHeaderDueDate"),
+                        () => ClickLink(dialog, "lblHeaderGroup"), () => ClickLink(dialog, "lblHeaderType"));
                     strOwner = ThoriumRunner.Find<Label>(dialog, "lblOwner").Text;
                     strGroup = ThoriumRunner.Find<Label>(dialog, "lblGroup").Text;
                     strType = ThoriumRunner.Find<Label>(dialog, "lblType").Text;
                     ThoriumRunner.Find<Button>(dialog, "btnOK").PerformClick();
                 });
-                int intCount = Server.QueryWFItemsUsingFilter(m_strConnection, new WFItemQueryFilter(), AuthenticationFixture.UserName).WFItems.Count;
+                int intLastID = AddCase("Before create").ID;
                 ThoriumRunner.ClickMenu(objMain, "mnuFileNewWFItem");
 
                 Assert.Equal(new[] { AuthenticationFixture.UserName, "Claims", "Claim" }, new[] { strOwner, strGroup, strType });
-                WFItem objCreated = Server.QueryWFItemsUsingFilter(m_strConnection, new WFItemQueryFilter(), AuthenticationFixture.UserName).WFItems
-                    .OrderBy(i => i.ID).Last();
-                Assert.Equal(intCount + 1, Server.QueryWFItemsUsingFilter(m_strConnection, new WFItemQueryFilter(), AuthenticationFixture.UserName).WFItems.Count);
-                Assert.Equal(AuthenticationFixture.UserName, objCreated.OwnedBy);
-                Assert.Equal(datDue, objCreated.DateDue);
-                Assert.Equal(new[] { "Claims", "Claim" }, new[] { objCreated.ItemGroupName, objCreated.ItemTypeName });
+                AssertStored(intLastID + 1, AuthenticationFixture.UserName, datDue, "Claims", "Claim");
             });
         }
 
@@ -353,14 +346,8 @@ namespace Thorium.Tests
             {
                 frmMain objMain = LogIn();
                 SelectInInbox(objMain, "Inbox change 1", "Inbox change 2");
-                ThoriumRunner.Answer<WFItemOwnerSelectionForm>(owner => Choose(owner, "User " + AuthenticationFixture.UserName));
-                ClickContextMenu(objMain, "ctmnuWFItemOwner");
-                ThoriumRunner.Answer<DateSelectionForm>(date => ChooseDate(date, datDue));
-                ClickContextMenu(objMain, "ctmnuDueDate");
-                ThoriumRunner.Answer<WFItemGroupSelectionForm>(group => Choose(group, "Appeals"));
-                ClickContextMenu(objMain, "ctmnuItemGroup");
-                ThoriumRunner.Answer<WFItemTypeSelectionForm>(type => Choose(type, "Appeal"));
-                ClickContextMenu(objMain, "ctmnuItemType");
+                ChooseOwnerDueDateGroupAndType(datDue, "Appeals", "Appeal", () => ClickContextMenu(objMain, "ctmnuWFItemOwner"), () => ClickContextMenu(objMain, "ctmnuDueDate"),
+                    () => ClickContextMenu(objMain, "ctmnuItemGroup"), () => ClickContextMenu(objMain, "ctmnuItemType"));
             });
             foreach (int intID in arrIDs)
                 AssertStored(intID, AuthenticationFixture.UserName, datDue, "Appeals", "Appeal");
@@ -376,14 +363,8 @@ namespace Thorium.Tests
             {
                 frmMain objMain = LogIn();
                 WFItemInfoControl2 objHeader = ThoriumRunner.Find<WFItemInfoControl2>(OpenCase(objMain, "Viewer change"), "wfItemInfoControl21");
-                ThoriumRunner.Answer<WFItemOwnerSelectionForm>(owner => Choose(owner, "User " + AuthenticationFixture.UserName));
-                ClickLink(objHeader, "lblHeaderWFItemOwner");
-                ThoriumRunner.Answer<DateSelectionForm>(date => ChooseDate(date, datDue));
-                ClickLink(objHeader, "lblHeaderWFItemDueDate");
-                ThoriumRunner.Answer<WFItemGroupSelectionForm>(group => Choose(group, "Appeals"));
-                ClickLink(objHeader, "lblHeaderWFItemGroup");
-                ThoriumRunner.Answer<WFItemTypeSelectionForm>(type => Choose(type, "Appeal"));
-                ClickLink(objHeader, "lblHeaderWFItemType");
+                ChooseOwnerDueDateGroupAndType(datDue, "Appeals", "Appeal", () => ClickLink(objHeader, "lblHeaderWFItemOwner"), () => ClickLink(objHeader, "lblHeaderWFItemDueDate"),
+                    () => ClickLink(objHeader, "lblHeaderWFItemGroup"), () => ClickLink(objHeader, "lblHeaderWFItemType"));
                 Assert.Equal(new[] { AuthenticationFixture.UserName, datDue.ToShortDateString(), "Appeals", "Appeal" },
                     new[] { "txtWFItemOwner", "txtWFItemDueDate", "txtWFItemGroup", "txtWFItemType" }.Select(n => ThoriumRunner.Find<Control>(objHeader, n).Text));
             });
@@ -420,6 +401,8 @@ namespace Thorium.Tests
         public void AMissingDocumentIsMatchedByAnImportAndTheMatchAcceptedOrDeclined()
         {
             int intAcceptingID = AddCase("Missing accept").ID, intDecliningID = AddCase("Missing decline").ID;
+            Server.AddMissingDocumentToWFItem(m_strConnection, intDecliningID, new Document { DocumentName = "Receipt K700",
+                CustomDataEXs = new List<CustomDataEX> { new CustomDataEX(1, "K700") } }, AuthenticationFixture.UserName);
             string strFolder = Path.Combine(ThoriumFixture.SettingsFolder, "import");
             Directory.CreateDirectory(strFolder);
             string strFile = Path.Combine(strFolder, "import.txt");
@@ -427,8 +410,13 @@ namespace Thorium.Tests
             ThoriumRunner.Run(task =>
             {
                 frmMain objMain = LogIn();
-                AddMissingDocument(OpenCase(objMain, "Missing accept"), "K700");
-                AddMissingDocument(OpenCase(objMain, "Missing decline"), "K700");
+                DockWindowWFItemViewer objViewer = OpenCase(objMain, "Missing accept");
+                ThoriumRunner.Answer<AddEditMissingDocumentForm>(dialog =>
+                {
+                    ThoriumRunner.Find<TextBox>(dialog, "CustomerNo").Text = "K700";
+                    ThoriumRunner.Find<Button>(dialog, "btnOK").PerformClick();
+                });
+                ThoriumRunner.Find<Button>(objViewer, "btnIncomplete").PerformClick();
                 Assert.Equal("K700", Stored(intAcceptingID).MissingDocuments.Single().CustomDataEXs.Single(c => c.ColumnID == 1).Value);
 
                 ItemImporterEX objImporter = new ItemImporterEX(m_strConnection, ImportFileType.Text) { ImportFileFullName = strFile, ImportFiles = false, SkipFirstLine = true };
@@ -436,9 +424,10 @@ namespace Thorium.Tests
                 objImporter.FinishedProcessing += e => blnFinished = true;
                 objImporter.StartImporting();
                 ThoriumRunner.WaitFor(() => blnFinished);
-                Assert.Equal("Matchning", RefreshInbox(objMain)["Missing accept"].SubItems[COLUMN_MATCHES].Text);
+                ListViewItem objRow = RefreshInbox(objMain)["Missing decline"];
+                Assert.Equal(new[] { "Saknar: Receipt K700", "Matchning" }, new[] { objRow.SubItems[COLUMN_NOTIFICATION].Text, objRow.SubItems[COLUMN_MATCHES].Text });
 
-                DockWindowWFItemViewer objViewer = OpenCase(objMain, "Missing accept");
+                objViewer = OpenCase(objMain, "Missing accept");
                 SelectDocument(objViewer, "K700");
                 ThoriumRunner.Find<Button>(ThoriumRunner.Find<AcceptDeclineMatchControl>(objViewer, "acceptDeclineMatchControl1"), "btnAccept").PerformClick();
                 objViewer = OpenCase(objMain, "Missing decline");
