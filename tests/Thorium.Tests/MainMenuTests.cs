@@ -1,10 +1,13 @@
+using System;
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Platform.Core.Presenter;
 using Platform.Core.Tests;
 using Thorium.Controls;
 using Thorium.Forms;
+using WeifenLuo.WinFormsUI.Docking;
 using Xunit;
 
 namespace Thorium.Tests
@@ -24,23 +27,55 @@ namespace Thorium.Tests
                 ThoriumRunner.LogIn(AuthenticationFixture.UserName, AuthenticationFixture.Password);
                 frmMain objMain = null;
                 ThoriumRunner.WaitFor(() => (objMain = ThoriumRunner.Window<frmMain>()) != null);
+                ThoriumRunner.ClickMenu(objMain, "mnuViewAdvancedQuery");
                 task.AppSettings.SaveWindowStateMode = true;
                 objMain.WindowState = FormWindowState.Normal;
                 objMain.Location = new Point(200, 150);
 
                 ThoriumRunner.ClickMenu(objMain, "mnuWindowResetWindowLayout");
                 Assert.Equal(new Point(1, 1), objMain.Location);
-                bool blnLocked = task.AppSettings.LockWindowLayout;
+                Assert.True(Floats(objMain));
                 ThoriumRunner.ClickMenu(objMain, "mnuWindowLockWindowLayout");
-                Assert.Equal(!blnLocked, task.AppSettings.LockWindowLayout);
+                Assert.True(task.AppSettings.LockWindowLayout);
+                Assert.False(Floats(objMain));
 
                 ThoriumRunner.ClickMenu(objMain, "mnuFileExit");
                 ApplicationSettings objSaved = new ApplicationSettings(Platform.Core.UIResources.UIStringResources.ApplicationName);
                 objSaved.LoadSettings();
-                Assert.Equal(!blnLocked, objSaved.LockWindowLayout);
+                Assert.True(objSaved.LockWindowLayout);
                 Assert.Equal(new[] { 1, 1 }, new[] { objSaved.MainWindowLocationX, objSaved.MainWindowLocationY });
                 Assert.True(objMain.IsDisposed);
             });
+
+            // After a restart the layout is still locked; unlocking lets the windows float again.
+            ThoriumRunner.Run(task =>
+            {
+                ThoriumRunner.LogIn(AuthenticationFixture.UserName, AuthenticationFixture.Password);
+                frmMain objMain = null;
+                ThoriumRunner.WaitFor(() => (objMain = ThoriumRunner.Window<frmMain>()) != null);
+                ThoriumRunner.ClickMenu(objMain, "mnuViewAdvancedQuery");
+                Assert.False(Floats(objMain));
+                ThoriumRunner.ClickMenu(objMain, "mnuWindowLockWindowLayout");
+                Assert.True(Floats(objMain));
+                ThoriumRunner.ClickMenu(objMain, "mnuFileExit");
+            });
+        }
+
+        /// <summary>
+        /// Double-clicks the caption of the advanced query window (one that may float), as the user does to
+        /// float it: true when it floats (it is then docked again).
+        /// </summary>
+        private static bool Floats(frmMain main)
+        {
+            Control objQuery = ThoriumRunner.Find<Control>(main, "advancedQueryControl1");
+            IDockContent objContent = (IDockContent)objQuery.FindForm();
+            DockPaneCaptionBase objCaption = objContent.DockHandler.Pane.Controls.OfType<DockPaneCaptionBase>().Single();
+            typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(objCaption, new object[] { Message.Create(objCaption.Handle, 0x0203, IntPtr.Zero, IntPtr.Zero) });
+            Application.DoEvents();
+            bool blnFloats = objContent.DockHandler.IsFloat;
+            objContent.DockHandler.IsFloat = false;
+            return blnFloats;
         }
     }
 }

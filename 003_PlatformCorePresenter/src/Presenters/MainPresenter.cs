@@ -75,6 +75,7 @@ namespace Platform.Core.Presenter.Presenters
             int Width = UITask.AppSettings.MainWindowSizeWidth;
             int Height = UITask.AppSettings.MainWindowSizeHeight;
             View.WindowSize = new Size(Width, Height);
+            View.WindowLayoutLocked = UITask.AppSettings.LockWindowLayout;
 
             View.AdvancedQueryViewerVisible = false;
             View.ApplicationMode = Session.ApplicationMode;
@@ -327,6 +328,7 @@ namespace Platform.Core.Presenter.Presenters
         public void LockWindowLayout()
         {
             UITask.AppSettings.LockWindowLayout = !UITask.AppSettings.LockWindowLayout;
+            View.WindowLayoutLocked = UITask.AppSettings.LockWindowLayout;
         }
         #endregion
 

@@ -54,6 +54,10 @@ namespace Platform.Core.Presenter.ViewInterfaces
         /// </summary>
         /// <value>The size of the window.</value>
         Size WindowSize { get; set; }
+        /// <summary>
+        /// Sets whether the dock windows stay where they are (the user can't move or re-dock them).
+        /// </summary>
+        bool WindowLayoutLocked { set; }
         
         /// <summary>
         /// Sets a value indicating whether [advanced query viewer visible].

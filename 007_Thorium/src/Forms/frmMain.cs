@@ -88,6 +88,11 @@ namespace Thorium.Forms
             set { this.WindowState = value; }
         }
 
+        public bool WindowLayoutLocked
+        {
+            set { dockPanel1.AllowEndUserDocking = !value; }
+        }
+
         public System.Windows.Forms.FormStartPosition WindowStartPosition
         {
             get { return this.StartPosition; }

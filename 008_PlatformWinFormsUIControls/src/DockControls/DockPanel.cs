@@ -1,4 +1,5 @@
 using System.Windows.Forms;
+using WeifenLuo.WinFormsUI.Docking;
 
 namespace Platform.WinFormsUIControls.DockControls
 {
@@ -11,6 +12,25 @@ namespace Platform.WinFormsUIControls.DockControls
         public DockPanel()
         {
             Theme = new PlainDockTheme();
+        }
+        #endregion
+
+        #region Properties
+        private bool m_blnAllowEndUserDocking = true;
+
+        /// <summary>
+        /// Whether the user may move and re-dock the dock windows. DockPanelSuite allows no dragging under Mono
+        /// (there its own flag stays false); the captions ask this one before floating a window.
+        /// </summary>
+        public new bool AllowEndUserDocking
+        {
+            get { return m_blnAllowEndUserDocking; }
+            set
+            {
+                m_blnAllowEndUserDocking = value;
+                if (!value || !Win32Helper.IsRunningOnMono)
+                    base.AllowEndUserDocking = value;
+            }
         }
         #endregion
 

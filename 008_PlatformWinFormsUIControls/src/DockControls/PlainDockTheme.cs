@@ -57,6 +57,8 @@ namespace Platform.WinFormsUIControls.DockControls
         /// </summary>
         private class PlainDockPaneCaption : DockPaneCaptionBase
         {
+            private const int WM_LBUTTONDBLCLK = 0x0203;
+
             public PlainDockPaneCaption(DockPane pane) : base(pane)
             {
                 SetStyle(ControlStyles.ResizeRedraw | ControlStyles.OptimizedDoubleBuffer | ControlStyles.AllPaintingInWmPaint | ControlStyles.UserPaint, true);
@@ -70,6 +72,17 @@ namespace Platform.WinFormsUIControls.DockControls
             protected override void OnRefreshChanges()
             {
                 Invalidate();
+            }
+
+            /// <summary>
+            /// A double click floats the pane or puts it back, unless the panel's layout is locked.
+            /// </summary>
+            protected override void WndProc(ref Message m)
+            {
+                DockPanel objPanel = DockPane.DockPanel as DockPanel;
+                if (m.Msg == WM_LBUTTONDBLCLK && objPanel != null && !objPanel.AllowEndUserDocking)
+                    return;
+                base.WndProc(ref m);
             }
 
             protected override void OnPaint(PaintEventArgs e)
