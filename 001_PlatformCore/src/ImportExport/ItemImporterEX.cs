@@ -726,7 +726,7 @@ namespace Platform.Core.ImportExport
 					currentIsWFItem = false;
 					
 					currentDocID = ServerSide.ImportNewDocument(m_connSqlConnection, transaction,
-						e.DocumentName, intBATCH_ID, string.Empty, 1, 1, System.Environment.UserName);
+						e.DocumentName, 0, string.Empty, 1, 1, System.Environment.UserName);
 
 					ServerSide.AddMissingDocumentToWFItem(m_connSqlConnection, transaction, currentWFItemID, currentDocID);
 				};

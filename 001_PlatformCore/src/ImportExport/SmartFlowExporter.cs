@@ -95,7 +95,7 @@ namespace Platform.Core.ImportExport
                 Directory.CreateDirectory(this.m_strDestinationFolder + "\\" + strDiscFolder + "\\" + lngCurrentFolder);
             }
 
-            var strIndexFile = strDiscFolder + "_Index" + DateTime.Now.ToShortDateString().Replace("-", "") + ".txt";
+            var strIndexFile = strDiscFolder + "_Index" + DateTime.Now.ToString("yyyyMMdd") + ".txt";
 
             var file = this.m_strDestinationFolder + "\\" + strDiscFolder + "\\" + strIndexFile;
 
@@ -126,7 +126,7 @@ namespace Platform.Core.ImportExport
                         intDisc++;
 
                         strDiscFolder = "DISC" + intDisc;
-                        strIndexFile = strDiscFolder + "_Index" + DateTime.Now.ToShortDateString().Replace("-", "") + ".txt";
+                        strIndexFile = strDiscFolder + "_Index" + DateTime.Now.ToString("yyyyMMdd") + ".txt";
                         file = this.m_strDestinationFolder + "\\" + strDiscFolder + "\\" + strIndexFile;
                         //Check Folders
                         if (!Directory.Exists(this.m_strDestinationFolder + "\\" + strDiscFolder + "\\" + lngCurrentFolder))
