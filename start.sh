@@ -6,9 +6,12 @@ set -eu
 cd "$(dirname "$0")"
 export MONO_IOMAP=all
 export SQLSTANDIN_PORT=${SQLSTANDIN_PORT:-14330}
-data=${PLATFORM_DATA:-$HOME/.platform-data}
+export PLATFORM_DATA=${PLATFORM_DATA:-$HOME/.platform-data}
+data=$PLATFORM_DATA
 dotnet build Platform.sln -nologo -v q -clp:ErrorsOnly
 [ -d "$data" ] || stubs/SqlServer/seed/seed.sh "$data" "$SQLSTANDIN_PORT"
+mkdir -p "$data/scanner"
+stubs/Printer/start-pdf-printer.sh
 dotnet stubs/SqlServer/bin/Debug/net10.0/SqlServer.dll --port "$SQLSTANDIN_PORT" --data "$data" > "$data/standin.log" 2>&1 &
 pid=$!
 trap 'kill $pid' EXIT

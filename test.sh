@@ -17,6 +17,7 @@ if [ -f stubs/SqlServer/bin/Debug/net10.0/SqlServer.dll ]; then
     for i in $(seq 50); do (exec 3<>/dev/tcp/127.0.0.1/"$port") 2>/dev/null && break; sleep 0.2; done
     export SQLSTANDIN_PORT=$port
 fi
+stubs/Printer/start-pdf-printer.sh
 if [ -z "${DISPLAY:-}" ]; then
     Xvfb :57 -screen 0 1280x1024x24 -nolisten tcp > /dev/null 2>&1 &
     pids+=($!)

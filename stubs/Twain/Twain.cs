@@ -1,7 +1,7 @@
 /*
  * Stands in for the TWAIN scanner device, which needs a Windows TWAIN source manager: a scan
- * reads the image files of the folder named in appSettings "ScannerImageFolder", in name order,
- * as the scanned pages.
+ * reads the image files of the folder named in appSettings "ScannerImageFolder" (environment
+ * variables such as %PLATFORM_DATA% expanded), in name order, as the scanned pages.
  */
 using System;
 using System.Collections.Generic;
@@ -33,7 +33,7 @@ namespace Platform.Core.Imaging.Twain
         /// </summary>
         public void ScanImages(int count, bool showUI)
         {
-            string strFolder = ConfigurationManager.AppSettings[STR_IMAGEFOLDERKEY];
+            string strFolder = Environment.ExpandEnvironmentVariables(ConfigurationManager.AppSettings[STR_IMAGEFOLDERKEY] ?? string.Empty);
             List<Image> lstImages = new List<Image>();
             if (!string.IsNullOrEmpty(strFolder) && Directory.Exists(strFolder))
             {

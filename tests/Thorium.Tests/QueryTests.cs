@@ -15,7 +15,7 @@ namespace Thorium.Tests
         {
         }
 
-        private static frmMain LogIn()
+        internal static frmMain LogIn()
         {
             ThoriumRunner.LogIn(AuthenticationFixture.UserName, AuthenticationFixture.Password);
             frmMain objMain = null;
@@ -39,7 +39,7 @@ namespace Thorium.Tests
             return ThoriumRunner.Find<ListView>(objControl, "lstResultListbox").Items.Cast<ListViewItem>().Select(i => ((WFItem)i.Tag).ItemTitle).ToArray();
         }
 
-        private static void StandardQuery(frmMain main, string strText)
+        internal static void StandardQuery(frmMain main, string strText)
         {
             QueryControl objQuery = main.Controls.Find("queryControl1", true).OfType<QueryControl>().Single();
             ThoriumRunner.Find<TextBox>(objQuery, "txtQueryString").Text = strText;

@@ -43,6 +43,7 @@ namespace Thorium.Tests
                     new CustomDataEXInfo("Customer", "Customer", typeof(string), true, true),
                     new CustomDataEXInfo("Amount", "Amount", typeof(int), true, true)
                 });
+            ServerSide.SetDatabaseProperties(strConnection, "Documents", strFolder);
             AddDatabase("Documents", strConnection, User.ID);
             int intInvoiceID = AddDocument(strConnection, "Invoice 1", "K100", "Acme", "120");
             AddDocument(strConnection, "Invoice 2", "Acme", "Beta", "300");

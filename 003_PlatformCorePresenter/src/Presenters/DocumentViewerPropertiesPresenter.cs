@@ -231,8 +231,8 @@ namespace Platform.Core.Presenter.Presenters
             {
                 IDocument objDoc = ((QueryResultsDocumentPresenter)UITask.Navigator.GetPresenter("QueryResultsDocumentView")).CurrentDocument;
                 objDoc.Notes.Find(e.Note.FindPredicate).EditNote(e.NewNoteText);
-                this.View.CurrentDocument = objDoc;
                 ((MainPresenter)UITask.Navigator.GetPresenter("MainView")).RefreshDocInQueryResult(objDoc);
+                this.View.CurrentDocument = objDoc;
             }
         }
 

@@ -253,6 +253,10 @@ namespace Platform.Core.Presenter.Presenters
             WFItem CurItem;
             if (CurResult != null)
             {
+                Document resultDoc = CurResult.Documents != null ? CurResult.Documents.Find(currentDoc.FindPredicate) : null;
+                if (resultDoc != null)
+                    resultDoc.Refresh();
+
                 foreach (WFItem iter in CurResult.WFItems)
                 {
                     CurItem = iter;

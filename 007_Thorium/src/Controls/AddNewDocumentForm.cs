@@ -297,10 +297,10 @@ namespace Thorium.Controls
 			this.txtNote.Size = new Size(200, 60);
 			this.DynamicControlsParent.Controls.Add(this.txtNote);
 
-			this.Height = value.Count  * textBoxHeight	
-				+ this.lstDocumentFiles.Height 
-				+ this.txtNote.Height 
-				+ this.btnOK.Height + 16;
+			// below the note box come a gap and the buttons' row; around the panel, its caption and padding
+			this.Height = this.txtNote.Bottom + 8 + this.btnOK.Height
+				+ (this.xpGradientPanel1.Height - this.btnOK.Bottom)
+				+ (this.Height - this.xpGradientPanel1.Height);
 
 			this.Width = labelWidth + 200 + 40;
 

@@ -345,11 +345,14 @@ namespace Platform.WinFormsUIControls.Controls.ViewerControl
                 return;
             m_intPrintFirst = 0;
             m_intPrintLast = m_intPageCount - 1;
+            PrintController objController = m_objPrintDocument.PrintController;
             using (PrintPreviewDialog dlgPreview = new PrintPreviewDialog())
             {
                 dlgPreview.Document = m_objPrintDocument;
                 dlgPreview.ShowDialog(this);
             }
+            // Mono's preview leaves its own print controller on the document; printing needs the printer's again.
+            m_objPrintDocument.PrintController = objController;
         }
 
         private void Print(int firstPage, int lastPage)
