@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using BitMiracle.LibTiff.Classic;
+using TiffCompression = BitMiracle.LibTiff.Classic.Compression;
 
 namespace Platform.Core.Imaging
 {
@@ -17,14 +18,14 @@ namespace Platform.Core.Imaging
         public static void JoinTiffImages(List<Image> images, string fileName, EncoderValue compression)
         {
             bool blnBilevel = compression == EncoderValue.CompressionCCITT4 || compression == EncoderValue.CompressionCCITT3 || compression == EncoderValue.CompressionRle;
-            BitMiracle.LibTiff.Classic.Compression enuCompression;
+            TiffCompression enuCompression;
             switch (compression)
             {
-                case EncoderValue.CompressionCCITT4: enuCompression = BitMiracle.LibTiff.Classic.Compression.CCITTFAX4; break;
-                case EncoderValue.CompressionCCITT3: enuCompression = BitMiracle.LibTiff.Classic.Compression.CCITTFAX3; break;
-                case EncoderValue.CompressionRle: enuCompression = BitMiracle.LibTiff.Classic.Compression.CCITTRLE; break;
-                case EncoderValue.CompressionLZW: enuCompression = BitMiracle.LibTiff.Classic.Compression.LZW; break;
-                default: enuCompression = BitMiracle.LibTiff.Classic.Compression.NONE; break;
+                case EncoderValue.CompressionCCITT4: enuCompression = TiffCompression.CCITTFAX4; break;
+                case EncoderValue.CompressionCCITT3: enuCompression = TiffCompression.CCITTFAX3; break;
+                case EncoderValue.CompressionRle: enuCompression = TiffCompression.CCITTRLE; break;
+                case EncoderValue.CompressionLZW: enuCompression = TiffCompression.LZW; break;
+                default: enuCompression = TiffCompression.NONE; break;
             }
 
             using (Tiff objTiff = Tiff.Open(fileName, "w"))
