@@ -75,6 +75,7 @@ namespace Platform.Core.Presenter.Presenters
             int Width = UITask.AppSettings.MainWindowSizeWidth;
             int Height = UITask.AppSettings.MainWindowSizeHeight;
             View.WindowSize = new Size(Width, Height);
+            View.WindowLayoutLocked = UITask.AppSettings.LockWindowLayout;
 
             View.AdvancedQueryViewerVisible = false;
             View.ApplicationMode = Session.ApplicationMode;
@@ -253,6 +254,10 @@ namespace Platform.Core.Presenter.Presenters
             WFItem CurItem;
             if (CurResult != null)
             {
+                Document resultDoc = CurResult.Documents != null ? CurResult.Documents.Find(currentDoc.FindPredicate) : null;
+                if (resultDoc != null)
+                    resultDoc.Refresh();
+
                 foreach (WFItem iter in CurResult.WFItems)
                 {
                     CurItem = iter;
@@ -327,6 +332,7 @@ namespace Platform.Core.Presenter.Presenters
         public void LockWindowLayout()
         {
             UITask.AppSettings.LockWindowLayout = !UITask.AppSettings.LockWindowLayout;
+            View.WindowLayoutLocked = UITask.AppSettings.LockWindowLayout;
         }
         #endregion
 
