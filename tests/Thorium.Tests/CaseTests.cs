@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -43,10 +45,7 @@ namespace Thorium.Tests
             while (Singleton<ObjectPool<DockWindowWFItemViewer>>.Instance().GetObjectFromPool() != null)
             {
             }
-            ThoriumRunner.LogIn(AuthenticationFixture.UserName, AuthenticationFixture.Password);
-            frmMain objMain = null;
-            ThoriumRunner.WaitFor(() => (objMain = ThoriumRunner.Window<frmMain>()) != null);
-            return objMain;
+            return QueryTests.LogIn();
         }
 
         private static ServerSide Server
@@ -205,13 +204,6 @@ namespace Thorium.Tests
             Assert.Equal(new object[] { strOwner, datDue, strGroup, strType }, new object[] { objCase.OwnedBy, objCase.DateDue, objCase.ItemGroupName, objCase.ItemTypeName });
         }
 
-        private static void StandardQuery(frmMain main, string strText)
-        {
-            QueryControl objQuery = ThoriumRunner.Find<QueryControl>(main, "queryControl1");
-            ThoriumRunner.Find<TextBox>(objQuery, "txtQueryString").Text = strText;
-            ThoriumRunner.Find<Button>(objQuery, "btnPerformQuery").PerformClick();
-        }
-
         /// <summary>
         /// Chooses the document with the given name among the viewer's documents.
         /// </summary>
@@ -237,6 +229,24 @@ namespace Thorium.Tests
             arrOpeners[2]();
             ThoriumRunner.Answer<WFItemTypeSelectionForm>(type => Choose(type, strType));
             arrOpeners[3]();
+        }
+
+        /// <summary>
+        /// The size of the page that the viewer shows.
+        /// </summary>
+        private static Size PageSize(Control viewer)
+        {
+            Stack<Control> stkControls = new Stack<Control>(new[] { viewer });
+            while (stkControls.Count > 0)
+            {
+                Control objControl = stkControls.Pop();
+                PictureBox objPicture = objControl as PictureBox;
+                if (objPicture != null && objPicture.Image != null)
+                    return objPicture.Image.Size;
+                foreach (Control objChild in objControl.Controls)
+                    stkControls.Push(objChild);
+            }
+            return Size.Empty;
         }
         #endregion
 
@@ -379,7 +389,7 @@ namespace Thorium.Tests
             ThoriumRunner.Run(task =>
             {
                 frmMain objMain = LogIn();
-                StandardQuery(objMain, "K500");
+                QueryTests.StandardQuery(objMain, "K500");
                 DocumentResultListControl objResults = ThoriumRunner.Find<DocumentResultListControl>(objMain, "resultList1");
                 ListBox objList = ThoriumRunner.Find<ListBox>(objResults, "lstResultListbox");
                 ThoriumRunner.WaitFor(() => objList.Items.Count == 1);
@@ -469,6 +479,37 @@ namespace Thorium.Tests
             Document objDocument = Server.GetDocumentByID(m_strConnection, intDocumentID);
             Assert.Equal(new[] { "K200", "Nordic AB", "450" }, objDocument.CustomDataEXs.OrderBy(c => c.ColumnID).Select(c => c.Value));
             Assert.Contains("K999", strMessage);
+        }
+
+        [Fact]
+        public void OpeningACaseWhoseDocumentHasTwoFilesAsksForTheFile()
+        {
+            string[] arrFiles = { Path.Combine(ThoriumFixture.SettingsFolder, "case1.png"), Path.Combine(ThoriumFixture.SettingsFolder, "case2.png") };
+            using (Bitmap bmpWide = new Bitmap(200, 100))
+                bmpWide.Save(arrFiles[0], ImageFormat.Png);
+            using (Bitmap bmpTall = new Bitmap(100, 200))
+                bmpTall.Save(arrFiles[1], ImageFormat.Png);
+            ThoriumRunner.Run(task =>
+            {
+                frmMain objMain = LogIn();
+                Document objDocument = new Document { DocumentName = "Two files" };
+                objDocument.AddCustomDataEX(new CustomDataEX(1, "K800"));
+                foreach (string strFile in arrFiles)
+                    objDocument.AddFile(new FileInformation(strFile));
+                objDocument.Save();
+                AddCase("Two files case", objDocument.ID);
+                string[] arrChoices = null;
+                ThoriumRunner.Answer<FileToViewSelectionForm>(dialog =>
+                {
+                    ListView lstFiles = ThoriumRunner.Find<ListView>(dialog, "lstFiles");
+                    arrChoices = lstFiles.Items.Cast<ListViewItem>().Select(i => i.Text).OrderBy(n => n).ToArray();
+                    lstFiles.Items.Cast<ListViewItem>().Single(i => i.Text == "case2.png").Selected = true;
+                    ThoriumRunner.Find<Button>(dialog, "btnOK").PerformClick();
+                });
+                DockWindowWFItemViewer objViewer = OpenCase(objMain, "Two files case");
+                Assert.Equal(new[] { "case1.png", "case2.png" }, arrChoices);
+                Assert.Equal(new Size(100, 200), PageSize(objViewer));
+            });
         }
     }
 }
