@@ -144,13 +144,13 @@ namespace Thorium.Tests
         {
             ListBox objList = ThoriumRunner.Find<ListBox>(dialog, "lstItems");
             objList.SelectedIndex = objList.Items.Cast<object>().ToList().FindIndex(o => objList.GetItemText(o) == strText);
-            ThoriumRunner.Find<Button>(dialog, "btnOK").PerformClick();
+            ClickOK(dialog);
         }
 
         private static void ChooseDate(DateSelectionForm dialog, DateTime datDate)
         {
             ThoriumRunner.Find<DateTimePicker>(dialog, "dtpNewDate").Value = datDate;
-            ThoriumRunner.Find<Button>(dialog, "btnOK").PerformClick();
+            ClickOK(dialog);
         }
 
         private static void CheckFilter(frmMain main, string strDropDown, string strText, bool blnChecked)
@@ -248,6 +248,16 @@ namespace Thorium.Tests
             }
             return Size.Empty;
         }
+
+        /// <summary>
+        /// Clicks the dialog's OK button, which must lie inside the dialog.
+        /// </summary>
+        private static void ClickOK(Form dialog)
+        {
+            Button objOK = ThoriumRunner.Find<Button>(dialog, "btnOK");
+            Assert.True(dialog.ClientRectangle.Contains(dialog.RectangleToClient(objOK.RectangleToScreen(objOK.ClientRectangle))));
+            objOK.PerformClick();
+        }
         #endregion
 
         [Fact]
@@ -296,7 +306,7 @@ namespace Thorium.Tests
                     strOwner = ThoriumRunner.Find<Label>(dialog, "lblOwner").Text;
                     strGroup = ThoriumRunner.Find<Label>(dialog, "lblGroup").Text;
                     strType = ThoriumRunner.Find<Label>(dialog, "lblType").Text;
-                    ThoriumRunner.Find<Button>(dialog, "btnOK").PerformClick();
+                    ClickOK(dialog);
                 });
                 int intLastID = AddCase("Before create").ID;
                 ThoriumRunner.ClickMenu(objMain, "mnuFileNewWFItem");
@@ -398,7 +408,7 @@ namespace Thorium.Tests
                 {
                     ThoriumRunner.Find<TextBox>(dialog, "txtWFItemTitle").Text = "Move target";
                     ThoriumRunner.Answer<NotificationForm>(question => ThoriumRunner.Find<Button>(question, "btnOK").PerformClick());
-                    ThoriumRunner.Find<Button>(dialog, "btnOK").PerformClick();
+                    ClickOK(dialog);
                 });
                 ContextMenuStrip objMenu = (ContextMenuStrip)typeof(DocumentResultListControl).GetField("contextMenuStrip1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(objResults);
                 objMenu.Show(objResults, 5, 5);
@@ -424,7 +434,7 @@ namespace Thorium.Tests
                 ThoriumRunner.Answer<AddEditMissingDocumentForm>(dialog =>
                 {
                     ThoriumRunner.Find<TextBox>(dialog, "CustomerNo").Text = "K700";
-                    ThoriumRunner.Find<Button>(dialog, "btnOK").PerformClick();
+                    ClickOK(dialog);
                 });
                 ThoriumRunner.Find<Button>(objViewer, "btnIncomplete").PerformClick();
                 Assert.Equal("K700", Stored(intAcceptingID).MissingDocuments.Single().CustomDataEXs.Single(c => c.ColumnID == 1).Value);
@@ -504,7 +514,7 @@ namespace Thorium.Tests
                     ListView lstFiles = ThoriumRunner.Find<ListView>(dialog, "lstFiles");
                     arrChoices = lstFiles.Items.Cast<ListViewItem>().Select(i => i.Text).OrderBy(n => n).ToArray();
                     lstFiles.Items.Cast<ListViewItem>().Single(i => i.Text == "case2.png").Selected = true;
-                    ThoriumRunner.Find<Button>(dialog, "btnOK").PerformClick();
+                    ClickOK(dialog);
                 });
                 DockWindowWFItemViewer objViewer = OpenCase(objMain, "Two files case");
                 Assert.Equal(new[] { "case1.png", "case2.png" }, arrChoices);

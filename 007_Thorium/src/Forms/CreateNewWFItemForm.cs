@@ -56,7 +56,7 @@ namespace Thorium.Forms
             // 
             // tblFields
             // 
-            tblFields.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
+            tblFields.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             tblFields.ColumnCount = 2;
             tblFields.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 120F));
             tblFields.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));

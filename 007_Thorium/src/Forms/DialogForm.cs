@@ -6,13 +6,15 @@ using Platform.Core.MVP.WinForms;
 namespace Thorium.Forms
 {
     /// <summary>
-    /// Base of the small modal dialogs of cases: OK and Cancel at the bottom right. OK closes the
+    /// Base of the small modal dialogs of cases: OK and Cancel in a row along the bottom, whatever the
+    /// height that a dialog gives itself. OK closes the
     /// dialog with OK once Accept has handed the choice to the presenter; the caller reads
     /// WindowResult after the dialog is closed.
     /// </summary>
     public class DialogForm : WinFormsView
     {
         #region Designer fields
+        protected FlowLayoutPanel pnlButtons;
         protected Button btnOK;
         protected Button btnCancel;
         #endregion
@@ -41,26 +43,34 @@ namespace Thorium.Forms
 
         private void InitializeComponent()
         {
+            pnlButtons = new FlowLayoutPanel();
             btnOK = new Button();
             btnCancel = new Button();
+            pnlButtons.SuspendLayout();
             SuspendLayout();
+            // 
+            // pnlButtons
+            // 
+            pnlButtons.Controls.AddRange(new Control[] { btnCancel, btnOK });
+            pnlButtons.Dock = DockStyle.Bottom;
+            pnlButtons.FlowDirection = FlowDirection.RightToLeft;
+            pnlButtons.Name = "pnlButtons";
+            pnlButtons.Padding = new Padding(6);
+            pnlButtons.Size = new Size(360, 41);
+            pnlButtons.TabIndex = 10;
             // 
             // btnOK
             // 
-            btnOK.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-            btnOK.Location = new Point(192, 225);
             btnOK.Name = "btnOK";
             btnOK.Size = new Size(75, 23);
-            btnOK.TabIndex = 10;
+            btnOK.TabIndex = 0;
             btnOK.Text = "OK";
             // 
             // btnCancel
             // 
-            btnCancel.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-            btnCancel.Location = new Point(273, 225);
             btnCancel.Name = "btnCancel";
             btnCancel.Size = new Size(75, 23);
-            btnCancel.TabIndex = 11;
+            btnCancel.TabIndex = 1;
             btnCancel.Text = "Cancel";
             // 
             // DialogForm
@@ -68,7 +78,7 @@ namespace Thorium.Forms
             AcceptButton = btnOK;
             CancelButton = btnCancel;
             ClientSize = new Size(360, 260);
-            Controls.AddRange(new Control[] { btnOK, btnCancel });
+            Controls.Add(pnlButtons);
             Font = new Font("Verdana", 8.25F);
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = false;
@@ -76,6 +86,7 @@ namespace Thorium.Forms
             Name = "DialogForm";
             ShowInTaskbar = false;
             StartPosition = FormStartPosition.CenterParent;
+            pnlButtons.ResumeLayout(false);
             ResumeLayout(false);
         }
         #endregion

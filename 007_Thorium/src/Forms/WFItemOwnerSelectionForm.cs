@@ -49,16 +49,14 @@ namespace Thorium.Forms
             // 
             // btnDelete
             // 
-            btnDelete.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
-            btnDelete.Location = new Point(12, 225);
             btnDelete.Name = "btnDelete";
             btnDelete.Size = new Size(75, 23);
-            btnDelete.TabIndex = 9;
+            btnDelete.TabIndex = 2;
             btnDelete.Text = "Delete";
             // 
             // WFItemOwnerSelectionForm
             // 
-            Controls.Add(btnDelete);
+            pnlButtons.Controls.Add(btnDelete);
             Name = "WFItemOwnerSelectionForm";
             ResumeLayout(false);
         }
