@@ -2,6 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.ServiceModel;
 using System.Diagnostics;
+using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using System.Threading;
 
 using Platform.Core.Authentication;
 using Platform.Core.Objects;
@@ -17,7 +21,57 @@ namespace Platform.Proxies.WCFProxy
     [PluginAttribute(PluginType.Client)]
     public class WCFClientProxy : ClientBase<IServerProxyCore>, IServerProxyCore
     {
+        private IServerProxyCore m_objChannel;
+
         #region Constructor
+        #endregion
+
+        #region Channel
+        /// <summary>
+        /// The service channel, whose calls run without the calling thread's synchronization context:
+        /// under Mono the HTTP transport now and then hands a step of a call to that context and waits
+        /// for it, so a call from the Windows Forms thread, whose context runs nothing while the thread
+        /// waits, would never end
+        /// </summary>
+        private new IServerProxyCore Channel
+        {
+            get
+            {
+                if (m_objChannel == null)
+                    m_objChannel = (IServerProxyCore)new ChannelWithoutSynchronizationContext(base.Channel).GetTransparentProxy();
+                return m_objChannel;
+            }
+        }
+
+        private sealed class ChannelWithoutSynchronizationContext : RealProxy
+        {
+            private readonly IServerProxyCore m_objChannel;
+
+            public ChannelWithoutSynchronizationContext(IServerProxyCore channel)
+                : base(typeof(IServerProxyCore))
+            {
+                m_objChannel = channel;
+            }
+
+            public override IMessage Invoke(IMessage msg)
+            {
+                IMethodCallMessage objCall = (IMethodCallMessage)msg;
+                SynchronizationContext objContext = SynchronizationContext.Current;
+                SynchronizationContext.SetSynchronizationContext(null);
+                try
+                {
+                    return new ReturnMessage(objCall.MethodBase.Invoke(m_objChannel, objCall.Args), null, 0, objCall.LogicalCallContext, objCall);
+                }
+                catch (TargetInvocationException ex)
+                {
+                    return new ReturnMessage(ex.InnerException, objCall);
+                }
+                finally
+                {
+                    SynchronizationContext.SetSynchronizationContext(objContext);
+                }
+            }
+        }
         #endregion
 
         #region Properties

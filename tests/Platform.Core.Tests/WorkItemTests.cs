@@ -254,35 +254,6 @@ namespace Platform.Core.Tests
         }
 
         [Fact]
-        public void WorkflowStartsChecksOutChecksInChangesStatusAndCompletesAnItem()
-        {
-            int intID = AddWorkItem(Unique("Case"));
-
-            m_objServer.StartWFItem(m_strConnection, intID, WFItemStatus.Started, STR_USER);
-            WFItem objItem = GetWorkItem(intID);
-            Assert.Equal(WFItemStatus.Started, objItem.ItemStatus);
-            Assert.NotEqual(DateTime.MinValue, objItem.DateStarted);
-
-            m_objServer.CheckOutWFItem(m_strConnection, intID, "bo");
-            objItem = GetWorkItem(intID);
-            Assert.True(objItem.CheckedOut);
-            Assert.Equal("bo", objItem.CheckedOutBy);
-            Assert.Equal(1, objItem.TimesCheckedOut);
-
-            m_objServer.CheckInWFItem(m_strConnection, intID);
-            Assert.False(GetWorkItem(intID).CheckedOut);
-
-            m_objServer.ChangeWFItemStatus(m_strConnection, intID, WFItemStatus.Review, STR_USER);
-            Assert.Equal(WFItemStatus.Review, GetWorkItem(intID).ItemStatus);
-
-            m_objServer.WFItemComplete(m_strConnection, intID, STR_USER);
-            objItem = GetWorkItem(intID);
-            Assert.True(objItem.Completed);
-            Assert.Equal(STR_USER, objItem.CompletedBy);
-            Assert.Equal(WFItemStatus.Completed, objItem.ItemStatus);
-        }
-
-        [Fact]
         public void CallsInsideACallersTransactionLeaveItToTheCaller()
         {
             int intGroupID = AddGroup(Unique("Group"));

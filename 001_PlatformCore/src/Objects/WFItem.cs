@@ -98,8 +98,13 @@ namespace Platform.Core.Objects
         #endregion
 
         #region Constructors
+        /// <summary>
+        /// A new item carries the instance GUID that its workflow instance will run under.
+        /// </summary>
         public WFItem()
         {
+            m_guidInstanceGUID = Guid.NewGuid();
+            m_strWFGuid = m_guidInstanceGUID.ToString();
         }
 
         public WFItem(DataRow objRow)

@@ -9,7 +9,7 @@ namespace Platform.Core.Proxies
     /// <summary>
     /// Proxy class for the WCF service on the server.
     /// </summary>
-    public class WCFServiceProxy
+    public class WCFServiceProxy : IWCFServerProxyCore
     {
         /// <summary>
         /// Logons the user async.

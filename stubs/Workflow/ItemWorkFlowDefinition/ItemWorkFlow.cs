@@ -76,10 +76,14 @@ namespace ItemWorkFlowDefinition
             Singleton<ServerSide>.Instance().CheckInWFItem(args.ConnectionString, args.WFItemID);
         }
 
+        /// <summary> A change to Completed completes the item </summary>
         private void OnWFItemStatusChanged(object sender, ExternalDataEventArgs e)
         {
             WFItemEventArgs args = Receive(e, ((WFItemEventArgs)e).ItemStatus);
-            Singleton<ServerSide>.Instance().ChangeWFItemStatus(args.ConnectionString, args.WFItemID, args.ItemStatus, args.UserName);
+            if (args.ItemStatus == WFItemStatus.Completed)
+                Singleton<ServerSide>.Instance().WFItemComplete(args.ConnectionString, args.WFItemID, args.UserName);
+            else
+                Singleton<ServerSide>.Instance().ChangeWFItemStatus(args.ConnectionString, args.WFItemID, args.ItemStatus, args.UserName);
         }
 
         private void OnWFItemCompleted(object sender, ExternalDataEventArgs e)
