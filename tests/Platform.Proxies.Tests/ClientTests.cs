@@ -89,6 +89,25 @@ namespace Platform.Core.Tests
         }
 
         [Fact]
+        public void AWorkItemGoesThroughItsWorkflowInProcess()
+        {
+            LogOn(AuthenticationFixture.UserName, AuthenticationFixture.Password).DatabaseInfos[0].Initialize();
+            WFItem objItem = new WFItem { ItemTitle = "Claim 3", DateDue = DateTime.Today.AddDays(7) };
+            objItem.Save();
+
+            objItem.StartWorkFlow();
+            objItem.CheckOut();
+            Assert.Equal(AuthenticationFixture.UserName, m_objClient.GetWFItemByID(m_objClient.ClientConnectionString, objItem.ID).CheckedOutBy);
+            objItem.CheckIn();
+            objItem.ChangeStatus(WFItemStatus.Completed);
+
+            WFItem objStored = m_objClient.GetWFItemByID(m_objClient.ClientConnectionString, objItem.ID);
+            Assert.False(objStored.CheckedOut);
+            Assert.True(objStored.Completed);
+            Assert.Equal(AuthenticationFixture.UserName, objStored.CompletedBy);
+        }
+
+        [Fact]
         public void LockedAccountCannotLogOn()
         {
             m_objPlatform.CreateUser("hugo", "hugo-pw", true);

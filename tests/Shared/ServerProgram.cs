@@ -50,6 +50,9 @@ namespace Platform.Tests
             foreach (XElement objEndpoint in objClient.Descendants("client").Elements("endpoint"))
                 objEndpoint.SetAttributeValue("address", Addresses[(string)objEndpoint.Attribute("contract")]);
             objClient.Save(strConfig);
+            // Once System.Web is loaded (ClientSide builds the web service proxy too), Mono reads the settings
+            // of an app domain without an entry assembly, as the test runner's, from System.Web.dll.config.
+            objClient.Save(Path.Combine(strBin, "System.Web.dll.config"));
             if (((ClientSection)ConfigurationManager.GetSection("system.serviceModel/client")).Endpoints.Cast<ChannelEndpointElement>().Any(e => e.Address.ToString() != Addresses[e.Contract]))
                 throw new InvalidOperationException("The configuration was read before the server program started.");
 

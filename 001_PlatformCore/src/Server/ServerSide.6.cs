@@ -572,7 +572,11 @@ namespace Platform.Core.Server
         {
             try
             {
-                m_WFRuntimeManager = OperationContext.Current.Host.Extensions.Find<WorkflowRuntimeManager>();
+                // A WCF host carries the runtime among its extensions; without one (the in-process
+                // connection, the web service) the server runs a runtime of its own.
+                m_WFRuntimeManager = OperationContext.Current != null
+                    ? OperationContext.Current.Host.Extensions.Find<WorkflowRuntimeManager>()
+                    : new WorkflowRuntimeManager();
 
                 ExternalDataExchangeService dataService = m_WFRuntimeManager.WorkflowRuntime.GetService<ExternalDataExchangeService>();
 
