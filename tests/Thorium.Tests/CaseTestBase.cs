@@ -253,5 +253,13 @@ namespace Thorium.Tests
             Assert.True(dialog.ClientRectangle.Contains(dialog.RectangleToClient(objOK.RectangleToScreen(objOK.ClientRectangle))));
             objOK.PerformClick();
         }
+
+        /// <summary>
+        /// Clicks a button that lies in a folded panel, as a click on it would.
+        /// </summary>
+        protected static void ClickFolded(Button button)
+        {
+            Invoke(button, "OnClick", EventArgs.Empty);
+        }
     }
 }
