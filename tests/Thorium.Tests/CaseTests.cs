@@ -282,7 +282,7 @@ namespace Thorium.Tests
                 string[] arrChoices = null;
                 ThoriumRunner.Answer<FileToViewSelectionForm>(dialog =>
                 {
-                    ListView lstFiles = ThoriumRunner.Find<ListView>(dialog, "lstFiles");
+                    ListView lstFiles = ThoriumRunner.Find<ListView>(dialog, "lstRows");
                     arrChoices = lstFiles.Items.Cast<ListViewItem>().Select(i => i.Text).OrderBy(n => n).ToArray();
                     lstFiles.Items.Cast<ListViewItem>().Single(i => i.Text == "case2.png").Selected = true;
                     ClickOK(dialog);

@@ -208,7 +208,7 @@ namespace Thorium.Tests
                 string[] arrChoices = null;
                 ThoriumRunner.Answer<FileToViewSelectionForm>(dialog =>
                 {
-                    ListView lstFiles = ThoriumRunner.Find<ListView>(dialog, "lstFiles");
+                    ListView lstFiles = ThoriumRunner.Find<ListView>(dialog, "lstRows");
                     arrChoices = lstFiles.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
                     lstFiles.Items.Cast<ListViewItem>().Single(i => i.Text == "open2.tif").Selected = true;
                     ThoriumRunner.Find<Button>(dialog, "btnOK").PerformClick();

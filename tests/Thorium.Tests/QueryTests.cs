@@ -68,7 +68,7 @@ namespace Thorium.Tests
                 string[] arrColumns = null;
                 ThoriumRunner.Answer<CustomDataEXSelectionForm>(dialog =>
                 {
-                    ListView objColumns = ThoriumRunner.Find<ListView>(dialog, "lstColumns");
+                    ListView objColumns = ThoriumRunner.Find<ListView>(dialog, "lstRows");
                     arrColumns = objColumns.Items.Cast<ListViewItem>().Skip(1).Select(i => i.Text).OrderBy(t => t).ToArray();
                     objColumns.Items.Cast<ListViewItem>().Single(i => i.Text == "Customer").Selected = true;
                     ThoriumRunner.Find<Button>(dialog, "btnOK").PerformClick();
