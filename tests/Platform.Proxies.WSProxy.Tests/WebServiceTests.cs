@@ -120,5 +120,15 @@ namespace Platform.Proxies.WSProxy.Tests
             Assert.Equal("Acme", Assert.Single(read.CustomDataEXs).Value);
             Assert.Equal("dear customer", Encoding.UTF8.GetString(objClient.GetFileByID(objClient.ClientConnectionString, Assert.Single(read.Files).ID)));
         }
+
+        [Fact]
+        public void TheMatchingRulesArriveAsTheServiceReadThem()
+        {
+            User user = new User(AuthenticationFixture.UserName, AuthenticationFixture.Password);
+            user.Login();
+            user.DatabaseInfos[0].Initialize();
+
+            Assert.Equal(new MatchingRules().Select(r => r.RuleType + " " + r.CustomDataEXID), user.DatabaseInfos[0].MatchingRules.Select(r => r.RuleType + " " + r.CustomDataEXID));
+        }
     }
 }

@@ -145,6 +145,17 @@ namespace Platform.Server.Tests
             Assert.Equal(LoginResult.LOGIN_OK, LogOn("olga", "olga-pw").Loginresult);
         }
 
+        [Fact]
+        public void TheMatchingRulesArriveAsTheServerReadThem()
+        {
+            DBInfo objInfo = LogOn(AuthenticationFixture.UserName, AuthenticationFixture.Password).DatabaseInfos[0];
+            objInfo.Initialize();
+
+            MatchingRules objFile = new MatchingRules();
+            Assert.Equal(objFile.Select(r => r.RuleType + " " + r.CustomDataEXID), objInfo.MatchingRules.Select(r => r.RuleType + " " + r.CustomDataEXID));
+            Assert.Equal(objFile.FullMatchThreshold, objInfo.MatchingRules.FullMatchThreshold);
+        }
+
         private static User LogOn(string strUserName, string strPassword)
         {
             User user = new User(strUserName, strPassword);

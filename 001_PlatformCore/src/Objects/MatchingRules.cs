@@ -10,14 +10,16 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Reflection;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Xml;
+using System.Xml.Schema;
 using System.Xml.Serialization;
 using System.IO;
 
 namespace Platform.Core.Objects
 {
     [Serializable()]
-    public class MatchingRules : List<MatchingRule>, IMatchingRules
+    public class MatchingRules : List<MatchingRule>, IMatchingRules, IXmlSerializable
     {
         #region Fields
 
@@ -162,6 +164,35 @@ namespace Platform.Core.Objects
                 }
             }
             
+        }
+        #endregion
+
+        #region IXmlSerializable Members
+
+        // Over a service the rules travel whole, as PlatformCoreObject's do, in place of a list whose
+        // deserializer adds the sender's rules to those that the receiver's constructor has read.
+        public XmlSchema GetSchema()
+        {
+            return null;
+        }
+
+        public void WriteXml(XmlWriter writer)
+        {
+            MemoryStream objStream = new MemoryStream();
+            new BinaryFormatter().Serialize(objStream, this);
+            byte[] arrData = Compression.ByteArrayCompression.CompressByteArray(objStream.ToArray());
+            writer.WriteBase64(arrData, 0, arrData.Length);
+        }
+
+        public void ReadXml(XmlReader reader)
+        {
+            byte[] arrData = Convert.FromBase64String(reader.ReadElementContentAsString());
+            MatchingRules objRules = (MatchingRules)new BinaryFormatter().Deserialize(new MemoryStream(Compression.ByteArrayCompression.DecompressByteArray(arrData)));
+            Clear();
+            AddRange(objRules);
+            m_intFullMatchThreshold = objRules.m_intFullMatchThreshold;
+            m_intProbableMatchThreshold = objRules.m_intProbableMatchThreshold;
+            m_blnValidIfAllMandatory = objRules.m_blnValidIfAllMandatory;
         }
         #endregion
 
