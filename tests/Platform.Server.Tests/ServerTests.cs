@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.ServiceModel;
-using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Platform.Core;
@@ -169,11 +168,8 @@ namespace Platform.Server.Tests
         /// </summary>
         private WFItem WaitForItem(int intID, Func<WFItem, bool> condition)
         {
-            DateTime dtmEnd = DateTime.Now.AddSeconds(20);
-            WFItem objItem;
-            while (!condition(objItem = Singleton<ServerSide>.Instance().GetWFItemByID(m_objClient.ClientConnectionString, intID)) && DateTime.Now < dtmEnd)
-                Thread.Sleep(100);
-            Assert.True(condition(objItem));
+            WFItem objItem = null;
+            ThoriumRunner.WaitFor(() => condition(objItem = Singleton<ServerSide>.Instance().GetWFItemByID(m_objClient.ClientConnectionString, intID)));
             return objItem;
         }
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -224,24 +223,6 @@ namespace Thorium.Tests
             arrOpeners[2]();
             ThoriumRunner.Answer<WFItemTypeSelectionForm>(type => Choose(type, strType));
             arrOpeners[3]();
-        }
-
-        /// <summary>
-        /// The size of the page that the viewer shows.
-        /// </summary>
-        protected static Size PageSize(Control viewer)
-        {
-            Stack<Control> stkControls = new Stack<Control>(new[] { viewer });
-            while (stkControls.Count > 0)
-            {
-                Control objControl = stkControls.Pop();
-                PictureBox objPicture = objControl as PictureBox;
-                if (objPicture != null && objPicture.Image != null)
-                    return objPicture.Image.Size;
-                foreach (Control objChild in objControl.Controls)
-                    stkControls.Push(objChild);
-            }
-            return Size.Empty;
         }
 
         /// <summary>

@@ -289,7 +289,7 @@ namespace Thorium.Tests
                 });
                 DockWindowWFItemViewer objViewer = OpenCase(objMain, "Two files case");
                 Assert.Equal(new[] { "case1.png", "case2.png" }, arrChoices);
-                Assert.Equal(new Size(100, 200), PageSize(objViewer));
+                Assert.Equal(new Size(100, 200), DocumentTests.PageSize(objViewer));
             });
         }
     }

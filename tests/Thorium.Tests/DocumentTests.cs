@@ -122,7 +122,7 @@ namespace Thorium.Tests
             return ViewerToolStrip(viewer).Items.OfType<ToolStripLabel>().Single(i => i.GetType() == typeof(ToolStripLabel)).Text;
         }
 
-        private static Size PageSize(DockWindowDocumentViewer viewer)
+        internal static Size PageSize(Control viewer)
         {
             return Descendants(ThoriumRunner.Find<Viewer>(viewer, "viewer1")).OfType<PictureBox>().Single().Image.Size;
         }
