@@ -80,28 +80,20 @@ namespace Platform.Core.Tests
             Assert.True(finished.WaitOne(60000));
         }
 
-        /// <summary>
-        /// Starts an export and waits for its end and for the index file: the exporters raise FinishedProcessing
-        /// before they close their index writers.
-        /// </summary>
-        private static string Export(Action start, Action<EventHandler<ProcessEventArgs>> subscribe, string strIndexFile, string strLastText)
+        /// <summary> Starts an export and returns its index file as it was when FinishedProcessing was raised </summary>
+        private static string Export(Action start, Action<EventHandler<ProcessEventArgs>> subscribe, string strIndexFile)
         {
+            string strText = null;
             ManualResetEvent finished = new ManualResetEvent(false);
-            subscribe((sender, e) => finished.Set());
+            subscribe((sender, e) =>
+            {
+                using (StreamReader reader = new StreamReader(new FileStream(strIndexFile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+                    strText = reader.ReadToEnd();
+                finished.Set();
+            });
             start();
             Assert.True(finished.WaitOne(60000));
-            for (int i = 0; i < 100; i++)
-            {
-                if (File.Exists(strIndexFile))
-                    using (StreamReader reader = new StreamReader(new FileStream(strIndexFile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
-                    {
-                        string strText = reader.ReadToEnd();
-                        if (strText.Contains(strLastText))
-                            return strText;
-                    }
-                Thread.Sleep(100);
-            }
-            throw new TimeoutException(strIndexFile);
+            return strText;
         }
 
         private string FileText(string strConnection, Document document)
@@ -214,11 +206,10 @@ namespace Platform.Core.Tests
             string strDisc = Path.Combine(m_strFolder, "export", "DISC1");
             string strIndex = Path.Combine(strDisc, "DISC1_Index" + DateTime.Now.ToString("yyyyMMdd"));
 
-            Export(exporter.StartExport, handler => exporter.FinishedProcessing += handler, strIndex + ".xml", "</ImportFile>");
+            Assert.Equal("\"Deed 12\";\"\\1\\deed.txt\"", Export(exporter.StartExport, handler => exporter.FinishedProcessing += handler, strIndex + ".txt").Trim());
             string strConnection = CreateEXDatabase();
             Import(new ItemImporterEX(strConnection, ImportFileType.XML) { ImportFileFullName = strIndex + ".xml", ImportObjectsPath = strDisc });
 
-            Assert.Equal("\"Deed 12\";\"\\1\\deed.txt\"", File.ReadAllText(strIndex + ".txt").Trim());
             Document deed = m_objServer.QueryForDocumentsByCustomDataEX(strConnection, "Deed 12", 1).Documents.Single();
             Assert.Equal("Deed 12", deed.DocumentName);
             Assert.Equal("deed.txt", deed.CustomDataEXs.Single(c => c.ColumnID == 2).Value);
@@ -242,7 +233,7 @@ namespace Platform.Core.Tests
             string strDisc = Path.Combine(m_strFolder, "export", "DISC1");
 
             string strIndex = Export(exporter.StartExport, handler => exporter.FinishedProcessing += handler,
-                Path.Combine(strDisc, "DISC1_Index" + DateTime.Now.ToString("yyyyMMdd") + ".txt"), "policy.txt\"");
+                Path.Combine(strDisc, "DISC1_Index" + DateTime.Now.ToString("yyyyMMdd") + ".txt"));
 
             Assert.Equal("\"INS-4\";\"\";\"\";\"\";\"\";\"\";\"\";\"\";\"Berg\";\"\";\"\";\"\";\"\";\"\";\"\";\"\";\"\";\"\";\"\\1\\policy.txt\"", strIndex.Trim());
             Assert.Equal("policy text", File.ReadAllText(Path.Combine(strDisc, "1", "policy.txt")));

@@ -131,6 +131,7 @@ namespace Platform.Core.ImportExport
             SqlDataReader Reader = null;
             StreamWriter sw = null;
             ImportFile xp = null;
+            ProcessEventArgs finished = null;
 
             try
             {
@@ -318,14 +319,14 @@ namespace Platform.Core.ImportExport
                     }
                   }
 
-                // Raised only when the loop completes. An exception skips it and goes to the catch
-                // block.
+                // Raised only when the loop completes, after the finally block has closed the index.
+                // An exception skips it and goes to the catch block.
                 ps = new ProcessEventArgs();
                 ps.CurrentTitle = "Finished Processing";
                 ps.FinishProcessDateTime = DateTime.Now;
                 ps.TotalNumberOfItems = intTotalNoOfItems;
                 ps.CurrentItem = intTotalNoOfItems;
-                OnFinishedProcessing(ps);
+                finished = ps;
 
             }
             catch (Exception ex)
@@ -371,6 +372,9 @@ namespace Platform.Core.ImportExport
 
 
             }
+
+            if (finished != null)
+                OnFinishedProcessing(finished);
         }
 
     }

@@ -187,8 +187,6 @@ namespace Platform.Core.ImportExport
             staEvent.TotalNumberOfItems = intTotalItems;
             staEvent.CurrentItem = intTotalItems;
 
-            this.OnFinishedProcessing(staEvent);
-
             sr.Flush();
             sr.Close();
             sr.Dispose();
@@ -202,6 +200,8 @@ namespace Platform.Core.ImportExport
             conConnection.Close();
             conConnection.Dispose();
             cmdCommandText.Dispose();
+
+            this.OnFinishedProcessing(staEvent);
         }
 
         private static string GetItemObjectString(ItemObject objDocument)
