@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using Platform.Core.Presenter;
 using Platform.Core.Tests;
 using Thorium.Controls;
+using Thorium.DockContents;
 using Thorium.Forms;
 using WeifenLuo.WinFormsUI.Docking;
 using Xunit;
@@ -13,9 +14,10 @@ using Xunit;
 namespace Thorium.Tests
 {
     [Collection("Thorium")]
-    public class MainMenuTests
+    public class MainMenuTests : CaseTestBase
     {
         public MainMenuTests(ThoriumFixture fixture)
+            : base(fixture)
         {
         }
 
@@ -58,6 +60,30 @@ namespace Thorium.Tests
                 ThoriumRunner.ClickMenu(objMain, "mnuWindowLockWindowLayout");
                 Assert.True(Floats(objMain));
                 ThoriumRunner.ClickMenu(objMain, "mnuFileExit");
+            });
+        }
+
+        [Fact]
+        public void WindowCloseClosesTheChosenCaseViewerAndChecksTheCaseIn()
+        {
+            int intFirstID = AddCase("Close first").ID, intSecondID = AddCase("Close second").ID;
+            ThoriumRunner.Run(task =>
+            {
+                frmMain objMain = LogIn();
+                DockWindowWFItemViewer objFirst = OpenCase(objMain, "Close first");
+                DockWindowWFItemViewer objSecond = OpenCase(objMain, "Close second");
+                objSecond.Activate();
+                ThoriumRunner.WaitFor(() => objSecond.DockPanel.ActiveDocument == objSecond);
+                Assert.True(Stored(intSecondID).CheckedOut);
+
+                ThoriumRunner.ClickMenu(objMain, "mnuWindowClose");
+                ThoriumRunner.WaitFor(() => !Stored(intSecondID).CheckedOut);
+                Assert.False(objSecond.Visible);
+                Assert.True(objFirst.Visible && Stored(intFirstID).CheckedOut);
+
+                ThoriumRunner.ClickMenu(objMain, "mnuWindowClose");
+                ThoriumRunner.WaitFor(() => !Stored(intFirstID).CheckedOut);
+                Assert.False(objFirst.Visible);
             });
         }
 

@@ -19,6 +19,17 @@ namespace Platform.WinFormsUIControls.DockControls
         public event EventHandler DockContentHidden;
         #endregion
 
+        #region Properties
+        /// <summary>
+        /// Whether this window is the active one. DockPanelSuite's focus manager sets no active pane under Mono,
+        /// so there the window answers whether it is its dock panel's active document.
+        /// </summary>
+        public new bool IsActivated
+        {
+            get { return Win32Helper.IsRunningOnMono ? DockPanel != null && DockPanel.ActiveDocument == this : base.IsActivated; }
+        }
+        #endregion
+
         #region Overrides
         protected override void OnDockStateChanged(EventArgs e)
         {
