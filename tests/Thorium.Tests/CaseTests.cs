@@ -12,6 +12,7 @@ using Platform.Core.ImportExport;
 using Platform.Core.Objects;
 using Platform.Core.Tests;
 using Platform.Core.UIResources;
+using Platform.WinFormsUIControls.Controls.DropDownCheckBox;
 using Thorium.Controls;
 using Thorium.DockContents;
 using Thorium.Forms;
@@ -102,8 +103,12 @@ namespace Thorium.Tests
                 command.Parameters.AddWithValue("@DateCreated", DateTime.Today.AddDays(-40));
                 command.Parameters.AddWithValue("@ID", intOldID);
                 command.ExecuteNonQuery();
+                // No job of Thorium deletes a case: the row is marked as the server's data would be.
+                command = new SqlCommand("UPDATE tbl_WFITEMINFO SET Deleted = 1 WHERE ID = @ID", connection);
+                command.Parameters.AddWithValue("@ID", AddCase("Inbox deleted").ID);
+                command.ExecuteNonQuery();
             }
-            string[] arrCases = { "Inbox claim", "Inbox appeal", "Inbox done", "Inbox old" };
+            string[] arrCases = { "Inbox claim", "Inbox appeal", "Inbox done", "Inbox old", "Inbox deleted" };
             ThoriumRunner.Run(task =>
             {
                 frmMain objMain = LogIn();
@@ -124,7 +129,39 @@ namespace Thorium.Tests
                 ChooseFilter(objMain, "cbxGroups", "Alla");
                 Assert.Equal("Claim", ThoriumRunner.Find<ComboBox>(Inbox(objMain), "cbxItemTypes").Text);
                 Assert.Equal(new[] { "Inbox claim", "Inbox done" }, Shown(objMain, arrCases));
+
+                ClickInDropDown(objMain, "drpchkWFItemStatusCheckboxes", UIStringResources.WFItemListFilter_Deleted);
+                Assert.Equal(new[] { "Inbox claim", "Inbox done", "Inbox deleted" }, Shown(objMain, arrCases));
+                ClickInDropDown(objMain, "drpchkWFItemDatesCheckboxes", UIStringResources.WFItemListFilter_CustomDateRange);
+                DateTimePicker objFrom = ThoriumRunner.Find<DateTimePicker>(Inbox(objMain), "datDateFrom");
+                DateTimePicker objTo = ThoriumRunner.Find<DateTimePicker>(Inbox(objMain), "datDateTo");
+                Assert.True(objFrom.Enabled && objTo.Enabled);
+                objFrom.Value = DateTime.Today.AddDays(-41);
+                objTo.Value = DateTime.Today.AddDays(-39);
+                Assert.Equal(new[] { "Inbox old" }, Shown(objMain, arrCases));
             });
+        }
+
+        /// <summary>
+        /// Opens the drop-down as the user does, checks that each of its check boxes is shown whole in the
+        /// popup, and clicks the one with the given text.
+        /// </summary>
+        private static void ClickInDropDown(frmMain main, string strDropDown, string strText)
+        {
+            DropDownCheckBox objDropDown = ThoriumRunner.Find<DropDownCheckBox>(Inbox(main), strDropDown);
+            Invoke(objDropDown, "OnDropDown", EventArgs.Empty);
+            CheckBox objChosen = objDropDown.CheckBoxItems[strText];
+            ToolStripDropDown objPopup = null;
+            ThoriumRunner.WaitFor(() => (objPopup = objChosen.Parent.Parent as ToolStripDropDown) != null && objPopup.Visible);
+            Application.DoEvents();
+            Rectangle rctPopup = objPopup.RectangleToScreen(objPopup.ClientRectangle);
+            foreach (CheckBox objCheckBox in objDropDown.CheckBoxItems)
+            {
+                Rectangle rctCheckBox = objCheckBox.Parent.RectangleToScreen(objCheckBox.Bounds);
+                Assert.True(rctPopup.Contains(rctCheckBox) && objCheckBox.Parent.RectangleToScreen(objCheckBox.Parent.ClientRectangle).Contains(rctCheckBox), objCheckBox.Text);
+            }
+            Invoke(objChosen, "OnClick", EventArgs.Empty);
+            objPopup.Close();
         }
 
         [Fact]

@@ -176,7 +176,7 @@ namespace Thorium.Controls
         {
             if (lstWFItems.SelectedObject is WFItem) m_currentWFItem = (WFItem)lstWFItems.SelectedObject;
             if (e.Button == MouseButtons.Right && m_currentWFItem != null)
-                contextMenuStrip1.Show(this, e.X, e.Y);
+                contextMenuStrip1.Show(lstWFItems, e.X, e.Y);
         }
         void drpchkWFItemStatusCheckboxes_CheckBoxCheckedChanged(object sender, EventArgs e)
         {   //status för filtreringen

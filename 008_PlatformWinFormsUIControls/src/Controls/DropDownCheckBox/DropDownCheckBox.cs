@@ -86,6 +86,7 @@ namespace Platform.WinFormsUIControls.Controls.DropDownCheckBox
             ToolStripControlHost objHost = new ToolStripControlHost(m_pnlCheckBoxes);
             objHost.Margin = Padding.Empty;
             objHost.Padding = Padding.Empty;
+            objHost.ControlAlign = ContentAlignment.TopLeft;
             m_objPopup.Items.Add(objHost);
         }
         #endregion
@@ -178,6 +179,16 @@ namespace Platform.WinFormsUIControls.Controls.DropDownCheckBox
 
         #region Overrides
         /// <summary>
+        /// Disposes the popup with the box, so that no finalizer lays out its check boxes later.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                m_objPopup.Dispose();
+            base.Dispose(disposing);
+        }
+
+        /// <summary>
         /// Shows the check boxes in place of the list.
         /// </summary>
         protected override void OnDropDown(EventArgs e)
@@ -188,6 +199,9 @@ namespace Platform.WinFormsUIControls.Controls.DropDownCheckBox
                 DroppedDown = false;
                 SyncCheckBoxes();
                 m_objPopup.Show(this, new Point(0, Height));
+                // The check boxes take their size in the shown popup, which sizes itself to them; the panel
+                // does not follow them by itself under Mono.
+                m_pnlCheckBoxes.Size = m_pnlCheckBoxes.PreferredSize;
             });
         }
         #endregion
