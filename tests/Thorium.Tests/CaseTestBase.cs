@@ -32,10 +32,13 @@ namespace Thorium.Tests
 
         protected static frmMain LogIn()
         {
-            // The pool of case viewers is one per process: the viewers of an earlier run leave it.
-            while (Singleton<ObjectPool<DockWindowWFItemViewer>>.Instance().GetObjectFromPool() != null)
+            // The pool of case viewers is one per process: the viewers of an earlier run leave it, and so do
+            // the release handlers of its main window.
+            ObjectPool<DockWindowWFItemViewer> objPool = Singleton<ObjectPool<DockWindowWFItemViewer>>.Instance();
+            while (objPool.GetObjectFromPool() != null)
             {
             }
+            objPool.GetType().GetField("ObjectPoolObjectReleased", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(objPool, null);
             ThoriumRunner.LogIn(AuthenticationFixture.UserName, AuthenticationFixture.Password);
             frmMain objMain = null;
             ThoriumRunner.WaitFor(() => (objMain = ThoriumRunner.Window<frmMain>()) != null);
