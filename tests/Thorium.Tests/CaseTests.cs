@@ -154,11 +154,12 @@ namespace Thorium.Tests
             ToolStripDropDown objPopup = null;
             ThoriumRunner.WaitFor(() => (objPopup = objChosen.Parent.Parent as ToolStripDropDown) != null && objPopup.Visible);
             Application.DoEvents();
-            Rectangle rctPopup = objPopup.RectangleToScreen(objPopup.ClientRectangle);
+            Control objPanel = objChosen.Parent;
+            Rectangle rctPopup = objPopup.RectangleToScreen(objPopup.ClientRectangle), rctPanel = objPanel.RectangleToScreen(objPanel.ClientRectangle);
             foreach (CheckBox objCheckBox in objDropDown.CheckBoxItems)
             {
-                Rectangle rctCheckBox = objCheckBox.Parent.RectangleToScreen(objCheckBox.Bounds);
-                Assert.True(rctPopup.Contains(rctCheckBox) && objCheckBox.Parent.RectangleToScreen(objCheckBox.Parent.ClientRectangle).Contains(rctCheckBox), objCheckBox.Text);
+                Rectangle rctCheckBox = objPanel.RectangleToScreen(objCheckBox.Bounds);
+                Assert.True(rctPopup.Contains(rctCheckBox) && rctPanel.Contains(rctCheckBox), objCheckBox.Text);
             }
             Invoke(objChosen, "OnClick", EventArgs.Empty);
             objPopup.Close();

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Platform.Core.Presenter;
-using Platform.Core.Tests;
 using Thorium.Controls;
 using Thorium.DockContents;
 using Thorium.Forms;
@@ -26,9 +25,7 @@ namespace Thorium.Tests
         {
             ThoriumRunner.Run(task =>
             {
-                ThoriumRunner.LogIn(AuthenticationFixture.UserName, AuthenticationFixture.Password);
-                frmMain objMain = null;
-                ThoriumRunner.WaitFor(() => (objMain = ThoriumRunner.Window<frmMain>()) != null);
+                frmMain objMain = LogIn();
                 ThoriumRunner.ClickMenu(objMain, "mnuViewAdvancedQuery");
                 task.AppSettings.SaveWindowStateMode = true;
                 objMain.WindowState = FormWindowState.Normal;
@@ -52,9 +49,7 @@ namespace Thorium.Tests
             // After a restart the layout is still locked; unlocking lets the windows float again.
             ThoriumRunner.Run(task =>
             {
-                ThoriumRunner.LogIn(AuthenticationFixture.UserName, AuthenticationFixture.Password);
-                frmMain objMain = null;
-                ThoriumRunner.WaitFor(() => (objMain = ThoriumRunner.Window<frmMain>()) != null);
+                frmMain objMain = LogIn();
                 ThoriumRunner.ClickMenu(objMain, "mnuViewAdvancedQuery");
                 Assert.False(Floats(objMain));
                 ThoriumRunner.ClickMenu(objMain, "mnuWindowLockWindowLayout");
