@@ -2,6 +2,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Platform.Core.Objects;
 using Platform.Core.Tests;
+using Platform.WinFormsUIControls.Controls;
 using Thorium.Controls;
 using Thorium.Forms;
 using Xunit;
@@ -56,6 +57,14 @@ namespace Thorium.Tests
                 ThoriumRunner.WaitFor(() => ResultDocuments(objMain).Length > 0);
                 Assert.Equal(new[] { "Invoice 1" }, ResultDocuments(objMain));
                 Assert.Equal(new[] { "Case 1" }, ResultWorkItems(objMain));
+
+                // The Folders view files the document under a folder named by its date added.
+                DocumentResultListControl objResults = ThoriumRunner.Find<DocumentResultListControl>(objMain, "resultList1");
+                ThoriumRunner.Find<ToolStrip>(objResults, "toolStripTopStrip").Items["btnFolders"].PerformClick();
+                TreeNode objFolder = ThoriumRunner.Find<TreeView>(objResults, "trvDocumentsTree").Nodes.Cast<TreeNode>().Single();
+                Document objDocument = (Document)((TreeNodeEX)objFolder.Nodes.Cast<TreeNode>().Single()).NodeObject;
+                Assert.Equal("Invoice 1", objDocument.DocumentName);
+                Assert.Equal(objDocument.DateAdded.ToShortDateString(), objFolder.Text);
             });
         }
 

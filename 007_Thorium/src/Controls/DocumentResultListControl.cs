@@ -130,7 +130,7 @@ namespace Thorium.Controls
                 {
                     this.m_docCurrentDoc = (Document)node.Tag;
                     contextMenuStrip1.Items[ctmnuOpenWFItem.Name].Enabled = this.m_docCurrentDoc.IsInWorkFlow;
-                    contextMenuStrip1.Show((Control)this, e.X, e.Y);
+                    contextMenuStrip1.Show(trvDocumentsTree, e.X, e.Y);
                 }
             }
         }

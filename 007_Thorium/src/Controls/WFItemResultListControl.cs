@@ -188,7 +188,7 @@ namespace Thorium.Controls {
       if(lstResultListbox.SelectedObject is WFItem)
         m_currentWFItem = (WFItem)lstResultListbox.SelectedObject;
       if(e.Button == MouseButtons.Right && m_currentWFItem != null) {
-        contextMenuStrip1.Show(this, e.X, e.Y);
+        contextMenuStrip1.Show(lstResultListbox, e.X, e.Y);
       }
     }
     void btnDelete_Click(object sender, EventArgs e) {

@@ -40,7 +40,7 @@ CREATE TABLE [dbo].[tbl_AUTOFOLDERINFO] (
 	ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	AutoFolderName nvarchar(255) NULL,
 	AutoFolderString nvarchar(1000) NULL)
-INSERT INTO [dbo].[tbl_AUTOFOLDERINFO] (AutoFolderName, AutoFolderString) VALUES (N'Default', N'%#D1#')
+INSERT INTO [dbo].[tbl_AUTOFOLDERINFO] (AutoFolderName, AutoFolderString) VALUES (N'Default', N'%#D1#\')
 --END
 GO
 --[tbl_DOCINFO]
