@@ -385,7 +385,7 @@ namespace Platform.Core.Client
 						continue;
 					}
 					String tmpType = newObject.CommunicationType.ToString();
-					dicPlugins.Add(tmpType.ToUpper(), newObject); 
+					dicPlugins[tmpType.ToUpper()] = newObject; 
 				}
 			}
 
