@@ -115,6 +115,11 @@ namespace Platform.Core.Communication.Mail
                 // EmailException that carries only the original message text.
                 throw new EmailException(ex.Message);
             }
+            finally
+            {
+                if (m_objMessage != null) m_objMessage.Dispose();
+                if (m_objSmtpClient != null) m_objSmtpClient.Dispose();
+            }
         }
     }
 }
