@@ -69,8 +69,9 @@ namespace Platform.Core.Imaging.Streams
         public void CleanUpNativeData(IntPtr pNativeData)
         {
 
-            // Drops one reference on whatever pointer the runtime passes in.
-            Marshal.Release(pNativeData);
+            // Drops one reference on whatever non-null pointer the runtime passes in.
+            if (pNativeData != IntPtr.Zero)
+                Marshal.Release(pNativeData);
         }
 
         /// <summary>
