@@ -86,6 +86,7 @@ namespace Platform.Core.ImportExport
         /// <param name="fileversion"></param>
         public ImportFile(string filename, string customerName, int fileversion)
         {
+            m_strFileName = filename;
             m_typFilemode = FileMode.CreateNew;
             txtWriter = new XmlTextWriter(filename, Encoding.UTF8);
 
@@ -612,7 +613,7 @@ namespace Platform.Core.ImportExport
 
         private XmlTextReader CreateReader()
         {
-            XmlTextReader reader = new XmlTextReader(new FileStream(m_strFileName, m_typFilemode));
+            XmlTextReader reader = new XmlTextReader(new FileStream(m_strFileName, m_typFilemode, FileAccess.Read));
             reader.XmlResolver = null;
             return reader;
         }
@@ -793,7 +794,7 @@ namespace Platform.Core.ImportExport
         private void OnFileItemFound(FileItemEventArgs ea)
         {
             if (FileItemFound != null)
-                FileItemFound(null, ea);
+                FileItemFound(this, ea);
         }
 
         /// <summary>
