@@ -335,16 +335,18 @@ namespace Platform.Core.ImportExport
 			Int32 totalInFolder = 0;
 			// Counts every line, including any header. With a header plus 10 rows and
 			// SkipFirstLine set, total is 11 while the last CurrentItem reported is 10.
-			Int32 total = GetTotalCountToImport(ImportFileFullName);
+			Int32 total = File.Exists(ImportFileFullName) ? GetTotalCountToImport(ImportFileFullName) : 0;
 
 			String line = String.Empty;
-			StreamReader sr = new StreamReader(ImportFileFullName, Encoding.Default, true);
+			StreamReader sr = File.Exists(ImportFileFullName) ? new StreamReader(ImportFileFullName, Encoding.Default, true) : new StreamReader(Stream.Null);
 
 			// Peek returns -1 at end of stream, so a file with no content ends here before any
 			// batch is started.
 			if (sr.Peek() <= 0)
 			{
 				sr.Close();
+				m_connSqlConnection.Close();
+				m_connSqlConnection.Dispose();
 
 				e.FinishProcessDateTime = DateTime.Now;
 				e.TotalNumberOfItems = total;
@@ -363,11 +365,23 @@ namespace Platform.Core.ImportExport
 			
 			// A return of 0 means a batch with this checksum already exists. Any other value is
 			// the batch number, which also starts every virtual folder path.
-			currentBatchNr = svr.StartNewBatch(m_connSqlConnection, Environment.UserName, checkSum);
+			try
+			{
+				currentBatchNr = svr.StartNewBatch(m_connSqlConnection, Environment.UserName, checkSum);
+			}
+			catch
+			{
+				sr.Close();
+				m_connSqlConnection.Close();
+				m_connSqlConnection.Dispose();
+				throw;
+			}
 
 			if (currentBatchNr == 0) //Batch already exists
 			{
 				sr.Close();
+				m_connSqlConnection.Close();
+				m_connSqlConnection.Dispose();
 
 				e.FinishProcessDateTime = DateTime.Now;
 				e.TotalNumberOfItems = total;
