@@ -331,10 +331,12 @@ namespace Platform.Core.ImportExport
             }
             catch (Exception ex)
             {
-                // The error message is written to the console, and the worker thread waits for a
-                // key press before the finally block releases the resources.
+                // The error message is written to the console and reported through FinishedProcessing
+                // once the finally block has released the resources.
                 Console.WriteLine(ex.Message);
-                Console.ReadKey();
+                finished = new ProcessEventArgs();
+                finished.CurrentTitle = "Processing Failed: " + ex.Message;
+                finished.FinishProcessDateTime = DateTime.Now;
             }
             finally
             {
