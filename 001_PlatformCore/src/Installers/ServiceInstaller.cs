@@ -9,7 +9,7 @@ namespace Platform.Core.Installers
 	/// </summary>
 	public static class ServiceInstaller
 	{
-		private static readonly string m_strExePath = Assembly.GetCallingAssembly().Location;
+		private static readonly string m_strExePath = Assembly.GetEntryAssembly().Location;
 
 		/// <summary>
 		/// Manually install the service in this executable
