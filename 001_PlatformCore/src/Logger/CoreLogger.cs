@@ -1,8 +1,8 @@
 /*
  * Writes timestamped, leveled messages to one text file. A lock on the instance keeps state
  * changes and writes from interleaving. Start opens the file, Pause stops writing while keeping it
- * open, and Stop closes it; Pause and Stop act only on a started logger. Each level method goes
- * through WriteLogMsg, which drops messages below LoggerLevel.
+ * open, and Stop closes it; Pause acts only on a started logger, Stop on a started or paused one.
+ * Each level method goes through WriteLogMsg, which drops messages below LoggerLevel.
  */
 using System;
 using System.Diagnostics;
@@ -147,9 +147,9 @@ namespace Platform.Core.Logger
         {
             lock (this)
             {
-                // Stop also requires Started, so a paused logger returns false here and keeps its
-                // file open.
-                if (LoggerState != State.Started) return false;
+                // Stop works from Started or Paused; an already stopped logger returns false
+                // here.
+                if (LoggerState == State.Stopped) return false;
                 try
                 {
                     m_swrtLogFile.Close();
