@@ -1,8 +1,8 @@
 /*
  * Finds the first difference between two objects by reflection and returns an empty string when
  * they match. Compare handles nulls and hands non-null pairs to CompareObjects. CompareObjects
- * either calls Equals on sealed non-generic types or walks the public properties and calls Compare
- * again on each pair of values, so nested objects are compared recursively and the first
+ * compares arrays element by element, calls Equals on other sealed non-generic types or walks the
+ * readable public properties, calling Compare again on each pair of values, so nested objects are compared recursively and the first
  * difference ends the walk.
  */
 using System;
@@ -23,9 +23,25 @@ namespace Platform.Core
             PropertyInfo[] lpiarr = cType.GetProperties();
 
      
+            // Arrays are compared element by element.
+            if (initialObj is Array && currentObj is Array)
+            {
+                Array fa = (Array)initialObj;
+                Array la = (Array)currentObj;
+                if (fa.Length != la.Length)
+                    return "initialObj length :{" + fa.Length + "}, currentObj length : { " + la.Length + "}";
+                System.Collections.IEnumerator le = la.GetEnumerator();
+                foreach (Object f in fa)
+                {
+                    le.MoveNext();
+                    rValue = Compare(f, le.Current);
+                    if (rValue.Length > 0)
+                        return rValue;
+                }
+            }
             // Sealed non-generic types, which include string and every struct such as int or
             // DateTime, are compared whole with Equals rather than property by property.
-            if (iType.IsSealed && !iType.IsGenericType)
+            else if (iType.IsSealed && !iType.IsGenericType)
             {
                 if (!initialObj.Equals(currentObj))
                 {
@@ -38,6 +54,8 @@ namespace Platform.Core
                 // returns, so the pairing holds when both objects have the same type.
                 for (int i = 0; i < fpiarr.Length; i++)
                 {
+                    if (fpiarr[i].GetGetMethod() == null)
+                        continue;
                     if (fpiarr[i].GetGetMethod().GetParameters().Length > 0)
                     {
                         // An indexer is walked only if it is not among the first two properties
