@@ -206,8 +206,8 @@ namespace Platform.Core.Objects
 		public WFItem GetWFItemByItemID(int wfitemID)
 		{
 			WFItem objWFItemToReturn = null;
-			// The WFItems list must be non-null here, since foreach over null throws
-			// NullReferenceException; if IDs repeat, the last match is returned.
+			// A null WFItems list gives null; if IDs repeat, the last match is returned.
+			if (m_lstWFItems != null)
 			foreach (WFItem objWFItem in m_lstWFItems)
 			{
 				if (objWFItem.ID == wfitemID) objWFItemToReturn = objWFItem;
@@ -223,8 +223,9 @@ namespace Platform.Core.Objects
         public List<WFItem> GetWFItemsByDocumentID(int docID)
         {
             List<WFItem> lstWFItemsToReturn = new List<WFItem>();
-            // The WFItems list must be non-null here. An item holding two documents with ID 5 is
+            // A null WFItems list gives an empty list. An item holding two documents with ID 5 is
             // added twice for docID 5, because the inner loop keeps going after a hit.
+            if (m_lstWFItems != null)
             foreach (WFItem objWFItem in m_lstWFItems)
             {
                 foreach (Document objDoc in objWFItem.Documents)
