@@ -74,7 +74,7 @@ namespace Platform.Core.Objects {
         /// <summary>
         /// Gives the link name, which is empty unless set or loaded.
         /// </summary>
-        public string ToString() { return m_strLinkName; }
+        public override string ToString() { return m_strLinkName; }
 
         #endregion Methods 
     }
