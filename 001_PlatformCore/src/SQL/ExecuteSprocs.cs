@@ -220,6 +220,7 @@ namespace Platform.Core.SQL
                 {
                     if (transaction != null) transaction.Rollback();
                     databaseConnection.Close();
+                    throw;
                 }
             }
         }
