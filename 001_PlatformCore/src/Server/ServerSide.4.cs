@@ -170,6 +170,9 @@ namespace Platform.Core.Server
                 return customDataEXID;
             }
 
+            if (isourconnection)
+                transaction.Commit();
+
             return 0;
         }
 
@@ -422,7 +425,7 @@ namespace Platform.Core.Server
             ExecuteSprocs.OpenConnectionAndInitTransaction(ref connection, ref transaction, out isourconnection);
             if(note.NoteText == string.Empty)
             {
-                transaction.Rollback();
+                if (isourconnection) transaction.Rollback();
                 return -1;
             }
 
@@ -449,7 +452,7 @@ namespace Platform.Core.Server
             }
             else
             {
-                transaction.Rollback();
+                if (isourconnection) transaction.Rollback();
                 return -1;
             }
         }
@@ -517,7 +520,7 @@ namespace Platform.Core.Server
             }
             else
             {
-                transaction.Rollback();
+                if (isourconnection) transaction.Rollback();
             }
         }
 
@@ -547,7 +550,7 @@ namespace Platform.Core.Server
             }
             else
             {
-                transaction.Rollback();
+                if (isourconnection) transaction.Rollback();
             }
         }
 
