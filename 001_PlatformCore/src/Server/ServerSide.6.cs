@@ -218,7 +218,7 @@ namespace Platform.Core.Server
                 if (blnShouldDisposeConnection)
                     transaction.Commit();
             }
-            else
+            else if (blnShouldDisposeConnection)
                 transaction.Rollback();
         }
         #endregion
@@ -593,6 +593,7 @@ namespace Platform.Core.Server
             }
             catch (Exception)
             {
+                throw;
             }
         }
 
