@@ -32,9 +32,12 @@ namespace Platform.Core
         {
             get
             {
-                if (!StoredInstances.ContainsKey(key))
-                    StoredInstances[key] = CreateNewInstance();
-                return StoredInstances[key];
+                lock (StoredInstances)
+                {
+                    if (!StoredInstances.ContainsKey(key))
+                        StoredInstances[key] = CreateNewInstance();
+                    return StoredInstances[key];
+                }
             }
         }
 
