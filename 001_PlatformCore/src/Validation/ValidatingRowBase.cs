@@ -179,6 +179,6 @@ namespace Platform.Core.Validation
         /// Abstract method that converts the validating row to a string representation
         /// </summary>
         /// <returns>A string that represents the row</returns>
-        public abstract string ToString();
+        public abstract override string ToString();
     }
 }
