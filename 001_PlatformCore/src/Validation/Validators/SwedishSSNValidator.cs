@@ -69,15 +69,14 @@ namespace Platform.Core.Validation.Validators
 					DateTime dt = DateTime.ParseExact(datestr, shortForm ? "yyMMdd" : "yyyyMMdd", null);
 					if (withHyphen)
 					{
-						// The date text comes from the current culture's short date pattern with
-						// hyphens stripped. Under a yyyy-MM-dd pattern, a short number's 850709
+						// The date text is written as yyyyMMdd. A short number's 850709
 						// becomes 19850709, with the century taken from the calendar's
 						// two-digit-year rule.
-						return dt.ToShortDateString().Replace("-", "") + "-" + last4;
+						return dt.ToString("yyyyMMdd") + "-" + last4;
 					}
 					else
 					{
-						return dt.ToShortDateString().Replace("-", "") + last4;
+						return dt.ToString("yyyyMMdd") + last4;
 					}
 					
 				}
