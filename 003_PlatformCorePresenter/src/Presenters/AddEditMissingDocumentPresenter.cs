@@ -145,6 +145,7 @@ namespace Platform.Core.Presenter.Presenters
                 if ( this.CurrentWFItem != null )
                 {
                     this.CurrentWFItem.AddMissingDocument( doc );
+                    this.View.CurrentMissingDocuments = this.CurrentWFItem.MissingDocuments;
                 }
             }
         }
