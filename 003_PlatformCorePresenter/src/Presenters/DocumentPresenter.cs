@@ -95,7 +95,7 @@ namespace Platform.Core.Presenter.Presenters
 
         private void ViewDocument()
         {
-            if (View != null && this.m_docCurrentDocument != null && this.m_docCurrentDocument.Files != null)
+            if (View != null && this.m_docCurrentDocument != null && this.m_docCurrentDocument.Files != null && this.m_docCurrentDocument.Files.Count > 0)
             {
                 if (this.m_docCurrentDocument.Files.Count == 1)
                 {
