@@ -290,13 +290,19 @@ namespace Platform.Core.Presenter.Presenters
         {
             IQueryResult CurResult = this.QueryResults;
             if (CurResult != null && CurResult.WFItems != null)
-                CurResult.WFItems.Find(currentWFItem.FindPredicate).Refresh();
+            {
+                WFItem found = CurResult.WFItems.Find(currentWFItem.FindPredicate);
+                if (found != null)
+                    found.Refresh();
+            }
 
 
             CurResult = ((WFItemListPresenter)UITask.Navigator.GetPresenter("WFItemListView")).CurrentItems;
             if (CurResult != null && CurResult.WFItems != null)
             {
-                CurResult.WFItems.Find(currentWFItem.FindPredicate).Refresh();
+                WFItem listFound = CurResult.WFItems.Find(currentWFItem.FindPredicate);
+                if (listFound != null)
+                    listFound.Refresh();
             }
 
         }
