@@ -75,9 +75,7 @@ namespace Platform.Core.Presenter.Presenters
 
                 UITask.Navigator.ActivateView("NotificationView");
 
-                if (questionView.WindowResult != DialogWindowResultTypes.OK) return;
-
-                if (View.WFItemTitle != string.Empty)
+                if (questionView.WindowResult == DialogWindowResultTypes.OK && View.WFItemTitle != string.Empty)
                     this.CurrentDocument.AddToWFItem(View.WFItemTitle);
             }
             else if (this.CurrentDocument != null && CurrentDocument.ID > 0 && this.CurrentWFItem != null)
@@ -93,9 +91,7 @@ namespace Platform.Core.Presenter.Presenters
 
                 UITask.Navigator.ActivateView("NotificationView");
 
-                if (questionView.WindowResult != DialogWindowResultTypes.OK) return;
-
-                if (View.WFItemTitle != string.Empty)
+                if (questionView.WindowResult == DialogWindowResultTypes.OK && View.WFItemTitle != string.Empty)
                     this.CurrentWFItem.MoveDocument((Document)this.CurrentDocument, View.WFItemTitle);
             }
 
