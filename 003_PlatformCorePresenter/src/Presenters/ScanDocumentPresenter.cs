@@ -116,14 +116,8 @@ namespace Platform.Core.Presenter.Presenters
         private void View_SaveDocument(object sender, EventArgs e)
         {
             List<CustomDataEX> customData = View.CreatedCustomData;
-            foreach (CustomDataEX data in customData)
-            {
-                this.m_Document.AddCustomDataEX(data);
-                if (data.ColumnID == this.m_intTitleCustomDataID)
-                    this.m_Document.DocumentName = data.Value;
-            }
 
-            if (this.m_Document.CustomDataEXs.Find((dataEx) => dataEx.Value != string.Empty) == null)
+            if (customData.Find((dataEx) => dataEx.Value != string.Empty) == null)
             {
                 INotificationView view = (INotificationView)this.UITask.Navigator.ViewsManager.GetView("NotificationView");
                 view.MessageText = ErrorMessageResources.Document_NoData_Error;
@@ -141,6 +135,13 @@ namespace Platform.Core.Presenter.Presenters
             }
             else
             {
+                foreach (CustomDataEX data in customData)
+                {
+                    this.m_Document.AddCustomDataEX(data);
+                    if (data.ColumnID == this.m_intTitleCustomDataID)
+                        this.m_Document.DocumentName = data.Value;
+                }
+
                 if (View.DocumentNote != String.Empty)
                     this.m_Document.AddNote(new Note(View.DocumentNote));
                 this.m_Document.Save();
