@@ -17,6 +17,8 @@ namespace Platform.Core.Presenter.Presenters
         WFItemQueryFilter m_objWFItemQueryFilter = new WFItemQueryFilter();
         QueryResult m_objCurrentWFItems = null;
         List<IWFItem> m_selectedItems = null;
+        readonly object m_objLoadLock = new object();
+        int m_intLoadGeneration = 0;
         #endregion
 
         #region Public Properties
@@ -344,10 +346,17 @@ namespace Platform.Core.Presenter.Presenters
         /// </summary>
         private void LoadWFItemsThread()
         {
+            int generation = Interlocked.Increment(ref m_intLoadGeneration);
             ClientSide objClientSide = Singleton<ClientSide>.Instance();
-            CurrentItems = objClientSide.QueryWFItemsUsingFilter(objClientSide.ClientConnectionString,
+            QueryResult result = objClientSide.QueryWFItemsUsingFilter(objClientSide.ClientConnectionString,
                                                            m_objWFItemQueryFilter,
                                                            objClientSide.CurrentUserName);
+            // A load that ends after a later one has started is stale, so only the latest is shown.
+            lock (m_objLoadLock)
+            {
+                if (generation == m_intLoadGeneration)
+                    CurrentItems = result;
+            }
         }
 
         /// <summary>
