@@ -122,6 +122,7 @@ namespace Platform.Core.Presenter.Presenters
             }
 
             CurrentWFItem = null;
+            CurrentWFItems = null;
         }
 
     }
