@@ -217,7 +217,9 @@ namespace Platform.Core.Presenter.Presenters {
     }
 
     private void viewer_DocumentPagePrinted(object sender, DocumentPrintEventArgs e) {
-      e.Graphics.DrawString(CurrentWFItem.ItemTitle, new Font("Arial", 18), Brushes.Blue, new PointF(10, e.MarginBounds.Bottom - 20));
+      using(Font font = new Font("Arial", 18)) {
+        e.Graphics.DrawString(CurrentWFItem.ItemTitle, font, Brushes.Blue, new PointF(10, e.MarginBounds.Bottom - 20));
+      }
     }
 
     #endregion
@@ -578,7 +580,7 @@ namespace Platform.Core.Presenter.Presenters {
     #region viewer_WFItemViewerClosed
     private void viewer_WFItemViewerClosed(object sender, ViewerEventArgs e) {
       IWFItemViewerView viewer = (IWFItemViewerView)UITask.Navigator.ViewsManager.GetView(MainTask.WFItemViewerView, e.ViewerNumber);
-      if(viewer.CurrentWFItem.CheckedOut) {
+      if(viewer.CurrentWFItem.CheckedOut && viewer.CurrentWFItem.IsMine) {
         viewer.CurrentWFItem.CheckIn();
         viewer.CurrentWFItem.Refresh();
       }
@@ -614,6 +616,7 @@ namespace Platform.Core.Presenter.Presenters {
           ShowDocumentPresenterData(new SelectedItemEventArgs(ItemType.Document, CurrentDocument.ID, CurrentDocument, ViewNumber));
           ViewDocument();
         } else {
+          CurrentDocument = null;
           ((IDocumentView)view).ViewDocument(null, string.Empty);
           view.CurrentDocument = null;
           view.CurrentCustomDataEXs = null;
@@ -696,6 +699,7 @@ namespace Platform.Core.Presenter.Presenters {
     #region Private Methods
     #region GetDocument
     private void GetDocument(SelectedItemEventArgs eArgs) {
+      this.CurrentDocument = null;
       foreach(Document doc in CurrentWFItem.Documents) {
         if(doc.ID == eArgs.ItemID) {
           this.CurrentDocument = doc;
