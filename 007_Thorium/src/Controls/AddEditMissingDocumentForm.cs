@@ -266,7 +266,7 @@ namespace Thorium.Controls
 
 			var maxWidth = 0;
 			var defaultFont = new LabelCore().Font;
-			Graphics graph = CreateGraphics();
+			using Graphics graph = CreateGraphics();
 			foreach (ICustomDataEXInfo customData in value)
 			{
 				if (customData != null)
