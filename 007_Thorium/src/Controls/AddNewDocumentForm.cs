@@ -223,6 +223,7 @@ namespace Thorium.Controls
 				}
 			}
 			size = g.MeasureString(this.NotesCaption, f);
+			g.Dispose();
 			if(size.Width > labelWidth)
 				labelWidth = (int)size.Width;
 
@@ -388,6 +389,7 @@ namespace Thorium.Controls
 					this.lstDocumentFiles.Items.Add(item);
 				}
 			}
+			dlg.Dispose();
 		}
 
 		void SetFocusInFirstTextBox()
