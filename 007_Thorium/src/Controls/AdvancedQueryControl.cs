@@ -95,6 +95,7 @@ namespace Thorium.Controls
 				if (labelWidth.Width > maxControlLabelWidth)
 					maxControlLabelWidth = (int) labelWidth.Width;
 			}
+			graphicsObj.Dispose();
 			maxControlLabelWidth += 15;
 
 			//for each control on the doc class control info, build a dynamic control based on the data
@@ -130,6 +131,7 @@ namespace Thorium.Controls
 
 					//add to screen
 					DynamicControlsParent.Controls.Add(textControl);
+					spaceForQueryButton = Math.Max(spaceForQueryButton, textBoxLocationXY.X + textControl.Width);
 
 					//check to see if we need another
 					if (val.DataType != typeof(String))
