@@ -80,6 +80,7 @@ namespace Thorium.Controls
 
             _form.StartPosition = FormStartPosition.CenterParent;
             _form.ShowDialog(this);
+            _form.Dispose();
         }
 
         private void btnDelete_Click(object sender, EventArgs e)
