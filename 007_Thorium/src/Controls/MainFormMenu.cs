@@ -136,6 +136,7 @@ namespace Thorium.Controls
             // The designer sets CheckOnClick on the advanced query item, and ToolStripMenuItem
             // toggles Checked before raising Click. A handler that casts sender to
             // ToolStripMenuItem therefore already sees the new checked state.
+            mnuView.Click += delegate(object sender, EventArgs e) { if (this.MenuView != null) this.MenuView(sender, e); };
             mnuViewAdvancedQuery.Click += delegate(object sender, EventArgs e) { if (this.ViewAdvancedQuery != null) this.ViewAdvancedQuery(sender, e); };
             mnuViewDocumentViewer.Click += delegate(object sender, EventArgs e) { if (this.ViewDocumentViewer != null) this.ViewDocumentViewer(sender, e); };
             mnuViewWFItemList.Click += delegate(object sender, EventArgs e) { if (this.ViewWFItemList != null) this.ViewWFItemList(sender, e); };
