@@ -244,9 +244,9 @@ namespace Thorium.Controls
 		void txtQueryString_KeyUp(object sender, KeyEventArgs e)
 		{
 			if (e.KeyCode == Keys.Return && this.PerformQuery != null) this.PerformQuery(this, e);
-			if ((ModifierKeys & Keys.Control) == Keys.Control && e.KeyCode == Keys.V) this.txtQueryString.Paste();
+			if (!this.txtQueryString.ShortcutsEnabled && (ModifierKeys & Keys.Control) == Keys.Control && e.KeyCode == Keys.V) this.txtQueryString.Paste();
 			if ((ModifierKeys & Keys.Control) == Keys.Control && e.KeyCode == Keys.X) this.txtQueryString.Cut();
-			if ((ModifierKeys & Keys.Control) == Keys.Control && e.KeyCode == Keys.Z) this.txtQueryString.Undo();
+			if (!this.txtQueryString.ShortcutsEnabled && (ModifierKeys & Keys.Control) == Keys.Control && e.KeyCode == Keys.Z) this.txtQueryString.Undo();
 			this.btnClearQueryResults.Visible = (this.txtQueryString.Text != string.Empty);
 		}
 
