@@ -304,6 +304,7 @@ namespace Thorium.Controls
                 }
             }
             var notessize = g.MeasureString(NotesCaption, font);
+            g.Dispose();
             if (notessize.Width > biggestLabelWidth)
                 biggestLabelWidth = (int)notessize.Width;
 
@@ -366,7 +367,7 @@ namespace Thorium.Controls
 
             btnScan.Top = 40;
 
-            this.Height = value.Count * textBoxHeight + txtNote.Height + btnOK.Height + 16;
+            this.Height = curLocation.Y + txtNote.Height + btnOK.Height + 16 + (this.Height - DynamicControlsParent.Height);
 
             if (this.Height < this.MinimumSize.Height)
                 this.Height = this.MinimumSize.Height;
