@@ -78,6 +78,7 @@ namespace Thorium.Controls
                     lblHeaderWFItemGroup.Enabled = true;
                     lblHeaderWFItemType.Enabled = true;
                     lblHeaderWFItemDueDate.Enabled = true;
+                    lblHeaderWFItemOwner.Enabled = true;
                     btnChangeDueDate.Enabled = true;
                     btnChangeWFItemGroup.Enabled = true;
                     btnChangeWFItemType.Enabled = true;
@@ -87,6 +88,7 @@ namespace Thorium.Controls
                     lblHeaderWFItemGroup.Enabled = false;
                     lblHeaderWFItemType.Enabled = false;
                     lblHeaderWFItemDueDate.Enabled = false;
+                    lblHeaderWFItemOwner.Enabled = false;
                     btnChangeDueDate.Enabled = false;
                     btnChangeWFItemGroup.Enabled = false;
                     btnChangeWFItemType.Enabled = false;
@@ -188,6 +190,7 @@ namespace Thorium.Controls
             txtWFItemUser.Text = wfItem.CheckedOutBy;
 
             if (wfItem.ItemGroup != null) txtWFItemGroup.Text = wfItem.ItemGroup.DisplayName;
+            else txtWFItemGroup.Text = string.Empty;
 
             if (wfItem.OverDue)
             {
