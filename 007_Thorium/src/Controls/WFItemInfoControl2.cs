@@ -485,7 +485,7 @@ namespace Thorium.Controls
             txtWFItemType.Text = wfItem.ItemTypeName;
             txtWFItemUser.Text = wfItem.CheckedOutBy;
 
-            if (wfItem.ItemGroup != null) txtWFItemGroup.Text = wfItem.ItemGroup.DisplayName;
+            txtWFItemGroup.Text = wfItem.ItemGroup != null ? wfItem.ItemGroup.DisplayName : String.Empty;
 
             if (wfItem.OverDue)
             {
