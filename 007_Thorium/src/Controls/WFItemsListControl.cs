@@ -215,12 +215,12 @@ namespace Thorium.Controls
         private void cbxItemTypes_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (cbxItemTypes.SelectedIndex == 0) m_objCurrentWFtemFilter.ItemTypeID = -1;            
-            else m_objCurrentWFtemFilter.ItemTypeID = ((WFItemType)cbxItemTypes.SelectedItem).ID;                      
+            else if (cbxItemTypes.SelectedItem is WFItemType) m_objCurrentWFtemFilter.ItemTypeID = ((WFItemType)cbxItemTypes.SelectedItem).ID;                      
         }
         private void cbxGroups_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (cbxGroups.SelectedIndex == 0) m_objCurrentWFtemFilter.GroupID = -1;
-            else m_objCurrentWFtemFilter.GroupID = ((WFItemGroup)cbxGroups.SelectedItem).ID;
+            else if (cbxGroups.SelectedItem is WFItemGroup) m_objCurrentWFtemFilter.GroupID = ((WFItemGroup)cbxGroups.SelectedItem).ID;
             if (WFItemGroupFilterChanged != null)
             {
                 WFItemFilterEventArgs e2 = new WFItemFilterEventArgs(m_objCurrentWFtemFilter);
@@ -730,15 +730,18 @@ namespace Thorium.Controls
                 RectangleF gradientBounds = rectTile;
                 gradientBounds.Inflate(4f, 4f);
                 Color startColor = isOverDue ? Color.FromArgb(205, 42, 42) : Color.LemonChiffon;
-                g.FillPath(new LinearGradientBrush(gradientBounds, startColor, ListView.BackColor, LinearGradientMode.Horizontal), path);
+                using (LinearGradientBrush gradientBrush = new LinearGradientBrush(gradientBounds, startColor, ListView.BackColor, LinearGradientMode.Horizontal))
+                    g.FillPath(gradientBrush, path);
                 g.DrawPath(IsItemSelected ? Pens.Blue : Pens.LightGray, path);
-                g.Clip = new Region(rectTile);
+                using (Region clipRegion = new Region(rectTile))
+                    g.Clip = clipRegion;
 
                 //ikon
                 Rectangle iconBounds = rectTile;
                 iconBounds.Inflate(-3, -3);
                 iconBounds.Size = iconSize;
-                g.DrawImage((isNew ? WFItemListResources.DossierBlue : WFItemListResources.DossierWhite).ToBitmap(), iconBounds);
+                using (Bitmap iconBitmap = (isNew ? WFItemListResources.DossierBlue : WFItemListResources.DossierWhite).ToBitmap())
+                    g.DrawImage(iconBitmap, iconBounds);
 
                 //rubrik
                 RectangleF textBounds = iconBounds;
@@ -754,10 +757,12 @@ namespace Thorium.Controls
                 RectangleF labelBounds = textBounds;
                 labelBounds.Height = textSize.Height;
                 labelBounds.Width = textSize.Width + 3f;
+                path.Dispose();
                 path = GetRoundedRect(labelBounds, 3f);
                 if (IsItemSelected)
                 {
-                    g.FillPath(new SolidBrush(GetTextBackgroundColor()), path);
+                    using (SolidBrush textBrush = new SolidBrush(GetTextBackgroundColor()))
+                        g.FillPath(textBrush, path);
                     g.DrawString(itemText, font, Brushes.White, labelBounds, format);
                 }
                 else
@@ -766,6 +771,7 @@ namespace Thorium.Controls
                     g.DrawString(itemText, font, Brushes.Black, labelBounds, format);
                 }
                 textBounds.X += labelBounds.Width + 3f;
+                path.Dispose();
 
                 //datum, kortare ju närmare idag
                 string dateText;
@@ -789,12 +795,15 @@ namespace Thorium.Controls
                 //ärendetitel på andra raden
                 textBounds.X = iconBounds.Width + 3;
                 textBounds.Y += textSize.Height + 3f;
+                font.Dispose();
                 font = isNew ? new Font("Segoe UI", 8f, FontStyle.Bold) : new Font("Segoe UI", 8f);
                 textSize = g.MeasureString(title, font, rectTile.Width, format);
                 textBounds.Height = textSize.Height;
                 textBounds.Width = textSize.Width;
                 format.Alignment = StringAlignment.Near;
                 g.DrawString(title, font, Brushes.Black, textBounds, format);
+                font.Dispose();
+                format.Dispose();
 
                 //markering för egna eller övertagna ärenden
                 iconBounds.Y += iconBounds.Height;
