@@ -253,6 +253,7 @@ namespace Thorium.Forms {
 
             btnClose.Click += delegate(object e, EventArgs g) {
                 if (m_blnUserClosed) {
+                    m_blnUserClosed = false;
                     if (ApplicationClosed != null)
                         ApplicationClosed(this, EventArgs.Empty);
                     Application.Exit();
