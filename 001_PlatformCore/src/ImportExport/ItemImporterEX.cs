@@ -272,16 +272,26 @@ namespace Platform.Core.ImportExport
 			int intRandomFolderNumber = objRandomGenerator.Next();
 			int intFilesInCurrentDirCounter = 0;
 
-			int intTotalNumberOfItemsToImport = GetTotalCountToImport(this.ImportFileFullName);
+			int intTotalNumberOfItemsToImport = File.Exists(this.ImportFileFullName) ? GetTotalCountToImport(this.ImportFileFullName) : 0;
 
-			StreamReader objSR = new StreamReader(this.ImportFileFullName, System.Text.Encoding.Default, true);
+			StreamReader objSR = File.Exists(this.ImportFileFullName) ? new StreamReader(this.ImportFileFullName, System.Text.Encoding.Default, true) : new StreamReader(Stream.Null);
 
 			// Check for empty or non-existing file
 			if (objSR.Peek() > 0)
 			{
 				string strBatchChecksum = GetBatchCheckSum(this.ImportFileFullName);
 
-				int intBATCH_ID = ServerSide.StartNewBatch(m_connSqlConnection, transaction, System.Environment.UserName, strBatchChecksum);
+				int intBATCH_ID;
+				try
+				{
+					intBATCH_ID = ServerSide.StartNewBatch(m_connSqlConnection, transaction, System.Environment.UserName, strBatchChecksum);
+				}
+				catch
+				{
+					objSR.Close();
+					m_connSqlConnection.Dispose();
+					throw;
+				}
 
 				if (intBATCH_ID != 0)
 				{
@@ -395,6 +405,8 @@ namespace Platform.Core.ImportExport
 				else
 				{
 					// Batch already exists
+					objSR.Close();
+					m_connSqlConnection.Dispose();
 					argsProcEventArgs.FinishProcessDateTime = DateTime.Now;
 					argsProcEventArgs.TotalNumberOfItems = intTotalNumberOfItemsToImport;
 					argsProcEventArgs.CurrentItem = 0;
@@ -406,6 +418,8 @@ namespace Platform.Core.ImportExport
 			else
 			{
 				// File is NULL, zero, does not exist
+				objSR.Close();
+				m_connSqlConnection.Dispose();
 				argsProcEventArgs.FinishProcessDateTime = DateTime.Now;
 				argsProcEventArgs.TotalNumberOfItems = intTotalNumberOfItemsToImport;
 				argsProcEventArgs.CurrentItem = 0;
@@ -441,16 +455,26 @@ namespace Platform.Core.ImportExport
 			int intRandomFolderNumber = objRandomGenerator.Next();
 			int intFilesInCurrentDirCounter = 0;
 
-			int intTotalNumberOfItemsToImport = GetTotalCountToImport(this.ImportFileFullName);
+			int intTotalNumberOfItemsToImport = File.Exists(this.ImportFileFullName) ? GetTotalCountToImport(this.ImportFileFullName) : 0;
 
-			StreamReader objSR = new StreamReader(this.ImportFileFullName, System.Text.Encoding.Default, true);
+			StreamReader objSR = File.Exists(this.ImportFileFullName) ? new StreamReader(this.ImportFileFullName, System.Text.Encoding.Default, true) : new StreamReader(Stream.Null);
 
 			// Check for empty or non-existing file
 			if (objSR.Peek() > 0)
 			{
 				string strBatchChecksum = GetBatchCheckSum(this.ImportFileFullName);
 
-				int intBATCH_ID = ServerSide.StartNewBatch(m_connSqlConnection, transaction, System.Environment.UserName, strBatchChecksum);
+				int intBATCH_ID;
+				try
+				{
+					intBATCH_ID = ServerSide.StartNewBatch(m_connSqlConnection, transaction, System.Environment.UserName, strBatchChecksum);
+				}
+				catch
+				{
+					objSR.Close();
+					m_connSqlConnection.Dispose();
+					throw;
+				}
 
 				if (intBATCH_ID != 0)
 				{
@@ -557,6 +581,8 @@ namespace Platform.Core.ImportExport
 				else
 				{
 					// Batch already exists
+					objSR.Close();
+					m_connSqlConnection.Dispose();
 					argsProcEventArgs.FinishProcessDateTime = DateTime.Now;
 					argsProcEventArgs.TotalNumberOfItems = intTotalNumberOfItemsToImport;
 					argsProcEventArgs.CurrentItem = 0;
@@ -568,6 +594,8 @@ namespace Platform.Core.ImportExport
 			else
 			{
 				// File is NULL, zero, does not exist
+				objSR.Close();
+				m_connSqlConnection.Dispose();
 				argsProcEventArgs.FinishProcessDateTime = DateTime.Now;
 				argsProcEventArgs.TotalNumberOfItems = intTotalNumberOfItemsToImport;
 				argsProcEventArgs.CurrentItem = 0;
@@ -603,10 +631,22 @@ namespace Platform.Core.ImportExport
 
 			int intTotalNumberOfItemsToImport = objFile.GetTotalItems();
 			string strBatchChecksum = objFile.GetCheckSum();
-			int intBATCH_ID = ServerSide.StartNewBatch(m_connSqlConnection, transaction, System.Environment.UserName, strBatchChecksum);
+			int intBATCH_ID;
+			try
+			{
+				intBATCH_ID = ServerSide.StartNewBatch(m_connSqlConnection, transaction, System.Environment.UserName, strBatchChecksum);
+			}
+			catch
+			{
+				objFile.Close();
+				m_connSqlConnection.Dispose();
+				throw;
+			}
 
 			if (intBATCH_ID == 0)
 			{
+				objFile.Close();
+				m_connSqlConnection.Dispose();
 				argsProcEventArgs.FinishProcessDateTime = DateTime.Now;
 				argsProcEventArgs.TotalNumberOfItems = intTotalNumberOfItemsToImport;
 				argsProcEventArgs.CurrentItem = 0;
