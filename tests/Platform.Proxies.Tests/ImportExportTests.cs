@@ -25,6 +25,7 @@ namespace Platform.Core.Tests
     public class ImportExportTests : IDisposable
     {
         private const string STR_USER = "anna";
+        private const string STR_NOTHING_IMPORTED = "Import file is empty or does not exists. Nothing was imported";
         private static readonly string m_strServer = "127.0.0.1," + Environment.GetEnvironmentVariable("SQLSTANDIN_PORT");
         private readonly string m_strFolder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "importexport" + Guid.NewGuid().ToString("N"))).FullName;
         private readonly ServerSide m_objServer = Singleton<ServerSide>.Instance();
@@ -71,13 +72,15 @@ namespace Platform.Core.Tests
             return strPath;
         }
 
-        /// <summary> Starts the import, which runs on its own thread, and waits for its end </summary>
-        private static void Import(IItemImporter importer)
+        /// <summary> Starts the import, which runs on its own thread, waits for its end and returns the end's title </summary>
+        private static string Import(IItemImporter importer)
         {
+            string strTitle = null;
             ManualResetEvent finished = new ManualResetEvent(false);
-            importer.FinishedProcessing += e => finished.Set();
+            importer.FinishedProcessing += e => { strTitle = e.CurrentTitle; finished.Set(); };
             importer.StartImporting();
             Assert.True(finished.WaitOne(60000));
+            return strTitle;
         }
 
         /// <summary> Starts an export and returns its index file as it was when FinishedProcessing was raised </summary>
@@ -126,6 +129,7 @@ namespace Platform.Core.Tests
             Assert.Equal(new[] { "Title=Lease 2", "City=Bergen", "FileName=lease2.txt" }, lease.CustomDatas.Single().DataCollection.Select(p => p.Key + "=" + p.Value));
             Assert.Equal("second lease", FileText(strConnection, lease));
             Assert.Equal("first lease", FileText(strConnection, m_objServer.QueryForDocumentsByCustomData(strConnection, "City", "Oslo", QueryLikeness.EQUAL).Documents.Single()));
+            Assert.Equal(STR_NOTHING_IMPORTED, Import(new ItemImporter(strConnection) { ImportFileFullName = Path.Combine(m_strFolder, "missing.csv") }));
         }
 
         [Fact]
@@ -150,6 +154,7 @@ namespace Platform.Core.Tests
             Assert.Equal("contract7.txt", contract.CustomDataEXs.Single(c => c.ColumnID == 2).Value);
             Assert.Equal("signed contract", FileText(strConnection, contract));
             Assert.Equal(contract.ID, m_objServer.GetWFItemByID(strConnection, intCaseID).PossibleMatchedDocuments.Single().ID);
+            Assert.Equal(STR_NOTHING_IMPORTED, Import(new ItemImporterEX(strConnection, ImportFileType.Text) { ImportFileFullName = Path.Combine(m_strFolder, "missing.csv") }));
         }
 
         [Fact]
