@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using Platform.Core.Objects;
 using Platform.Core.Presenter;
 using Thorium.Controls;
 using Thorium.DockContents;
@@ -79,6 +80,18 @@ namespace Thorium.Tests
                 ThoriumRunner.ClickMenu(objMain, "mnuWindowClose");
                 ThoriumRunner.WaitFor(() => !Stored(intFirstID).CheckedOut);
                 Assert.False(objFirst.Visible);
+
+                // A case that another user has checked out opens read-only and stays theirs when closed.
+                WFItem objTheirsCase = AddCase("Close theirs");
+                int intTheirsID = objTheirsCase.ID;
+                Server.AddWFItemToWorkFlow(m_strConnection, objTheirsCase.InstanceGUID, intTheirsID, "bo");
+                Server.CheckOutWFItemWorkFlow(m_strConnection, objTheirsCase.InstanceGUID, intTheirsID, "bo");
+                DockWindowWFItemViewer objTheirs = OpenCase(objMain, "Close theirs");
+                ThoriumRunner.WaitFor(() => objTheirs.DockPanel.ActiveDocument == objTheirs);
+                ThoriumRunner.ClickMenu(objMain, "mnuWindowClose");
+                ThoriumRunner.WaitFor(() => !objTheirs.Visible);
+                Assert.True(Stored(intTheirsID).CheckedOut);
+                Assert.Equal("bo", Stored(intTheirsID).CheckedOutBy);
             });
         }
 
