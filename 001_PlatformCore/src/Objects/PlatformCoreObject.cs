@@ -225,7 +225,7 @@ namespace Platform.Core.Objects
 
 		void DeserializeObject( System.IO.Stream ObjectStream )
 		{
-			BinaryFormatter oFormatter = new BinaryFormatter();
+			BinaryFormatter oFormatter = new BinaryFormatter { Binder = new Security.PlatformTypeBinder() };
 
 			object objReadedObject = oFormatter.Deserialize( ObjectStream );
 
