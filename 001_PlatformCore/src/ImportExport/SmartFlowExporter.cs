@@ -148,7 +148,9 @@ namespace Platform.Core.ImportExport
                     {
                         //Write to file
                         var fileForDocument = this.m_strDestinationFolder + "\\" + strDiscFolder + "\\" + lngCurrentFolder + "\\" + objTemp.FileName;
-                        objTemp.FullFileName = "\\" + lngCurrentFolder + "\\" + objTemp.FileName;
+                        // A document without a file keeps its empty path, so that no file is written for it.
+                        if (objTemp.FileName != string.Empty)
+                            objTemp.FullFileName = "\\" + lngCurrentFolder + "\\" + objTemp.FileName;
 
                         //Write to Index file
                         var strDocument = GetItemObjectString(objTemp);
@@ -476,12 +478,12 @@ namespace Platform.Core.ImportExport
                     var stream = new MemoryStream(ObjectGraph);
                     stream.Seek(0, SeekOrigin.Begin);
 
-                    var bf = new BinaryFormatter();
+                    var bf = new BinaryFormatter { Binder = new Security.PlatformTypeBinder() };
                     return (WFItem)bf.Deserialize(stream);
                 }
                 catch (Exception)
                 {
-                    return null;
+                    throw;
                 }
             }
         }
@@ -642,7 +644,7 @@ namespace Platform.Core.ImportExport
                     intPosition++;
                     m_strFileName = m_strFullFileName.Substring(intPosition);
                     intPosition = m_strFileName.LastIndexOf(".");
-                    m_strFileExtension = m_strFileName.Substring(intPosition);
+                    m_strFileExtension = intPosition < 0 ? string.Empty : m_strFileName.Substring(intPosition);
                     m_blnHasFile = true;
                 }
             }
