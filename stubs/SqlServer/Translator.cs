@@ -285,7 +285,7 @@ namespace SqlServerStandIn
             ["getdate"] = "t_getdate", ["current_timestamp"] = "t_getdate", ["sysdatetime"] = "t_getdate", ["getutcdate"] = "t_getutcdate",
             ["sysutcdatetime"] = "t_getutcdate", ["newid"] = "t_newid", ["len"] = "t_len", ["datalength"] = "t_datalength",
             ["charindex"] = "t_charindex", ["object_id"] = "t_object_id", ["db_id"] = "t_db_id", ["floor"] = "t_floor",
-            ["ceiling"] = "t_ceiling", ["replicate"] = "t_replicate", ["space"] = "t_space", ["isnumeric"] = "t_isnumeric", ["power"] = "t_power",
+            ["ceiling"] = "t_ceiling", ["replicate"] = "t_replicate", ["space"] = "t_space", ["isnumeric"] = "t_isnumeric", ["power"] = "t_power", ["nchar"] = "char",
         };
 
         string Function(FunctionCall f)

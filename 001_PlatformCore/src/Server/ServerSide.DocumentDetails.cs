@@ -196,10 +196,12 @@ namespace Platform.Core.Server
                 if (i < length - 1) columnNames += ",";
             }
 
+            // The values are joined by the unit separator (char 31), which text data does not hold, so that a
+            // value may contain commas; sp_InsertCustomDataRow splits them by the same character.
             for (int i = 0; i < length; i++)
             {
                 values += customDataValues[i] == string.Empty ? "''" : customDataValues[i];
-                if (i < length - 1) values += ",";
+                if (i < length - 1) values += "\u001F";
             }
 
             sqlparameters.ClearParameters();

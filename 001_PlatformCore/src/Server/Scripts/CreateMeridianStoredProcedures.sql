@@ -646,7 +646,7 @@ BEGIN
 		IF @Name <> N'ID' AND EXISTS (SELECT 1 FROM INFORMATION_SCHEMA.COLUMNS WHERE TABLE_NAME = N'tbl_CUSTOMDATA' AND COLUMN_NAME = @Name)
 		BEGIN
 			SET @Columns = @Columns + CASE WHEN @Columns = N'' THEN N'' ELSE N', ' END + N'[' + REPLACE(@Name, N']', N']]') + N']'
-			SET @Values = @Values + CASE WHEN @Values = N'' THEN N'' ELSE N', ' END + N'ISNULL(dbo.fn_GetListItem(@ColumnValues, N'','', ' + CAST(@Index AS nvarchar(10)) + N'), N'''')'
+			SET @Values = @Values + CASE WHEN @Values = N'' THEN N'' ELSE N', ' END + N'ISNULL(dbo.fn_GetListItem(@ColumnValues, NCHAR(31), ' + CAST(@Index AS nvarchar(10)) + N'), N'''')'
 		END
 		SET @Index = @Index + 1
 	END
