@@ -26,6 +26,7 @@ namespace Platform.Core.Tests
     {
         private const string STR_USER = "anna";
         private const string STR_NOTHING_IMPORTED = "Import file is empty or does not exists. Nothing was imported";
+        private const string STR_FAILED = "Processing Failed: ";
         private static readonly string m_strServer = "127.0.0.1," + Environment.GetEnvironmentVariable("SQLSTANDIN_PORT");
         private readonly string m_strFolder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "importexport" + Guid.NewGuid().ToString("N"))).FullName;
         private readonly ServerSide m_objServer = Singleton<ServerSide>.Instance();
@@ -115,7 +116,7 @@ namespace Platform.Core.Tests
             WriteFile("scans/2024/lease2.txt", "second lease");
             ItemImporter importer = new ItemImporter(strConnection)
             {
-                ImportFileFullName = WriteFile("leases.csv", "Title;City;FileName\r\n\"Lease 1\";\"Oslo\";\"lease1.txt\"\r\n\"Lease 2\";\"Bergen\";\"lease2.txt\"\r\n"),
+                ImportFileFullName = WriteFile("leases.csv", "Title;City;FileName\r\n\"Lease 1\";\"Oslo\";\"lease1.txt\"\r\n\"Lease 2\";\"Bergen\";\"lease2.txt\"\r\n\"Lease 3\";\"Bergen, Norway\";\"lease1.txt\"\r\n"),
                 ImportObjectsPath = Path.Combine(m_strFolder, "scans"),
                 SkipFirstLine = true,
                 DocumentNameColumnNumber = 0,
@@ -129,7 +130,11 @@ namespace Platform.Core.Tests
             Assert.Equal(new[] { "Title=Lease 2", "City=Bergen", "FileName=lease2.txt" }, lease.CustomDatas.Single().DataCollection.Select(p => p.Key + "=" + p.Value));
             Assert.Equal("second lease", FileText(strConnection, lease));
             Assert.Equal("first lease", FileText(strConnection, m_objServer.QueryForDocumentsByCustomData(strConnection, "City", "Oslo", QueryLikeness.EQUAL).Documents.Single()));
+            Assert.Equal(new[] { "Title=Lease 3", "City=Bergen, Norway", "FileName=lease1.txt" },
+                m_objServer.QueryForDocumentsByCustomData(strConnection, "City", "Bergen, Norway", QueryLikeness.EQUAL).Documents.Single().CustomDatas.Single().DataCollection.Select(p => p.Key + "=" + p.Value));
             Assert.Equal(STR_NOTHING_IMPORTED, Import(new ItemImporter(strConnection) { ImportFileFullName = Path.Combine(m_strFolder, "missing.csv") }));
+            importer.ImportFileFullName = WriteFile("lost.csv", "Title;City;FileName\r\n\"Lease 4\";\"Oslo\";\"lost.txt\"\r\n");
+            Assert.StartsWith(STR_FAILED, Import(importer));
         }
 
         [Fact]
@@ -155,6 +160,8 @@ namespace Platform.Core.Tests
             Assert.Equal("signed contract", FileText(strConnection, contract));
             Assert.Equal(contract.ID, m_objServer.GetWFItemByID(strConnection, intCaseID).PossibleMatchedDocuments.Single().ID);
             Assert.Equal(STR_NOTHING_IMPORTED, Import(new ItemImporterEX(strConnection, ImportFileType.Text) { ImportFileFullName = Path.Combine(m_strFolder, "missing.csv") }));
+            importer.ImportFileFullName = WriteFile("lost.csv", "Title;FileName\r\nContract 8;lost.txt\r\n");
+            Assert.StartsWith(STR_FAILED, Import(importer));
         }
 
         [Fact]
@@ -175,6 +182,11 @@ namespace Platform.Core.Tests
             file.EndWorkFlowItem();
             file.Close();
 
+            ImportFile reader = new ImportFile(strImportFile);
+            reader.Read();
+            Assert.Equal(1, reader.GetTotalItems());
+            reader.Close();
+
             Import(new ItemImporterEX(strConnection, ImportFileType.XML) { ImportFileFullName = strImportFile, ImportObjectsPath = Path.Combine(m_strFolder, "scans") });
 
             WFItem claim = m_objServer.QueryForWFItemsByDocumentCustomDataEX(strConnection, "Claim form 9", 1).WFItems.Single();
@@ -188,6 +200,13 @@ namespace Platform.Core.Tests
             Assert.Equal("claim form", FileText(strConnection, form));
             Assert.Equal("Receipt 9", claim.MissingDocuments.Single().DocumentName);
             Assert.Empty(claim.PossibleMatchedDocuments);
+
+            file = new ImportFile(Path.Combine(m_strFolder, "lost.xml"), "Test", 1);
+            file.StartDocumentItem("Lost form", "", "1", "1", "0", "");
+            file.StartFileItem("lost.txt", false, true);
+            file.EndDocumentItem();
+            file.Close();
+            Assert.StartsWith(STR_FAILED, Import(new ItemImporterEX(strConnection, ImportFileType.XML) { ImportFileFullName = Path.Combine(m_strFolder, "lost.xml"), ImportObjectsPath = Path.Combine(m_strFolder, "scans") }));
         }
 
         [Fact]
@@ -201,6 +220,12 @@ namespace Platform.Core.Tests
             Execute(strLegacy, "INSERT INTO tbl_USERVALUES (ID, DocumentTitle, ImagePath) VALUES (1, @Title, @Path)",
                 new SqlParameter("@Path", Path.Combine("archive", "deed.txt")), new SqlParameter("@Title", "Deed 12"));
             WriteFile("archive/deed.txt", "deed of sale");
+            // A second deed.txt, from another folder, shares the block folder with the first.
+            Execute(strLegacy, "INSERT INTO tbl_ITEMS (ID, Title, FileName, USERVALUES_ID) VALUES (2, @Title, @FileName, 2)",
+                new SqlParameter("@Title", "Deed"), new SqlParameter("@FileName", "2024/deed.txt"));
+            Execute(strLegacy, "INSERT INTO tbl_USERVALUES (ID, DocumentTitle, ImagePath) VALUES (2, @Title, @Path)",
+                new SqlParameter("@Path", Path.Combine("archive", "2024", "deed.txt")), new SqlParameter("@Title", "Deed 13"));
+            WriteFile("archive/2024/deed.txt", "second deed");
             SmartArchiveExporter exporter = new SmartArchiveExporter(strLegacy)
             {
                 DestinationFolder = Path.Combine(m_strFolder, "export"),
@@ -211,7 +236,8 @@ namespace Platform.Core.Tests
             string strDisc = Path.Combine(m_strFolder, "export", "DISC1");
             string strIndex = Path.Combine(strDisc, "DISC1_Index" + DateTime.Now.ToString("yyyyMMdd"));
 
-            Assert.Equal("\"Deed 12\";\"\\1\\deed.txt\"", Export(exporter.StartExport, handler => exporter.FinishedProcessing += handler, strIndex + ".txt").Trim());
+            Assert.Equal(new[] { "\"Deed 12\";\"\\1\\deed.txt\"", "\"Deed 13\";\"\\1\\2_deed.txt\"" },
+                Export(exporter.StartExport, handler => exporter.FinishedProcessing += handler, strIndex + ".txt").Trim().Split('\n').Select(l => l.Trim()));
             string strConnection = CreateEXDatabase();
             Import(new ItemImporterEX(strConnection, ImportFileType.XML) { ImportFileFullName = strIndex + ".xml", ImportObjectsPath = strDisc });
 
@@ -219,6 +245,7 @@ namespace Platform.Core.Tests
             Assert.Equal("Deed 12", deed.DocumentName);
             Assert.Equal("deed.txt", deed.CustomDataEXs.Single(c => c.ColumnID == 2).Value);
             Assert.Equal("deed of sale", FileText(strConnection, deed));
+            Assert.Equal("second deed", FileText(strConnection, m_objServer.QueryForDocumentsByCustomDataEX(strConnection, "Deed 13", 1).Documents.Single()));
         }
 
         [Fact]
@@ -232,6 +259,13 @@ namespace Platform.Core.Tests
             typDocument.GetProperty("Owner").SetValue(objDocument, "Berg");
             typDocument.GetProperty("BinaryItem").SetValue(objDocument, System.Text.Encoding.UTF8.GetBytes("policy text"));
             typCase.GetMethod("AddDocument").Invoke(objCase, new[] { objDocument });
+            // A document without a file, and one whose file name has no extension.
+            object objNoFile = Activator.CreateInstance(typDocument);
+            typDocument.GetProperty("InsuranceNO").SetValue(objNoFile, "INS-5");
+            typCase.GetMethod("AddDocument").Invoke(objCase, new[] { objNoFile });
+            object objReadme = Activator.CreateInstance(typDocument, "README", true);
+            typDocument.GetProperty("BinaryItem").SetValue(objReadme, System.Text.Encoding.UTF8.GetBytes("read me"));
+            typCase.GetMethod("AddDocument").Invoke(objCase, new[] { objReadme });
             string strLegacy = CreateLegacyDatabase("CREATE TABLE tbl_WFITEMS (ID int, Object varbinary(max))");
             Execute(strLegacy, "INSERT INTO tbl_WFITEMS (ID, Object) VALUES (1, @Object)", new SqlParameter("@Object", typCase.GetMethod("SerializeThis").Invoke(objCase, null)));
             SmartFlowExporter exporter = new SmartFlowExporter(strLegacy) { DestinationFolder = Path.Combine(m_strFolder, "export") };
@@ -240,8 +274,11 @@ namespace Platform.Core.Tests
             string strIndex = Export(exporter.StartExport, handler => exporter.FinishedProcessing += handler,
                 Path.Combine(strDisc, "DISC1_Index" + DateTime.Now.ToString("yyyyMMdd") + ".txt"));
 
-            Assert.Equal("\"INS-4\";\"\";\"\";\"\";\"\";\"\";\"\";\"\";\"Berg\";\"\";\"\";\"\";\"\";\"\";\"\";\"\";\"\";\"\";\"\\1\\policy.txt\"", strIndex.Trim());
+            string strEmpty = string.Concat(Enumerable.Repeat("\"\";", 17));
+            Assert.Equal(new[] { "\"INS-4\";\"\";\"\";\"\";\"\";\"\";\"\";\"\";\"Berg\";\"\";\"\";\"\";\"\";\"\";\"\";\"\";\"\";\"\";\"\\1\\policy.txt\"",
+                "\"INS-5\";" + strEmpty + "\"\"", "\"\";" + strEmpty + "\"\\1\\README\"" }, strIndex.Trim().Split('\n').Select(l => l.Trim()));
             Assert.Equal("policy text", File.ReadAllText(Path.Combine(strDisc, "1", "policy.txt")));
+            Assert.Equal("read me", File.ReadAllText(Path.Combine(strDisc, "1", "README")));
         }
     }
 #pragma warning restore 618

@@ -698,7 +698,8 @@ namespace Platform.Core.ImportExport
 
             OnFileEndReached(new EndOfFileEventArgs(datStart, datEnd, totDocItems, totWfItems, totWFDocItems));
 
-            txtReader.ResetState();
+            txtReader.Close();
+            txtReader = CreateReader();
         }
         #endregion
 

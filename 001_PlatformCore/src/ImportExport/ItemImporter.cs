@@ -398,6 +398,8 @@ namespace Platform.Core.ImportExport
 			if(SkipFirstLine)
 				sr.ReadLine();
 
+			// Set by the catch below, and then FinishedProcessing carries it as its title.
+			String failure = null;
 			try
 			{
 				// Peek returns -1 at end of file, so the loop ends after the last line.
@@ -535,9 +537,9 @@ namespace Platform.Core.ImportExport
 			}
 			catch(Exception ex)
 			{
-				// Only the exception message is logged, and the method goes on to raise
-				// FinishedProcessing as though the import had completed.
+				// The lines before the failing one stay imported, and the batch stays unfinished.
 				objLogger.Error(ex.Message);
+				failure = "Processing Failed: " + ex.Message;
 			}
 			finally
 			{
@@ -551,10 +553,10 @@ namespace Platform.Core.ImportExport
 				objLogger.Success("Disconnected from database");
 			}
 
-			// Reached after the try block whether or not an exception occurred, so
-			// FinishedProcessing carries no sign of failure apart from the log.
+			// Reached after the try block whether or not an exception occurred; the title tells
+			// the two apart.
 			e.FinishProcessDateTime = DateTime.Now;
-			e.CurrentTitle = "ImportProcess Finished!";
+			e.CurrentTitle = failure ?? "ImportProcess Finished!";
 			OnFinishedProcessing(e);
 		}
 
@@ -600,8 +602,9 @@ namespace Platform.Core.ImportExport
 			sr.Dispose();
 
 			// The hash is returned as a decimal string, and that string is what StartNewBatch and
-			// FinishNewBatch receive.
-			return col.GetHashCode().ToString();
+			// FinishNewBatch receive. It is taken from the line's MD5, which every runtime and process
+			// computes alike, so that a file imported again is known by it.
+			return BitConverter.ToInt32(System.Security.Cryptography.MD5.Create().ComputeHash(Encoding.UTF8.GetBytes(col)), 0).ToString();
 		}
 	}
 }

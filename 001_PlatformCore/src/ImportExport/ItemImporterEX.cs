@@ -298,6 +298,8 @@ namespace Platform.Core.ImportExport
 					if (SkipFirstLine)
 						objSR.ReadLine();
 
+					// Set by the catch below, and then FinishedProcessing carries it as its title.
+					string strFailure = null;
 					try
 					{
 						while (objSR.Peek() > 0)
@@ -384,6 +386,7 @@ namespace Platform.Core.ImportExport
 					{
 						objLogger.Error(ex.Message);
 						objLogger.Error("The transaction is rolled back!");
+						strFailure = "Processing Failed: " + ex.Message;
 					}
 					finally
 					{
@@ -399,7 +402,7 @@ namespace Platform.Core.ImportExport
 					}
 
 					argsProcEventArgs.FinishProcessDateTime = DateTime.Now;
-					argsProcEventArgs.CurrentTitle = "ImportProcess Finished!";
+					argsProcEventArgs.CurrentTitle = strFailure ?? "ImportProcess Finished!";
 					OnFinishedProcessing(argsProcEventArgs);
 				}
 				else
@@ -481,6 +484,8 @@ namespace Platform.Core.ImportExport
 					if (SkipFirstLine)
 						objSR.ReadLine();
 
+					// Set by the catch below, and then FinishedProcessing carries it as its title.
+					string strFailure = null;
 					try
 					{
 						while (objSR.Peek() > 0)
@@ -560,6 +565,7 @@ namespace Platform.Core.ImportExport
 					{
 						objLogger.Error(ex.Message);
 						objLogger.Error("The transaction is rolled back!");
+						strFailure = "Processing Failed: " + ex.Message;
 					}
 					finally
 					{
@@ -575,7 +581,7 @@ namespace Platform.Core.ImportExport
 					}
 
 					argsProcEventArgs.FinishProcessDateTime = DateTime.Now;
-					argsProcEventArgs.CurrentTitle = "ImportProcess Finished!";
+					argsProcEventArgs.CurrentTitle = strFailure ?? "ImportProcess Finished!";
 					OnFinishedProcessing(argsProcEventArgs);
 				}
 				else
@@ -657,6 +663,8 @@ namespace Platform.Core.ImportExport
 				return;
 			}
 
+			// Set by the catch below, and then FinishedProcessing carries it as its title.
+			string strFailure = null;
 			try
 			{
 				// Wire up all events
@@ -785,6 +793,7 @@ namespace Platform.Core.ImportExport
 			{
 				objLogger.Error("Line: " + objFile.LineNumber + " Column: " + objFile.LinePosition + " " + ex.Message);
 				objLogger.Error("The transaction is rolled back!");
+				strFailure = "Processing Failed: " + ex.Message;
 			}
 			finally
 			{
@@ -799,13 +808,17 @@ namespace Platform.Core.ImportExport
 				}
 			}
 
-			argsProcEventArgs.CurrentTitle = "Trying to find matches!";
-			OnNewItemImported(argsProcEventArgs);
+			// A rolled-back batch holds nothing to match.
+			if (strFailure == null)
+			{
+				argsProcEventArgs.CurrentTitle = "Trying to find matches!";
+				OnNewItemImported(argsProcEventArgs);
 
-			MatchImportedBatch(intBATCH_ID);
+				MatchImportedBatch(intBATCH_ID);
+			}
 
 			argsProcEventArgs.FinishProcessDateTime = DateTime.Now;
-			argsProcEventArgs.CurrentTitle = "ImportProcess Finished!";
+			argsProcEventArgs.CurrentTitle = strFailure ?? "ImportProcess Finished!";
 			OnFinishedProcessing(argsProcEventArgs);
 		}
 
@@ -843,7 +856,8 @@ namespace Platform.Core.ImportExport
 			objSR.Close();
             objSR.Dispose();
 
-			return strBatchChecksum.GetHashCode().ToString();
+			// From the line's MD5, which every runtime and process computes alike.
+			return BitConverter.ToInt32(System.Security.Cryptography.MD5.Create().ComputeHash(System.Text.Encoding.UTF8.GetBytes(strBatchChecksum)), 0).ToString();
 		}
 
 		/// <summary>

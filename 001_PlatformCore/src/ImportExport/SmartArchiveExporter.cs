@@ -179,6 +179,8 @@ namespace Platform.Core.ImportExport
 
                 sw = new StreamWriter(strIndexFileFullPath, false, Encoding.Default);
                 xp = new ImportFile(strXmlIndexFileFullPath, "SmartArchive",1);
+                // The image names given out in each block folder of this export.
+                HashSet<string> setImageNames = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
 
                 if (Reader != null)
                 {
@@ -257,7 +259,10 @@ namespace Platform.Core.ImportExport
                             {
                                 // The copy target is the current disc and block folder. The index
                                 // stores the path relative to the disc folder, for example
-                                // \3\scan.tif.
+                                // \3\scan.tif. An image whose name an earlier row of the block already
+                                // took gets the row's number in front, for example \3\7_scan.tif.
+                                if (!setImageNames.Add(strDiscName + "\\" + intBlockCount + "\\" + strValue))
+                                    strValue = intProcessedNoOfItems + "_" + strValue;
                                 strImageDestinationPath =  m_strDestinationFolder + "\\" + strDiscName + "\\" + intBlockCount + "\\" + strValue;
                                 strValue = "\\" + intBlockCount + "\\" + strValue;
                                 strImagePath = strValue;
