@@ -22,6 +22,9 @@ namespace Platform.Core.Tests
 
             Assert.Equal("secret", Encryption.Decrypt(encrypted, ""));
             Assert.NotEqual("secret", Encryption.Decrypt(encrypted, "00155D01"));
+            // Text that cannot be encrypted or decrypted gives no text, not the error's message.
+            Assert.Equal(string.Empty, Encryption.Encrypt(null, ""));
+            Assert.Equal(string.Empty, Encryption.Decrypt("not encrypted", ""));
         }
     }
 }

@@ -19,7 +19,7 @@ namespace Platform.Core.Security
         /// Key to use for the encyption.  When decrypting you will need this
         /// same key
         /// </param>
-        /// <returns></returns>
+        /// <returns>The encrypted text, or an empty string where the text cannot be encrypted</returns>
         public static string Encrypt(string TextToEncrypt, string EncryptionKey)
         {
             byte[] bKey;
@@ -38,9 +38,9 @@ namespace Platform.Core.Security
                 bRet = mStream.ToArray();
                 return Convert.ToBase64String(bRet);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                return ex.Message;
+                return string.Empty;
 
             }
         }
@@ -52,7 +52,7 @@ namespace Platform.Core.Security
         /// <param name="DecryptionKey">
         /// Key that was originally used to encrypt the data
         /// </param>
-        /// <returns></returns>
+        /// <returns>The decrypted text, or an empty string where the text cannot be decrypted with the key</returns>
         public static string Decrypt(string TextToDecrypt, string DecryptionKey)
         {
             byte[] bKey;
@@ -70,9 +70,9 @@ namespace Platform.Core.Security
                 Encoding enc = System.Text.Encoding.UTF8;
                 return enc.GetString(MStream.ToArray());
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                return ex.Message;
+                return string.Empty;
 
             }
 
