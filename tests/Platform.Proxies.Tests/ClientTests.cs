@@ -4,6 +4,7 @@ using System.IO;
 using Platform.Core.Authentication;
 using Platform.Core.Client;
 using Platform.Core.Objects;
+using Platform.Core.Plugins;
 using Platform.Core.Proxies;
 using Platform.Core.Server;
 using Xunit;
@@ -60,6 +61,14 @@ namespace Platform.Core.Tests
             Assert.Equal(m_objPlatform.ConnectionString, m_objClient.ClientConnectionString);
             Assert.Equal(PlatformDatabase.CurrentDatabaseVersion, info.DBVersion);
             Assert.Equal(new[] { "Customer" }, info.CustomDataColumnNames);
+        }
+
+        [Fact]
+        public void ThePluginsOfAPluginTypeAreFoundInTheirFile()
+        {
+            string strFile = Path.Combine(Path.GetDirectoryName(typeof(ClientSide).Assembly.Location), "Platform.Proxies.DCProxy.dll");
+
+            Assert.Equal(new[] { "Platform.Proxies.DCProxy.DCClientProxy" }, PluginUtilities.GetPlugins(strFile, PluginType.Client));
         }
 
         [Fact]

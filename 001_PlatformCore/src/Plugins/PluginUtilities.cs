@@ -152,7 +152,8 @@ namespace Platform.Core.Plugins
                     System.Type[] unInterface = uneType.GetInterfaces();
                     foreach (System.Type uneInterface in unInterface)
                     {
-                        if (uneInterface.Name == typeof(PluginType).Name)
+                        // A plugin class implements its plugin interface; the first one lists the type once.
+                        if (uneInterface == unInterface[0])
                         {
                             object[] oAttribs = uneType.GetCustomAttributes(typeof(PluginAttribute), true);
                             if (oAttribs.Length > 0)
