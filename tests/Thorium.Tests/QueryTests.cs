@@ -112,5 +112,42 @@ namespace Thorium.Tests
                 Assert.Equal(new[] { "Case 1" }, ResultWorkItems(objMain));
             });
         }
+
+        [Fact]
+        public void DeleteAsksAboutTheDocumentChosenInTheViewShown()
+        {
+            ThoriumRunner.Run(task =>
+            {
+                frmMain objMain = LogIn();
+                ThoriumRunner.ClickMenu(objMain, "mnuViewAdvancedQuery");
+                AdvancedQueryControl objQuery = null;
+                ThoriumRunner.WaitFor(() => (objQuery = objMain.Controls.Find("advancedQueryControl1", true).OfType<AdvancedQueryControl>().SingleOrDefault()) != null && objQuery.Visible);
+                ThoriumRunner.Find<TextBox>(objQuery, "Amount_FROM").Text = "100";
+                ThoriumRunner.Find<TextBox>(objQuery, "Amount_TO").Text = "400";
+                ThoriumRunner.Find<Button>(objQuery, "btnPerformQuery").PerformClick();
+                ThoriumRunner.WaitFor(() => ResultDocuments(objMain).Length == 2);
+
+                // Invoice 2 is chosen in the list, then the folder tree is shown again and Invoice 1 chosen there.
+                DocumentResultListControl objResults = ThoriumRunner.Find<DocumentResultListControl>(objMain, "resultList1");
+                ToolStrip objStrip = ThoriumRunner.Find<ToolStrip>(objResults, "toolStripTopStrip");
+                objStrip.Items["btnFolders"].PerformClick();
+                ListBox objList = ThoriumRunner.Find<ListBox>(objResults, "lstResultListbox");
+                objList.SelectedItem = objList.Items.Cast<Document>().Single(d => d.DocumentName == "Invoice 2");
+                objStrip.Items["btnFolders"].PerformClick();
+                TreeView objTree = ThoriumRunner.Find<TreeView>(objResults, "trvDocumentsTree");
+                objTree.SelectedNode = objTree.Nodes.Cast<TreeNode>().SelectMany(f => f.Nodes.Cast<TreeNode>())
+                    .Single(n => ((Document)((TreeNodeEX)n).NodeObject).DocumentName == "Invoice 1");
+
+                string strQuestion = null;
+                ThoriumRunner.Answer<NotificationForm>(question =>
+                {
+                    strQuestion = ThoriumRunner.Find<Label>(question, "lblMessage").Text;
+                    ThoriumRunner.Find<Button>(question, "btnCancel").PerformClick();
+                });
+                objStrip.Items["btnDelete"].PerformClick();
+                ThoriumRunner.WaitFor(() => strQuestion != null);
+                Assert.Contains("Invoice 1", strQuestion);
+            });
+        }
     }
 }

@@ -183,7 +183,8 @@ namespace Thorium.Controls
 
         private void btnDelete_Click(object sender, EventArgs e)
         {
-            if (this.lstResultListbox.SelectedItem is Document)
+            // The list's selection counts only while the list shows, that is while the folder tree is off.
+            if (!this.btnFolders.Checked && this.lstResultListbox.SelectedItem is Document)
             {
                 int intID = ((Document)this.lstResultListbox.SelectedItem).ID;
                 SelectedItemEventArgs ev = new SelectedItemEventArgs(ItemType.Document, intID);
@@ -454,6 +455,12 @@ namespace Thorium.Controls
         #region Private Methods
         public void RemoveSelectedNode()
         {
+            // While the list shows, the document deleted is the list's selection, as in btnDelete_Click.
+            if (!this.btnFolders.Checked && this.lstResultListbox.SelectedItem is Document)
+            {
+                this.lstResultListbox.Items.Remove(this.lstResultListbox.SelectedItem);
+                return;
+            }
             TreeNodeEX delSelectedNode = (TreeNodeEX)trvDocumentsTree.SelectedNode;
             if (delSelectedNode != null && delSelectedNode.NodeObject is Document)
             {
