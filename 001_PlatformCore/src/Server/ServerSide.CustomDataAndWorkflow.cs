@@ -701,8 +701,7 @@ namespace Platform.Core.Server
             catch(Exception ex)
             {
                 System.Diagnostics.Debug.WriteLine(ex.Message);
-                alreadyStarted = false;
-                return Guid.Empty;
+                throw;
             }
         }
 

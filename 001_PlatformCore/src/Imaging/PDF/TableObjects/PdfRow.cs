@@ -1,7 +1,7 @@
 /*
  * Represents one row of a PDF table as a cell range that spans every column of that row. Cells are
- * looked up through the owning table. Height is recomputed from the tallest cell on every read,
- * which replaces any value stored by SetRowHeight.
+ * looked up through the owning table. Height is the value stored by SetRowHeight, or else the
+ * height of the tallest cell, recomputed on every read.
  */
 using System;
 
@@ -53,8 +53,7 @@ namespace Platform.Core.Imaging.PDF.TableObjects
 					if (cellheight>height)
 						height = cellheight;
 				}
-				m_dblHeight = height;
-				return m_dblHeight;
+				return m_dblHeight > 0 ? m_dblHeight : height;
 			}
 		}
 		public void SetRowHeight(double RowHeight)
