@@ -473,18 +473,11 @@ namespace Platform.Core.ImportExport
 
             public WFItem Deserialize(byte[] ObjectGraph)
             {
-                try
-                {
-                    var stream = new MemoryStream(ObjectGraph);
-                    stream.Seek(0, SeekOrigin.Begin);
+                var stream = new MemoryStream(ObjectGraph);
+                stream.Seek(0, SeekOrigin.Begin);
 
-                    var bf = new BinaryFormatter { Binder = new Security.PlatformTypeBinder() };
-                    return (WFItem)bf.Deserialize(stream);
-                }
-                catch (Exception)
-                {
-                    throw;
-                }
+                var bf = new BinaryFormatter { Binder = new Security.PlatformTypeBinder() };
+                return (WFItem)bf.Deserialize(stream);
             }
         }
 
