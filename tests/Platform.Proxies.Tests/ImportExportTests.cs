@@ -162,6 +162,11 @@ namespace Platform.Core.Tests
             Assert.Equal(STR_NOTHING_IMPORTED, Import(new ItemImporterEX(strConnection, ImportFileType.Text) { ImportFileFullName = Path.Combine(m_strFolder, "missing.csv") }));
             importer.ImportFileFullName = WriteFile("lost.csv", "Title;FileName\r\nContract 8;lost.txt\r\n");
             Assert.StartsWith(STR_FAILED, Import(importer));
+            // A file of one line without a heading.
+            importer.SkipFirstLine = false;
+            importer.ImportFileFullName = WriteFile("single.csv", "Contract 9;contract7.txt\r\n");
+            Assert.Equal("ImportProcess Finished!", Import(importer));
+            Assert.Single(m_objServer.QueryForDocumentsByCustomDataEX(strConnection, "Contract 9", 1).Documents);
         }
 
         [Fact]

@@ -851,7 +851,7 @@ namespace Platform.Core.ImportExport
 						
 			objSR.ReadLine();
 
-			string strBatchChecksum = objSR.ReadLine().ToUpper();
+			string strBatchChecksum = (objSR.ReadLine() ?? string.Empty).ToUpper();
 
 			objSR.Close();
             objSR.Dispose();
