@@ -828,13 +828,16 @@ namespace Platform.Core.ImportExport
 
                         var bytTempSize = new byte[intSize];
 
-                        tempZipStream.Read(bytTempSize, 0, intSize);
+                        // A read may return fewer bytes than asked, so reading goes on until all are in.
+                        var intRead = 0;
+                        while (intRead < intSize && (intTempSize = tempZipStream.Read(bytTempSize, intRead, intSize - intRead)) > 0)
+                            intRead = intRead + intTempSize;
 
                         return bytTempSize;
                     }
                     catch
                     {
-                        return null;
+                        throw;
                     }
                 }
                 return ByteArray;
