@@ -794,51 +794,44 @@ namespace Platform.Core.ImportExport
                 if (!HasFile) return null;
                 if (Compressed)
                 {
-                    try
+                    var ms = new MemoryStream(ByteArray);
+
+                    var tempZipStream = new GZipStream(ms, CompressionMode.Decompress, true);
+
+                    var intTempLength = 0;
+
+                    //Calculate Size
+                    var intSize = 0;
+                    var intTempSize = 0;
+                    var intTempSizes = new byte[100];
+
+                    while (true)
                     {
-                        var ms = new MemoryStream(ByteArray);
+                        intTempSize = tempZipStream.Read(intTempSizes, 0, 100);
 
-                        var tempZipStream = new GZipStream(ms, CompressionMode.Decompress, true);
-
-                        var intTempLength = 0;
-
-                        //Calculate Size
-                        var intSize = 0;
-                        var intTempSize = 0;
-                        var intTempSizes = new byte[100];
-
-                        while (true)
+                        intTempLength = intTempLength + intTempSize;
+                        if (intTempSize == 0)
                         {
-                            intTempSize = tempZipStream.Read(intTempSizes, 0, 100);
-
-                            intTempLength = intTempLength + intTempSize;
-                            if (intTempSize == 0)
-                            {
-                                break;
-                            }
-
-                            intSize = intSize + intTempSize;
+                            break;
                         }
 
-                        tempZipStream.Close();
-
-                        ms.Seek(0, SeekOrigin.Begin);
-
-                        tempZipStream = new GZipStream(ms, CompressionMode.Decompress);
-
-                        var bytTempSize = new byte[intSize];
-
-                        // A read may return fewer bytes than asked, so reading goes on until all are in.
-                        var intRead = 0;
-                        while (intRead < intSize && (intTempSize = tempZipStream.Read(bytTempSize, intRead, intSize - intRead)) > 0)
-                            intRead = intRead + intTempSize;
-
-                        return bytTempSize;
+                        intSize = intSize + intTempSize;
                     }
-                    catch
-                    {
-                        throw;
-                    }
+
+                    tempZipStream.Close();
+
+                    ms.Seek(0, SeekOrigin.Begin);
+
+                    tempZipStream = new GZipStream(ms, CompressionMode.Decompress);
+
+                    var bytTempSize = new byte[intSize];
+
+                    // A read may return fewer bytes than asked, so reading goes on until all are in.
+                    var intRead = 0;
+                    while (intRead < intSize && (intTempSize = tempZipStream.Read(bytTempSize, intRead, intSize - intRead)) > 0)
+                        intRead = intRead + intTempSize;
+
+                    return bytTempSize;
                 }
                 return ByteArray;
             }

@@ -570,31 +570,24 @@ namespace Platform.Core.Server
         #region WorkFlow
         private void SetupWorkFlowRuntime()
         {
-            try
+            // A WCF host carries the runtime among its extensions; without one (the in-process
+            // connection, the web service) the server runs a runtime of its own.
+            m_WFRuntimeManager = OperationContext.Current != null
+                ? OperationContext.Current.Host.Extensions.Find<WorkflowRuntimeManager>()
+                : new WorkflowRuntimeManager();
+
+            ExternalDataExchangeService dataService = m_WFRuntimeManager.WorkflowRuntime.GetService<ExternalDataExchangeService>();
+
+            if (m_WorkflowLocalService == null)
             {
-                // A WCF host carries the runtime among its extensions; without one (the in-process
-                // connection, the web service) the server runs a runtime of its own.
-                m_WFRuntimeManager = OperationContext.Current != null
-                    ? OperationContext.Current.Host.Extensions.Find<WorkflowRuntimeManager>()
-                    : new WorkflowRuntimeManager();
-
-                ExternalDataExchangeService dataService = m_WFRuntimeManager.WorkflowRuntime.GetService<ExternalDataExchangeService>();
-
-                if (m_WorkflowLocalService == null)
-                {
-                    m_WorkflowLocalService = new WorkFlow.WorkFlowLocalService(m_WFRuntimeManager.WorkflowRuntime);
-                    dataService.AddService(m_WorkflowLocalService);
-                }
+                m_WorkflowLocalService = new WorkFlow.WorkFlowLocalService(m_WFRuntimeManager.WorkflowRuntime);
+                dataService.AddService(m_WorkflowLocalService);
+            }
 
 #region Subscribe to Runtime Events
-                m_WFRuntimeManager.WorkflowRuntime.Stopped += new EventHandler<WorkflowRuntimeEventArgs>(WFRuntimeManager_Stopped);
-                m_WFRuntimeManager.MessageEvent += new EventHandler<WorkflowLogEventArgs>((sender, e) => System.Diagnostics.Debug.WriteLine("WFRuntimeMessage: " + e.Message + " at " + e.MessageDate));
+            m_WFRuntimeManager.WorkflowRuntime.Stopped += new EventHandler<WorkflowRuntimeEventArgs>(WFRuntimeManager_Stopped);
+            m_WFRuntimeManager.MessageEvent += new EventHandler<WorkflowLogEventArgs>((sender, e) => System.Diagnostics.Debug.WriteLine("WFRuntimeMessage: " + e.Message + " at " + e.MessageDate));
 #endregion
-            }
-            catch (Exception)
-            {
-                throw;
-            }
         }
 
         private static void WFRuntimeManager_Stopped(object sender, WorkflowRuntimeEventArgs e)
